@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace dradevan.Tools
+{
+    public class Information
+    {
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+using dradevan.Tools;
+
+public class PackAPK : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class NodeParent : MonoBehaviour
+{
+	public Transform[] myPath;
+}

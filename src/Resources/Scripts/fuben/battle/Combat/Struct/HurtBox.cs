@@ -1,0 +1,55 @@
+using dradevan.Tools;
+
+public struct HurtBox
+{
+    /// <summary>
+    /// 攻击范围由该对象active状态的position以及下面的值控制
+    /// </summary>
+    float xMin;
+    float xMax;
+    float yMin;
+    float yMax;
+    float zMin;
+    float zMax;
+
+    public HurtBox(float x, float y, float z)
+    {
+        xMin = -x;
+        xMax = x;
+        yMin = -y;
+        yMax = y;
+        zMin = -z;
+        zMax = z;
+
+        if (xMax < xMin || yMax < yMin || zMax < zMin)
+        {
+            Debug.LogError("HurtBox初始化错误，请检查输入数值");
+        }
+    }
+    public HurtBox(float xMin_, float xMax_, float yMin_, float yMax_, float zMin_, float zMax_)
+    {
+        xMin = xMin_;
+        xMax = xMax_;
+        yMin = yMin_;
+        yMax = yMax_;
+        zMin = zMin_;
+        zMax = zMax_;
+
+        if (xMax < xMin || yMax < yMin || zMax < zMin)
+        {
+            Debug.LogError("HurtBox初始化错误，请检查输入数值");
+        }
+    }
+
+    /// <summary>
+    /// 验证该点是否在这个box里
+    /// </summary>
+    public bool IsPtInBox(UnityEngine.Vector3 pt)
+    {
+        if (pt.x > xMax || pt.x < xMin) return false;
+        if (pt.y > yMax || pt.y < yMin) return false;
+        if (pt.z > zMax || pt.z < zMin) return false;
+
+        return true;
+    }
+}

@@ -1,0 +1,8 @@
+using dradevan.Tools;
+
+namespace dradevan.Item
+{
+    public class ItemEnum
+    {
+    }
+}
