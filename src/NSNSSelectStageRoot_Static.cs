@@ -4,13 +4,9 @@ using System.Text;
 using System.Collections;
 using UnityEngine;
 using PathologicalGames;
-using BundleRuntime;
 using dradevan;
 using dradevan.Item;
-using dradevan.MacroDefinition;
 using dradevan.Tools;
-using dradevan.UI_V2;
-using dradevan.UIGod;
 
 public class NSNSSelectStageRoot_Static : MonoBehaviour
 {
@@ -290,7 +286,7 @@ public class NSNSSelectStageRoot_Static : MonoBehaviour
 
     void PayForUnlockEndless(List<object> nothing, Enum_PayResult result)
     {
-        if (result == Enum_PayResult.success)
+        if (result == Enum_PayResult.Success)
         {
             string key = Enum_PlayerPrefsKey.KeyEndlessState.ToString();
             PlayerPrefs.SetInt(key, 2);

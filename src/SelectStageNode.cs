@@ -383,7 +383,7 @@ public class SelectStageNode : MonoBehaviour
 	
 	void PayForUnlockStage(List<object> nothing, Enum_PayResult result)
 	{
-		if (result == Enum_PayResult.success)
+		if (result == Enum_PayResult.Success)
 		{
 			UnlockStage();
 		}

@@ -152,7 +152,7 @@ public class V2_UIRoot_StageStart_View_CS : MonoBehaviour
             int iStageType = int.Parse(ssNode.strStageStarData[14]);
 
             //隐藏关卡 答题模式
-            if (iStageType == (int)Enum_StageMode.StageMode_Other_2)
+            if (iStageType == (int)Enum_StageMode.答题模式)
             {
                 objStageNum.SetActive(false);
                 objStageName.SetActive(true);
@@ -185,7 +185,7 @@ public class V2_UIRoot_StageStart_View_CS : MonoBehaviour
                 tfChild.localScale = new Vector3(0.7f, 0.7f, 1f);
             }
             //寻宝模式
-            else if (iStageType == (int)Enum_StageMode.StageMode_Other_1)
+            else if (iStageType == (int)Enum_StageMode.寻宝模式)
             {
                 ID_4 = id;
                 ConstValue.strStageID_XunBao = id.ToString();
@@ -242,10 +242,10 @@ public class V2_UIRoot_StageStart_View_CS : MonoBehaviour
             }
             //冲客类型
             int int17 = int.Parse(ssNode.strStageStarData[17]);
-            int int2 = (int)RoleAttrIndex.Name_CHN;
+            int int2 = (int)PublicData.Enum_RoleAttrIndex.Name;
             label_name.text = PublicData.arrRoleAttr[int17, int2];
             formType = (RoleData.NSNS_FormType)int17;
-            int2 = (int)RoleAttrIndex.Sprite_Role_spriteName;
+            int2 = (int)PublicData.Enum_RoleAttrIndex.HeadSprite;
             sprite_role.spriteName = PublicData.arrRoleAttr[int17, int2];
             sprite_pingjia.spriteName = GodBLL.publicData.GetSpeedLimit(formType).ToString();
 

@@ -532,7 +532,7 @@ public class V2_UIRoot_StarOpen_View_CS : MonoBehaviour
         {
             if (str_funtion_name.Equals("解锁冲客"))
             {
-                string keyRoleName = PublicData.arrRoleAttr[int.Parse(read_Data_Node_Curr.strStageStarData[7]), (int)PublicData.Enum_RoleAttrIndex.Name_CHN];
+                string keyRoleName = PublicData.arrRoleAttr[int.Parse(read_Data_Node_Curr.strStageStarData[7]), (int)PublicData.Enum_RoleAttrIndex.Name];
 
                 PopupLabelBLL.ShowLabel(Vector3.zero, "解锁冲客: " + keyRoleName, Color.green);
             }

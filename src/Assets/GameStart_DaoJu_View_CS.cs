@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using dradevan.Tools;
 using GameRanking.Pack;
-using GameRanking.Pack.Factory;
-using GameRanking.Pack.Writer;
 using System;
 using Debug = dradevan.Tools.Debug;
 

@@ -1,11 +1,8 @@
 using UnityEngine;
 using dradevan.Item;
 using GameRanking.Pack;
-using GameRanking.Pack.Factory;
-using GameRanking.Pack.Writer;
 using System.Collections.Generic;
 using dradevan.Tools;
-using UMGameAnalyticsLib;
 
 public class LiBaoRoot : MonoBehaviour
 {
@@ -148,7 +145,7 @@ public class LiBaoRoot : MonoBehaviour
 
 	void CallPayCallBack_LiBao(List<object> list,Enum_PayResult result)
 	{
-		if (result == Enum_PayResult.Enum_PayResult_Success) {
+		if (result == Enum_PayResult.Success) {
 
 			GetLiBaoData ();
 		}

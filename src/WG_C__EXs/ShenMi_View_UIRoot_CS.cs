@@ -172,7 +172,7 @@ public class ShenMi_View_UIRoot_CS : MonoBehaviour
     }
     void CallPayCallBack_ZuanShi(List<object> list, Enum_PayResult result)
     {
-        if (result == Enum_PayResult.PayResult_Success)
+        if (result == Enum_PayResult.Success)
         {
             GodBLL.publicData.Change_Num_XiaoZuanShi(iValue_ZuanShi, true);
             Click_GouMai();
@@ -212,7 +212,7 @@ public class ShenMi_View_UIRoot_CS : MonoBehaviour
 
     void CallBack_ShenMi(List<object> list, Enum_PayResult result)
     {
-        if (result == Enum_PayResult.PayResult_Success)
+        if (result == Enum_PayResult.Success)
         {
             switch (enumType_View)
             {

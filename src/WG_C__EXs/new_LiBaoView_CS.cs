@@ -108,7 +108,7 @@ public class new_LiBaoView_CS : MonoBehaviour
 
     void CallBack(List<object> list, Enum_PayResult result)
     {
-        if (result == Enum_PayResult.PayResult_Success)
+        if (result == Enum_PayResult.Success)
         {
             if (node33 == null) { Debug.Log("各种 礼包 界面 错误!!"); return; }
             GodBLL.publicData.LiBao_Read_Save(node33, Umeng.GA.BonusSource.RMB购买);

@@ -4,7 +4,6 @@ using System;
 using dradevan;
 using dradevan.Tools;
 using dradevan.Item;
-using Pathfinding.Serialization.JsonFx;
 using System.Text;
 using Debug = dradevan.Tools.Debug;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using dradevan;
 using dradevan.Tools;
 using PathologicalGames;
-using Holoville.HOTween;
 
 // -------------------
 /// <summary>

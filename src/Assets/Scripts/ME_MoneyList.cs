@@ -62,7 +62,7 @@ public class ME_MoneyList : MonoBehaviour
         i = listMoney.Count-1;
         for (; i >= 0; i--)
         {
-            if (listMoney[i].enumDeleteState == ItemNode.E_DeleteState.eNone)
+            if (listMoney[i].enumDeleteState == Enum_DeleteState.None)
             {
                 listMoney[i].AddToBuffer(true);
             }
@@ -70,7 +70,7 @@ public class ME_MoneyList : MonoBehaviour
         i = listEnery.Count - 1;
         for (; i >= 0; i--)
         {
-            if (listEnery[i].enumDeleteState == ItemNode.E_DeleteState.eNone)
+            if (listEnery[i].enumDeleteState == Enum_DeleteState.None)
             {
                 listEnery[i].AddToBuffer(true);
             }
@@ -78,7 +78,7 @@ public class ME_MoneyList : MonoBehaviour
         i = listScore.Count - 1;
         for (; i >= 0; i--)
         {
-            if (listScore[i].enumDeleteState == ItemNode.E_DeleteState.eNone)
+            if (listScore[i].enumDeleteState == Enum_DeleteState.None)
             {
                 listScore[i].AddToBuffer(true);
             }

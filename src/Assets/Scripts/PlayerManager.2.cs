@@ -1,12 +1,8 @@
 using UnityEngine;
-using dradevan.Skill;
 using dradevan.Item;
-using dradevan.Move;
-using dradevan.Attack;
 using dradevan.Road;
 using dradevan.Tools;
 using System.Collections.Generic;
-using dradevan.MissionManager;
 
 public partial class PlayerManager : MonoBehaviour
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using dradevan.Tools;
 using dradevan.Road;
-using dradevan.Qte;
 using dradevan.Item;
 using Tools = dradevan.Tools;
 

@@ -2,9 +2,6 @@ using UnityEngine;
 using dradevan.Item;
 using dradevan.Tools;
 using dradevan.Road;
-using dradevan.Attack;
-using dradevan.Skill;
-using dradevan.Scene;
 
 /// <summary>
 /// 特殊改变技能

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using dradevan.Item;
 using dradevan.Tools;
-using dradevan.UIEffect;
 using Debug = dradevan.Tools.Debug;
 
 public class V2_UIRoot_ChongKeView_CS : MonoBehaviour {

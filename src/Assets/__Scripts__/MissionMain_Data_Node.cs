@@ -22,6 +22,14 @@ public class MissionMain_Data_Node
 		长度数量
 	}
 
+	/// <summary> 条件类型 (PublicData.JudgeType): 103 冲客达到等级的个数, 104 寻宝次数, 106 无尽次数 </summary>
+	public enum MissionType
+	{
+		胴極無柵 = 103,
+		脊窪繁驚鞘地聖屓與説 = 104,
+		無盡模式勝利次數 = 106,
+	}
+
 	public Enum_MissionMain_Data_Type enumMissionMain;
 
 	public string[] strMissionMainData;

@@ -105,7 +105,7 @@ public class MissionNode_New : MonoBehaviour
 
 	private void CallPayCallBack(List<object> list, Enum_PayResult result)
 	{
-		if (result == Enum_PayResult.eOK)
+		if (result == Enum_PayResult.Success)
 		{
 			ClickOver_JiangLi();
 		}
@@ -168,7 +168,7 @@ public class MissionNode_New : MonoBehaviour
 
 	private void CallPayCallBack_ZuanShi(List<object> list, Enum_PayResult result)
 	{
-		if (result == Enum_PayResult.eOK)
+		if (result == Enum_PayResult.Success)
 		{
 			int beiYongType_ = 0;
 			GodBLL.publicData.Change_Num_ZuanShi(Enum_ItemID.xiaozuanshi, iValue_ZuanShi, b: true, ref beiYongType_);

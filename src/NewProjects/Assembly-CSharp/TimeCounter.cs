@@ -118,7 +118,7 @@ public class TimeCounter : MonoBehaviour {
 	}
 	
 	// 根据情况是否替换 计数器的结束时间
-	public static int SetTimeWhenGreaterThanReleaseTime(int key, float needTime, TimeData.TimeOut delegateEvent, List < object > listParam, bool needPause) {
+	public static int SetTimeWhenGreaterThanReleaseTime(int key, float needTime, TimeData.TimeOut delegateEvent, List < object > listParam = null, bool needPause = true) {
 		float timeRelease = GetReleaseTime (key);
 		if (needTime > timeRelease) {
 			key = SetTimeData (key, needTime, delegateEvent, listParam, needPause);
@@ -141,7 +141,7 @@ public class TimeCounter : MonoBehaviour {
 	}
 	
 	// 增加计数器的结束时间
-	public static int AddTimeData(int key, float needTime, TimeData.TimeOut delegateEvent, List < object > listParam, bool needPause) {
+	public static int AddTimeData(int key, float needTime, TimeData.TimeOut delegateEvent, List < object > listParam = null, bool needPause = false) {
 		if( needTime < 0.00001f ) {
 			return key;
 		}
@@ -155,7 +155,7 @@ public class TimeCounter : MonoBehaviour {
 	}
 	
 	// 设置计数器的结束时间
-	public static int SetTimeData(int key, float needTime, TimeData.TimeOut delegateEvent, List < object > listParam, bool needPause) {
+	public static int SetTimeData(int key, float needTime, TimeData.TimeOut delegateEvent, List < object > listParam = null, bool needPause = false) {
 		if( needTime < 0.00001f ) {
 			return key;
 		}
@@ -178,7 +178,7 @@ public class TimeCounter : MonoBehaviour {
 	}
 	
 	// 增加新的计数器
-	public static int AddTimeData( float needTime, TimeData.TimeOut delegateEvent, List < object > listParam, bool needPause ) {
+	public static int AddTimeData( float needTime, TimeData.TimeOut delegateEvent, List < object > listParam = null, bool needPause = false ) {
 		if( needTime < 0.00001f ) {
 			return -1;
 		}

@@ -204,8 +204,8 @@ public class MessageBox : MonoBehaviour
     /// 只能用于设定文字
     /// </summary>
     public static void SetMessageBox(Transform trans, Enum_ButtonFlash flashType,
-        string leftMiddleText, string rightText, string leftMiddleImage1, string leftMiddleImage2,
-        string rightImage1, string rightImage2)
+        string leftMiddleText, string rightText = "", string leftMiddleImage1 = "", string leftMiddleImage2 = "",
+        string rightImage1 = "", string rightImage2 = "")
     {
         if (trans == null)
             return;
@@ -233,7 +233,7 @@ public class MessageBox : MonoBehaviour
     /// 只能用于设定文字
     /// </summary>
     public static void SetMessageBox_2(Transform trans,Enum_Word_Type word_left_middle,
-        Enum_Word_Type word_right, Enum_Word_Type keyBg_left_middle, Enum_Word_Type keyBg_right)
+        Enum_Word_Type word_right, Enum_Word_Type keyBg_left_middle, Enum_Word_Type keyBg_right = Enum_Word_Type.None)
     {
         if (trans == null)
             return;
@@ -395,7 +395,7 @@ public class MessageBox : MonoBehaviour
     }
 
     public static Transform ShowMessageBox(Enum_Type type, string info,
-        ButtonYesEvent yesEvent, ButtonNoEvent noEvent, List<object> yesParam, List<object> noParam)
+        ButtonYesEvent yesEvent, ButtonNoEvent noEvent, List<object> yesParam = null, List<object> noParam = null)
     {
         return ShowMessageBox(type, info, yesEvent, noEvent, yesParam, noParam, false);
     }
@@ -429,7 +429,7 @@ public class MessageBox : MonoBehaviour
     }
 
     public static Transform ShowMessageBox(Enum_Type type, string info,
-        ButtonYesEvent1 yesEvent, ButtonNoEvent1 noEvent)
+        ButtonYesEvent1 yesEvent = null, ButtonNoEvent1 noEvent = null)
     {
         return ShowMessageBox(type, info, yesEvent, noEvent, false);
     }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using dradevan;
+using Tools = dradevan.Tools;
 using dradevan.Tools;
 using Debug = dradevan.Tools.Debug;
 

@@ -39,7 +39,7 @@ public class PlayerData_UIRoot_CS : MonoBehaviour {
     void Net_GetPlayerInfo()
     {
         //发送请求
-        NetEvent.Action1011_HappyEndlessPlayerInfo(Request1011Pack.EnumOptType.GET, string.Empty, string.Empty, string.Empty, SetPlayerInfo);
+        NetEvent.Action1011_HappyEndlessPlayerInfo(Request1011Pack.EnumOptType.Enum_Get, string.Empty, string.Empty, string.Empty, SetPlayerInfo);
     }
 
     void SetPlayerInfo(string name, string phone, string address)
@@ -65,9 +65,9 @@ public class PlayerData_UIRoot_CS : MonoBehaviour {
             MessageBox.SetMessageBox_2(tran, MessageBox.Enum_Word_Type.确定, MessageBox.Enum_Word_Type.None, MessageBox.Enum_Word_Type.左键背景_2, MessageBox.Enum_Word_Type.左键背景_green);
             return;
         }
-        Request1011Pack.EnumOptType type = Request1011Pack.EnumOptType.ADD;
+        Request1011Pack.EnumOptType type = Request1011Pack.EnumOptType.Enum_Add;
         if (strDownloadInfo != null)//有信息 就是修改
-            type = Request1011Pack.EnumOptType.MODIFY;
+            type = Request1011Pack.EnumOptType.Enum_Update;
 
         NetEvent.Action1011_HappyEndlessPlayerInfo(type, strInput[0], strInput[1], strInput[2], null);
     }

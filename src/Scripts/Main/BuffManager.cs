@@ -586,7 +586,7 @@ public class BuffManager
 			}
 		}
 		iSkillBuffKey = TimeCounter.SetTimeWhenGreaterThanReleaseTime(iSkillBuffKey, fSkillBuff_Continous, RestoreNoSkill);
-		if (PlayerManager.ins.eMoveState == PlayerManager.Enum_MoveState.DefaultState)
+		if (PlayerManager.ins.eMoveState == Enum_PlayerMoveState.sprint)
 		{
 			PlayerManager.ins.AnimatorSprint();
 		}
@@ -666,7 +666,7 @@ public class BuffManager
 			ObjectManager.Destroy(EffectManager.strPoolName, transEffectSpeedUp, 0f, true);
 			transEffectSpeedUp = null;
 		}
-		if (PlayerManager.ins.eMoveState == PlayerManager.Enum_MoveState.DefaultState)
+		if (PlayerManager.ins.eMoveState == Enum_PlayerMoveState.sprint)
 		{
 			PlayerManager.ins.AnimatorSprint();
 		}

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Const;
-using dradevan.Empty;
 using dradevan.Tools;
 
 public class GameStartPauseView : MonoBehaviour

@@ -1,4 +1,3 @@
-using Const;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Globalization;
@@ -322,7 +321,7 @@ public class ParentBLL : MonoBehaviour
         {
             InvokeRepeating("UpdateStageProgress", 1.0f, 0.5f);
         }
-        if (Enum_ViewModel.endlessMode == GameMainBLL.viewModel)
+        if (Enum_ViewModel.Base == GameMainBLL.viewModel)
         {
             LoadSkybox();
         }

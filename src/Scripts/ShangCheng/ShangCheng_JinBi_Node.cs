@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SomeCode;
+using static SomeCode;
 
 public class ShangCheng_JinBi_Node : MonoBehaviour {
     
@@ -61,7 +61,7 @@ public class ShangCheng_JinBi_Node : MonoBehaviour {
 
     public void Click_GouMai() {
 
-        if (GodBLL.ins.enum_ZheKou == GodBLL.Enum_ZheKou.無折扣) {
+        if (GodBLL.ins.enum_ZheKou == GodBLL.Enum_ZheKou.None) {
             iZuanShi_XiaoHao_temp = iZuanShi_XiaoHao;
         } else {
             iZuanShi_XiaoHao_temp = iZuanShi_ZheKou;
@@ -88,7 +88,7 @@ public class ShangCheng_JinBi_Node : MonoBehaviour {
         GodBLL.publicData.Click_Push_ZuanShi(someCode, CallPayCallBack_ZuanShi);
     }
     void CallPayCallBack_ZuanShi(List<object> list, Enum_PayResult result) {
-        if (result == Enum_PayResult.succeed) {
+        if (result == Enum_PayResult.Success) {
             int back = 0;
             GodBLL.publicData.Change_Num_ZuanShi(dradevan.Item.Enum_ItemID.xiaozuanshi, iValue_ZuanShi, true, ref back);
             if (GodBLL.ins.anchorRT != null) {
@@ -99,7 +99,7 @@ public class ShangCheng_JinBi_Node : MonoBehaviour {
     }
 
     void ZheKou() {
-        if (GodBLL.ins.enum_ZheKou == GodBLL.Enum_ZheKou.無折扣) {
+        if (GodBLL.ins.enum_ZheKou == GodBLL.Enum_ZheKou.None) {
             obj_old.SetActive(true);
             obj_zhekou.SetActive(false);
         } else {

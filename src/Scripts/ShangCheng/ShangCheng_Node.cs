@@ -1,8 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ActivityData;
+using static ActivityData;
 using dradevan.Item;
-using SomeCode;
+using static SomeCode;
 using dradevan.Tools;
 
 public class ShangCheng_Node : MonoBehaviour {
@@ -91,7 +91,7 @@ public class ShangCheng_Node : MonoBehaviour {
          
     }
     void CallPayCallBack(List<object> list, Enum_PayResult result) {
-        if (result == Enum_PayResult.succeed) {
+        if (result == Enum_PayResult.Success) {
             GiveGem();
         } else {
             dradevan.Tools.Debug.Log("---------------钻石-购买失败");

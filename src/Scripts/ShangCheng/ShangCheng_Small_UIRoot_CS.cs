@@ -1,6 +1,6 @@
 using UnityEngine;
 using dradevan.Tools;
-using SomeCode;
+using static SomeCode;
 using System.Collections.Generic;
 using dradevan.Item;
 /// <summary>
@@ -177,7 +177,7 @@ public class ShangCheng_Small_UIRoot_CS : MonoBehaviour {
     }
 
     void CallPayCallBack(List<object> list, Enum_PayResult result) {
-        if (result == Enum_PayResult.succeed) {
+        if (result == Enum_PayResult.Success) {
             //给钻石
             int back = 0;
             GodBLL.publicData.Change_Num_ZuanShi(Enum_ItemID.xiaozuanshi, iValue_num, true, ref back);

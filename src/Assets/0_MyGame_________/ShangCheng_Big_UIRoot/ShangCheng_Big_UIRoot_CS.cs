@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using dradevan.Tools;
 using dradevan;
+using Item = dradevan.Item;
 using System;
 using GameRanking.Pack;
 using Debug = dradevan.Tools.Debug;
@@ -280,7 +281,7 @@ public class ShangCheng_Big_UIRoot_CS : MonoBehaviour
 
     private void CallPayCallBack_QMX(List<object> list, Enum_PayResult result)
     {
-        if (result == Enum_PayResult.success)
+        if (result == Enum_PayResult.Success)
         {
         }
         else
@@ -291,7 +292,7 @@ public class ShangCheng_Big_UIRoot_CS : MonoBehaviour
 
     private void CallPayCallBack_CZ(List<object> list, Enum_PayResult result)
     {
-        if (result == Enum_PayResult.success)
+        if (result == Enum_PayResult.Success)
         {
             RefreshLableNum_DaoJu();
         }
@@ -316,7 +317,7 @@ public class ShangCheng_Big_UIRoot_CS : MonoBehaviour
     }
     private void CallPayCallBack(List<object> list, Enum_PayResult result)
     {
-        if (result == Enum_PayResult.success)
+        if (result == Enum_PayResult.Success)
         {
             int iLelveId = 0;
             GodBLL.publicData.Change_Num_ZuanShi(Item.Enum_ItemID.xiaozuanshi, iValue_num, true, ref iLelveId);

@@ -1,6 +1,7 @@
 using UnityEngine;
 using dradevan.Tools;
 using dradevan;
+using Item = dradevan.Item;
 using Debug = dradevan.Tools.Debug;
 
 public class ShangCheng_DaoJu_Node : MonoBehaviour
@@ -80,7 +81,7 @@ public class ShangCheng_DaoJu_Node : MonoBehaviour
     {
         int iZuanShi_XiaoHao = 0; //本节点购买所需要的钻石数量
         Debug.LogError(enumEnterType + "   编号:" + index + "  消耗钻石数量:" + iZuanShi_XiaoHao + "  购买的道具: " + node.textName + " " + node.itemId);
-        if (GodBLL.ins.enum_ZheKou == GodBLL.Enum_ZheKou.默认)
+        if (GodBLL.ins.enum_ZheKou == GodBLL.Enum_ZheKou.None)
         {
             iZuanShi_XiaoHao = this.iZuanShi_XiaoHao;
         }
@@ -170,7 +171,7 @@ public class ShangCheng_DaoJu_Node : MonoBehaviour
 
     void CallPayCallBack_ZuanShi(System.Collections.Generic.List<object> list, Enum_PayResult result)
     {
-        if (result == Enum_PayResult.success)
+        if (result == Enum_PayResult.Success)
         {
             int iLelveId = 0;
             GodBLL.publicData.Change_Num_ZuanShi(Item.Enum_ItemID.xiaozuanshi, iValue_ZuanShi, true, ref iLelveId);
@@ -212,7 +213,7 @@ public class ShangCheng_DaoJu_Node : MonoBehaviour
 
     private void ZheKou()
     {
-        if (GodBLL.ins.enum_ZheKou == GodBLL.Enum_ZheKou.默认)
+        if (GodBLL.ins.enum_ZheKou == GodBLL.Enum_ZheKou.None)
         {
             obj_old.SetActive(true);
             obj_zhekou.SetActive(false);

@@ -89,7 +89,7 @@ public class HuoDong_UI_Manager : MonoBehaviour {
     /// </summary>
     private void InitCharacterColor()
     {
-        if (ConstValue.attrStageMode == Enum_StageMode.一般模式)
+        if (ConstValue.attrStageMode == Enum_StageMode.普通关卡)
         {
             objHuodong_n.SetActive(true);
             objHuodong_xe.SetActive(false);

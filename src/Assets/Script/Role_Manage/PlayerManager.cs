@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using dradevan;
 using dradevan.UI;
-using dradevan.Skill;
 using dradevan.Tools;
 using dradevan.Item;
 using Debug = dradevan.Tools.Debug;
@@ -83,7 +82,7 @@ public partial class PlayerManager : MonoBehaviour {
 			return;
 		}
 		// 空中判定条件：跳跃开始前的动画状态为“奔跑”、“疾跑”
-		if (eAnimatorState == Enum_PlayerAnimatorState.none ||
+		if (eAnimatorState == Enum_PlayerAnimatorState.None ||
 		    eAnimatorState == Enum_PlayerAnimatorState.sprint_qing ||
 			eAnimatorState == Enum_PlayerAnimatorState.sprint_ShengDong ||
 			eAnimatorState == Enum_PlayerAnimatorState.sprint_speedup ||
@@ -141,7 +140,7 @@ public partial class PlayerManager : MonoBehaviour {
 		case Enum_PlayerSpeedState.speedUp:
 			SetSpeedType_SpeedUp();
 			// 只有以下几个情况延长相机。   //dradevanDebug20160524
-			if (playerCamera.eNormalState == Enum_NormalCameraState.none || playerCamera.eNormalState == Enum_NormalCameraState.gestureNormal)
+			if (playerCamera.eNormalState == Enum_NormalCameraState.normal || playerCamera.eNormalState == Enum_NormalCameraState.gestureNormal)
 			{
 				playerCamera.SetChangeNormalCamera(Enum_NormalCameraState.speedup, 0.5f);
 			}
@@ -639,7 +638,7 @@ public partial class PlayerManager : MonoBehaviour {
 				return;
 			}
 			else if (eAnimatorState == Enum_PlayerAnimatorState.sprint_qing ||
-			        eAnimatorState == Enum_PlayerAnimatorState.none)
+			        eAnimatorState == Enum_PlayerAnimatorState.None)
 			{
 				fTime_ActionCur += Time.deltaTime;
 				if (fTime_ActionCur > fTime_Action && bOnSurface)
@@ -838,7 +837,7 @@ public partial class PlayerManager : MonoBehaviour {
 			else
 			{
 				// 当前非跳跃中，则设置切换后的模型动作为“奔跑中”
-				if (eAnimatorState == Enum_PlayerAnimatorState.none ||
+				if (eAnimatorState == Enum_PlayerAnimatorState.None ||
 				    eAnimatorState == Enum_PlayerAnimatorState.sprint_speedup)
 				{
 					eAnimatorState = Enum_PlayerAnimatorState.sprint_qing;

@@ -336,7 +336,7 @@ public class V2_UIRoot_ShangCheng_RMB_View_CS : MonoBehaviour
 
 	private void CallPayCallBack_ZuanShi(List<object> list,Enum_PayResult result)
 	{
-		if(result == Enum_PayResult.Result_Success)
+		if(result == Enum_PayResult.Success)
 		{
 			if(ID_SomeCode == SomeCode.Enum_PayCodeType.钻石500)
 			{

@@ -128,7 +128,7 @@ public class V2_UIRoot_ShangCheng_RMB_View_Node_CS : MonoBehaviour
 
 	private void CallBack_JinBi(System.Collections.Generic.List<object> list,Enum_PayResult result)
 	{
-			if(result == Enum_PayResult.Result_Success)
+			if(result == Enum_PayResult.Success)
 			{
 				//第三方已经确认成功，所以直接增加金币，不需要判断第三方发送返回的结果。
 				GodBLL.publicData.JinBi_Add(5000);

@@ -150,7 +150,7 @@ public class V2_UIRoot_ShopGame_View_Node_CS : MonoBehaviour
 	/// <param name="result">Result.</param>
 	private void CallPayCallBack_29(List<object> list,Enum_PayResult result)
 	{
-		if(result == Enum_PayResult.Result_Success)
+		if(result == Enum_PayResult.Success)
 		{
 			if(GodBLL.ins.anchorRT!=null)
 			{
@@ -173,7 +173,7 @@ public class V2_UIRoot_ShopGame_View_Node_CS : MonoBehaviour
 
 	private void CallPayCallBack_ZuanShi(List<object> list,Enum_PayResult result)
 	{
-		if(result == Enum_PayResult.Result_Success)
+		if(result == Enum_PayResult.Success)
 		{
 			//为玩家的道具增加对应的数值
 			GodBLL.publicData.Change_Num_XiaoZuanShi(iValue_ZuanShi,true);
@@ -209,7 +209,7 @@ public class V2_UIRoot_ShopGame_View_Node_CS : MonoBehaviour
 
 	private void CallPayCallBack_JinBi(List<object> list,Enum_PayResult result)
 	{
-		if(result == Enum_PayResult.Result_Success)
+		if(result == Enum_PayResult.Success)
 		{
 			//第三方已经确认成功，所以直接增加金币，不需要判断第三方发送返回的结果。
 			GodBLL.publicData.is_popupLabel = true;//等回来刷新金币

@@ -33,7 +33,7 @@ public class HeroSkill : EffectParent
 
     void AdditionalDamageByHero()
     {
-        if (GodBLL.roleTypeInGame == MainRoleType.Boy)
+        if (GodBLL.roleTypeInGame == RoleData.RoleType.HuoYanShen)
         {
             int iLevel = PlayerManager.ins.GetRoleLevel();
             int Type = GodBLL.GetTypeName(GodBLL.roleTypeInGame);

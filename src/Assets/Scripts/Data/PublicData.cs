@@ -5,7 +5,7 @@ using System.Text;
 using UnityEngine;
 using dradevan.Item;
 using dradevan.Tools;
-using Umeng.GA;
+using static Umeng.GA;
 using Debug = dradevan.Tools.Debug;
 
 
@@ -1461,7 +1461,7 @@ public class PublicData : EncryptionData  {
         List<MissionCondition> backUpList = GodBLL.missionData.listChengJiu;
         GodBLL.missionData.CheckAllChengJiu(false);
         for (int i = 0; i < GodBLL.missionData.listChengJiu.Count; ++i) {
-            if (backUpList[i].enumChengJiuState == Enum_ChengJiuShowType.ChengJiuShowType_2) {
+            if (backUpList[i].enumChengJiuState == MissionCondition.Enum_ChengJiuState.Finished) {
                 return true;
             }
         }

@@ -1255,7 +1255,7 @@ public class GodBLL : MonoBehaviour {
     /// </summary>
     public void SaveStageInfo()
     {
-        if (ConstValue.attrStageMode != Enum_StageMode.试玩模式 && ConstValue.attrStageMode != Enum_StageMode.教学模式 && ConstValue.attrStageMode != Enum_StageMode.答题模式 && ConstValue.attrStageMode != Enum_StageMode.寻宝模式) {
+        if (ConstValue.attrStageMode != Enum_StageMode.普通关卡 && ConstValue.attrStageMode != Enum_StageMode.教学模式 && ConstValue.attrStageMode != Enum_StageMode.答题模式 && ConstValue.attrStageMode != Enum_StageMode.寻宝模式) {
             return;
         }
         if (NSNSSelectStageRoot_Dynamic.bJustFinish) {

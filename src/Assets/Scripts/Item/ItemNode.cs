@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Collections;
 using dradevan.Road;
 using dradevan.Tools;
+using Debug = dradevan.Tools.Debug;
 
 namespace dradevan.Item
 {

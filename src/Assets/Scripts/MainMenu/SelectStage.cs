@@ -4,8 +4,6 @@ using PathologicalGames;
 using dradevan.Tools;
 using System;
 using dradevan.Item;
-using GodL;
-using DeviceCheckPackage;
 using Debug = dradevan.Tools.Debug;
 
 
@@ -185,7 +183,7 @@ public class SelectStageRoot : MonoBehaviour {
     }
     void PayForUnlockEndless(List<object> nothing, Enum_PayResult result)
     {
-        if (result == Enum_PayResult.succeed)
+        if (result == Enum_PayResult.Success)
         {
             string keyEndlessState = Enum_PlayerPrefsKey.KeyEndlessState.ToString();
             PlayerPrefs.SetInt(keyEndlessState, 2);

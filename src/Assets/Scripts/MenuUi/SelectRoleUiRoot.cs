@@ -556,7 +556,7 @@ public class SelectRoleUiRoot : MonoBehaviour
     {
         switch (result)
         {
-            case Enum_PayResult.Sucess:
+            case Enum_PayResult.Success:
                 string str = (string)something[0];
                 LevelUpHero(str);
                 break;
@@ -598,7 +598,7 @@ public class SelectRoleUiRoot : MonoBehaviour
     {
         switch (result)
         {
-            case Enum_PayResult.Sucess:
+            case Enum_PayResult.Success:
                 LevelMaxHero();
                 break;
         }
@@ -961,6 +961,7 @@ public class SelectRoleUiRoot : MonoBehaviour
             if (payRole > GodBLL.publicData.attrJinBi)
             {
                 dradevan.Tools.Debug.LogError("严重错误");
+                return;
             }
             dradevan.Tools.Debug.Log("这里需要进行实际消费");
             GodBLL.publicData.JinBi_Cut(payRole);
@@ -1002,7 +1003,7 @@ public class SelectRoleUiRoot : MonoBehaviour
     {
         switch (result)
         {
-            case Enum_PayResult.Sucess:
+            case Enum_PayResult.Success:
                 AfterBuy_WithRMB();
                 break;
         }

@@ -1,13 +1,10 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Utils;
 using dradevan.Item;
 using dradevan.Tools;
-using dradevan.Loader;
 using dradevan.Role;
 using dradevan.Road;
-using UMeng;
 
 
 public partial class PlayerManager : MonoBehaviour
@@ -52,7 +49,7 @@ public partial class PlayerManager : MonoBehaviour
     private bool bAttack = false;	//攻击状态
     private Enum_AttackState eAttackState = Enum_AttackState.None;	//空中攻击状态
 
-    private Enum_LegOnlyLayerState eLegState = Enum_LegOnlyLayerState.freeLeg;	//攻击时的腿部状态
+    private Enum_LegOnlyLayerState eLegState = Enum_LegOnlyLayerState.None;	//攻击时的腿部状态
 
     private TurnData turnData;	//转向携程用数据
     public Vector3 posRoleInMiddle = Vector3.zero;	//人物在中道时的坐标
@@ -266,7 +263,7 @@ public partial class PlayerManager : MonoBehaviour
     private int iCombat_Max = -1;//连击上限，没有上限 = -1
 
     [HideInInspector]
-    public Enum_PlayerInputTranslateType eInputTrans = Enum_PlayerInputTranslateType.None;
+    public Enum_PlayerInputTranslateType eInputTrans = Enum_PlayerInputTranslateType.Normal;
 
     #endregion
 

@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using UnityEngine;
 using dradevan;
+using Item = dradevan.Item;
 using dradevan.Tools;
 using Debug = dradevan.Tools.Debug;
 
@@ -452,7 +453,7 @@ public class GameAccountUiRoot_33 : MonoBehaviour
             this.sprite_jiangli_wrod_1.spriteName = ((Enum_StageScoreGrade) this.iFactScore).ToString();
             this.sprite_jiangli_wrod_2.spriteName = ((Enum_StageScoreGrade) this.iCurrBaseScore).ToString();
         }
-        if ((ConstValue.attrStageMode == Enum_StageMode.答题模式) || (ConstValue.attrStageMode == Enum_StageMode.冲客模式))
+        if ((ConstValue.attrStageMode == Enum_StageMode.答题模式) || (ConstValue.attrStageMode == Enum_StageMode.普通关卡))
         {
             int num5 = (int) GodBLL.ins.GetStagePingJiInfo(ConstValue.iStageFinished);
             if (num4 > num5)
@@ -956,7 +957,7 @@ public class GameAccountUiRoot_33 : MonoBehaviour
 
     private void CheckTeach()
     {
-        if (((ConstValue.attrStageMode != Enum_StageMode.冲客模式) && (ConstValue.attrStageMode != Enum_StageMode.教学模式)) && (ConstValue.attrStageMode != Enum_StageMode.答题模式))
+        if (((ConstValue.attrStageMode != Enum_StageMode.普通关卡) && (ConstValue.attrStageMode != Enum_StageMode.教学模式)) && (ConstValue.attrStageMode != Enum_StageMode.答题模式))
         {
             return;
         }

@@ -2,10 +2,6 @@ using UnityEngine;
 using dradevan;
 using dradevan.Road;
 using dradevan.Item;
-using dradevan.Attack;
-using dradevan.Affair;
-using dradevan.Skill;
-using dradevan.Move;
 using dradevan.UI;
 
 /// <summary>
@@ -36,8 +32,8 @@ public class ThePlayerAnimator : MonoBehaviour
 		if (PlayerManager.ins != null && PlayerManager.ins.objEffect_Benpao != null && name == "iAnimatorState")
 		{
 			//显示狂奔特效
-			if (value == (int)Enum_PlayerAnimatorState.Sprint || value == (int)Enum_PlayerAnimatorState.SprintQingJia
-                || value == (int)Enum_PlayerAnimatorState.fall_slow)
+			if (value == (int)Enum_PlayerAnimatorState.sprint || value == (int)Enum_PlayerAnimatorState.sprint_qing
+                || value == (int)Enum_PlayerAnimatorState.jumpDown)
 			{
 				PlayerManager.ins.objEffect_Benpao.SetActive(true);
 			}

@@ -1,7 +1,6 @@
 using UnityEngine;
 using dradevan;
 using dradevan.Tools;
-using NSNS;
 using GameRanking;
 
 /// <summary>

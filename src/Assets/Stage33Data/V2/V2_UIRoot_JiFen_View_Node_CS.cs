@@ -1,7 +1,6 @@
 using UnityEngine;
 using dradevan;
 using dradevan.Tools;
-using NSNS;
 
 /// <summary>
 /// V2 --   积分排行界面 单条数据

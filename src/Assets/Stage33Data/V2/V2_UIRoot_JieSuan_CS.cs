@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using dradevan;
 using dradevan.Tools;
-using NSNS;
-using dradevan.HeroSkill;
 using Debug = dradevan.Tools.Debug;
 
 /// <summary>

@@ -6,8 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using UnityEngine;
-using SomeCode;
-using SdkCallGames;
+using static SomeCode;
 
 using Debug = dradevan.Tools.Debug;
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using SomeCode;
+using static SomeCode;
 using dradevan.Tools;
 
 public class HuoDongUiRoot_CS : MonoBehaviour

@@ -1,5 +1,5 @@
 using UnityEngine;
-using SomeCode;
+using static SomeCode;
 using dradevan.Tools;
 
 using Debug = dradevan.Tools.Debug;

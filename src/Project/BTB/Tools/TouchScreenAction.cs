@@ -109,7 +109,7 @@ public class TouchScreenAction : MonoBehaviour
     /// <param name="current">当前屏幕坐标</param>
     private void OnDrag(Vector2 current)
     {
-        if (GodBLL.quality >= Enum_SettingContent.Hight)
+        if (GodBLL.quality >= Enum_Quality.High)
         {
             posNow = current;
             ShowPoint(posNow);

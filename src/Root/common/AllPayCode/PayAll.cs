@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using dradevan;
+using Tools = dradevan.Tools;
 
 public class PayALL
 {
@@ -173,7 +174,7 @@ public class PayALL
     /// <param name="ID_SomeCode"></param>
     /// <param name="callBack"></param>
     /// <param name="callBack_Fail"></param>
-    public static void Pay_New(SomeCode.Enum_PayCodeType ID_SomeCode, CallBack callBack, CallBack_Fail callBack_Fail)
+    public static void Pay_New(SomeCode.Enum_PayCodeType ID_SomeCode, CallBack callBack, CallBack_Fail callBack_Fail = null)
     {
         if (ID_SomeCode != SomeCode.Enum_PayCodeType.None)
         {
@@ -189,7 +190,7 @@ public class PayALL
             }
         }
     }
-    public static void Pay_New_ZuanShi(SomeCode.Enum_PayCodeType ID_SomeCode, CallBack callBack, CallBack_Fail callBack_Fail)
+    public static void Pay_New_ZuanShi(SomeCode.Enum_PayCodeType ID_SomeCode, CallBack callBack, CallBack_Fail callBack_Fail = null)
     {
         if (ID_SomeCode != SomeCode.Enum_PayCodeType.None)
         {

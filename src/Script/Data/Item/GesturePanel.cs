@@ -1,6 +1,4 @@
 using UnityEngine;
-using dradevan.Ranking;
-using dradevan.Database;
 
 namespace dradevan.Item {
 	public class GesturePanel : MonoBehaviour {

@@ -67,7 +67,7 @@ namespace dradevan.Item
                 node.transform.position = v3NextPosition;
             }
             node.transform.position = m.MultiplyPoint3x4(node.transform.position);
-            if (type == Enum_ItemType.Enemy && model == Enum_ViewModel.Normal)
+            if (type == Enum_ItemType.Enemy && model == Enum_ViewModel.Base)
             {
                 iEnemyIndex++;
                 int spaceCount = ConstValue.arrEnemySpace.GetLength(1);
@@ -130,7 +130,7 @@ namespace dradevan.Item
             {
                 iShowNum = bChildNum;
             }
-            if (type == Enum_ItemType.Enemy && model == Enum_ViewModel.Normal)
+            if (type == Enum_ItemType.Enemy && model == Enum_ViewModel.Base)
             {
                 root.AddComponent<EnemyListManager>();
             }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using dradevan;
-using dradevan.Ranking;
 
 public class GestureAnimatorCallback :MonoBehaviour {
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using dradevan.Tools;
-using dradevan.AudioC;
 
 public class V2_UIRoot_JieSuan_Failed : MonoBehaviour 
 {

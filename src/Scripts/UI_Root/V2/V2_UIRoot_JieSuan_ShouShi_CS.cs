@@ -63,7 +63,7 @@ public class V2_UIRoot_JieSuan_ShouShi_CS : MonoBehaviour
             }
         }
 
-        beijing_1 = GodBLL.ins.Load_Public_BackGround(V2_UIRoot_BeiJing_CS.Enum_BeiJing.TiTlePic_ZhuJieMian, transform);
+        beijing_1 = GodBLL.ins.Load_Public_BackGround(1, transform);
         beijing_1.SetButtonXVisible(false);
         if (isWin)
         {

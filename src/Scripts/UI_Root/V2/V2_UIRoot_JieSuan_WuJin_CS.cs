@@ -1,5 +1,4 @@
 using UnityEngine;
-using Ranking.Core;
 using System;
 using dradevan.Tools;
 using Debug = dradevan.Tools.Debug;
@@ -59,7 +58,7 @@ public class V2_UIRoot_JieSuan_WuJin_CS : MonoBehaviour
     {
         Debug.Log("无尽模式积分--------" + score + "  sumJinbi: " + sumJinbi + "   sumGem: " + sumGem);
 
-        beijing_1 = GodBLL.ins.Load_Public_BackGround(V2_UIRoot_BeiJing_CS.Enum_BeiJing.TiTlePic_ZhuJieMian, transform);
+        beijing_1 = GodBLL.ins.Load_Public_BackGround(1, transform);
 
         beijing_1.Set_Button_X(ClickClose_Turn_Stage);
         beijing_1.SetTittleEnum(V2_UIRoot_BeiJing_CS.EnumColorType.粉红色题眉, false);

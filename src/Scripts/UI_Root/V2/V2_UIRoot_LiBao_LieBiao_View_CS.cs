@@ -1,5 +1,5 @@
 using UnityEngine;
-using SomeCode;
+using static SomeCode;
 using dradevan.Tools;
 using Debug = dradevan.Tools.Debug;
 
@@ -17,7 +17,7 @@ public class V2_UIRoot_LiBao_LieBiao_View_CS : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        beijing = GodBLL.ins.Load_Public_BackGround(V2_UIRoot_BeiJing_CS.Enum_BeiJing.LeDingPic_YouLiJieMian, obj_Root_Parent.transform);
+        beijing = GodBLL.ins.Load_Public_BackGround(3, obj_Root_Parent.transform);
         beijing.Set_Box(true);
 
         Init_Data_LiBao_LieBiao();

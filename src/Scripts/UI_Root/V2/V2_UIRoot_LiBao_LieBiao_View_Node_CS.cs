@@ -1,5 +1,5 @@
 using UnityEngine;
-using SomeCode;
+using static SomeCode;
 using dradevan.Tools;
 using Debug = dradevan.Tools.Debug;
 
@@ -67,7 +67,7 @@ public class V2_UIRoot_LiBao_LieBiao_View_Node_CS : MonoBehaviour
     public void Click_GouMai()
     {
         Debug.Log(someCode);
-        PayALL.Pay_New_Give_LiBao(someCode, Pay_CallBack);
+        PayALL.Pay_New_Give_LiBao(someCode, Pay_CallBack, true);
     }
 
     private void Pay_CallBack(System.Collections.Generic.List<object> list, Enum_PayResult result)

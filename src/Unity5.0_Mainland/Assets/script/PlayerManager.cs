@@ -1,7 +1,6 @@
 using UnityEngine;
 using dradevan.Tools;
 using GameRanking;
-using com.adjust.sdk;
 using System.Collections.Generic;
 using Debug = dradevan.Tools.Debug;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using dradevan.Localization;
 using dradevan.Tools;
 using Debug = dradevan.Tools.Debug;
 

@@ -1025,7 +1025,7 @@ using Debug = dradevan.Tools.Debug;
             {
                 return;
             }
-            if (eMoveState == Enum_PlayerMoveState.cc)
+            if (eMoveState == Enum_PlayerMoveState.sprint)
             {
                 AnimatorSprint();
             }
@@ -1038,7 +1038,7 @@ using Debug = dradevan.Tools.Debug;
                 Debug.Log("当前动作状态eAnimatorState=" + this.eAnimatorState+"，当前移动状态为"+this.eMoveState);
                 return;
             }
-            if (eMoveState == Enum_PlayerMoveState.sprint_shengdong)
+            if (eMoveState == Enum_PlayerMoveState.sprint)
             {
                 AnimatorSprint();
             }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UMGameAnalyticsLibForUnity;
 using System.Collections.Generic;
 
 public class LoginBLL : MonoBehaviour

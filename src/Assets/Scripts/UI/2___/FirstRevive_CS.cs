@@ -244,7 +244,7 @@ public class FirstRevive_CS : MonoBehaviour
 
 	private void CallBack_ShuXing_Full(List<object> nothing, Enum_PayResult result)
 	{
-		if (result == Enum_PayResult.购买成功)
+		if (result == Enum_PayResult.Success)
 		{
 			CommonPropertyManager.Save_Level_ShuXing(0, this.iMaxLevel);
 			this.obj_yi_ManJi.SetActive(true);

@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections;
 using dradevan.Tools;
-using Ball_DefineLib;
 using System.Collections.Generic;
 using dradevan.Item;
 using System;
-using UnityEngine.Events;
 using EventType = UnityEngine.EventType;
 
 public class HuaZhuangJianRoot : MonoBehaviour

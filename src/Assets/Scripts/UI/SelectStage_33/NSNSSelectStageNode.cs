@@ -149,7 +149,7 @@ public class NSNSSelectStageNode : MonoBehaviour
             
 
             //设置评级S,D等级
-            if(eStageMode == Enum_StageMode.AN_MODE)
+            if(eStageMode == Enum_StageMode.普通关卡)
             {
                 if (GodBLL.ins.IsPassWithS(stage))
                 {
@@ -517,7 +517,7 @@ public class NSNSSelectStageNode : MonoBehaviour
 
     private void PayForUnlockStage(List<object> nothing, Enum_PayResult result)
     {
-        if (result == Enum_PayResult.Yes)
+        if (result == Enum_PayResult.Success)
         {
             UnlockStage();
         }

@@ -13,7 +13,7 @@ public class shaderChange : MonoBehaviour
     void Start()
     {
         _baseShaderName = new Dictionary<GameObject, string>();
-        if (GodBLL.quality == GodBLL.Enum_Quality.麻雀)
+        if (GodBLL.quality == Enum_Quality.Low)
         {
             foreach (Transform child in this.transform)
             {

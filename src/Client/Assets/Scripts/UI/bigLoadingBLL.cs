@@ -235,7 +235,7 @@ public class BigLoadingBLL : MonoBehaviour
 				if (game != null && !ConstValue.isEndless)
 				{
 
-					if (GodBLL.quality >= Quality.MIDU)
+					if (GodBLL.quality >= Enum_Quality.Medium)
 					{
 						game.CreateViewers();
 						game.LoadEndViewer();
@@ -288,7 +288,7 @@ public class BigLoadingBLL : MonoBehaviour
 					playerManager.SetPlayerInput(false);
 					
 					
-					if (game != null && GodBLL.quality >= Quality.MIDU)
+					if (game != null && GodBLL.quality >= Enum_Quality.Medium)
 					{
 						GameObject objRoadStart = GameObject.FindWithTag("RoadStart");
 						if (objRoadStart != null)

@@ -4,22 +4,12 @@ using System.Linq;
 
 using dradevan.Tools;
 using dradevan.Item;
-using dradevan.CollectData;
 using dradevan.Road;
 using dradevan.Role;
-using dradevan.Attrs;
-using dradevan.Utils;
-using dradevan.SoundMusic;
 using Debug = dradevan.Tools.Debug;
 using dradevan.Event;
-using dradevan.StaticData;
 using dradevan.Data;
-using dradevan.NewInput;
-using dradevan.QTE;
-using dradevan.NewGesture;
-using NewTween;
-using CollectData;
-using TangentSpaceDemo;
+using static CollectData;
 
 
 #endregion

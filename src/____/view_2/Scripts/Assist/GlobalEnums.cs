@@ -59,6 +59,7 @@ public enum Enum_PlayerSpeedState
     processQTE,
     speedLow,
     lowSpeed_InMud,
+    fristAdd,//初始: 第一次设置速度之前
 }
 
 public enum Enum_PlayerAnimatorState
@@ -810,24 +811,6 @@ public enum Enum_TeachType
     Teach_UpgradeFensi,
     Teach_OpenXunbao = 4,
     Teach_RENWU,
-}
-
-public enum Enum_TeachDialogType
-{
-    EatEnergy,//吃能量_第2关
-    UseSkill,//第4关点击头像
-    Archer,//第4关检测到弓兵之后
-    AllowInput,
-    Boss,//第7关检测到Boss之后
-    Revive,//使用复活道具
-    EndlessInGame,//无尽模式的中途教程
-    AfterJieli, //结束解离之后
-    DirectReverse, //无尽结算后
-    AllowInput_Brain, //答题模式_拿到提示之后
-    FirstXingyun,//拿到幸运守护第一次获得教程
-    UseXingYunShouHu,//吃到第一个破防，使用幸运守护道具
-    GestureShiJian,//手势模式，碰到事件
-    GestureQiqiu,//手势模式，碰到气球，开启了
 }
 
 public enum Enum_TeachDialogSprite

@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 using dradevan.Item;
 using dradevan.Tools;
-using SomeCode;
+using static SomeCode;
 using PathologicalGames;
 using Debug = dradevan.Tools.Debug;
 

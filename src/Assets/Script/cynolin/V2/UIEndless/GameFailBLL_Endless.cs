@@ -1,5 +1,5 @@
 using UnityEngine;
-using SomeCode;
+using static SomeCode;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;

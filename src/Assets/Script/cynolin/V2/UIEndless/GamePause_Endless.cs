@@ -1,6 +1,6 @@
 using UnityEngine;
 using dradevan.Tools;
-using SomeCode;
+using static SomeCode;
 
 public class GamePause_Endless : MonoBehaviour
 {

@@ -556,7 +556,7 @@ public class ZhuanPanUiRoor_CS : MonoBehaviour
     }
     private void CallPayCallBack_JinBi(List<System.Object> list, Enum_PayResult result)
     {
-        if (result == Enum_PayResult.成功)
+        if (result == Enum_PayResult.Success)
         {
             GodBLL.publicData.is_popupLabel = true;
             GodBLL.publicData.ChangeItemNum(Item.Enum_ItemID.XiaoJinBi, 5000);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameRanking.Data;
 using dradevan.Tools;
 
 /// <summary>

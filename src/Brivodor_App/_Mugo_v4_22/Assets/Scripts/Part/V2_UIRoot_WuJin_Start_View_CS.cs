@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using dradevan.Item;
 using dradevan.Tools;
-using SomeCode;
+using static SomeCode;
 using Debug = dradevan.Tools.Debug;
 
 public class V2_UIRoot_WuJin_Start_View_CS : MonoBehaviour
@@ -227,7 +227,7 @@ public class V2_UIRoot_WuJin_Start_View_CS : MonoBehaviour
     }
     void CallBack_JinBi(List<object> list, Enum_PayResult result)
     {
-        if (result == Enum_PayResult.支付成功)
+        if (result == Enum_PayResult.Success)
         {
             //刷新界面
             GodBLL.publicData.is_popupLabel = true;

@@ -67,7 +67,7 @@ public class V2_UIRoot_WuJin_Start_View_Node_CS : MonoBehaviour
     {
         int iZuanShi_Sell = 0; 
         Debug.LogError(enumEnterType + "   编号:" + index + "  消耗钻石数量:" + iZuanShi_Sell + "  购买的道具: " + node.textName + " " + node.itemId);
-        if (GodBLL.ins.enum_ZheKou == V2_UIRoot_BeiJing_CS.Enum_ZheKou.Normal)
+        if (GodBLL.ins.enum_ZheKou == GodBLL.Enum_ZheKou.None)
         {
             iZuanShi_Sell = iZuanShi_XiaoHao;
         }
@@ -124,7 +124,7 @@ public class V2_UIRoot_WuJin_Start_View_Node_CS : MonoBehaviour
     }
     void CallPayCallBack_ZuanShi(System.Collections.Generic.List<object> list, Enum_PayResult result)
     {
-        if (result == Enum_PayResult.支付成功)
+        if (result == Enum_PayResult.Success)
         {
             int endInt = 0;
             GodBLL.publicData.Change_Num_ZuanShi(Enum_ItemID.xiaozuanshi, iValue_ZuanShi, true, ref endInt);
@@ -161,7 +161,7 @@ public class V2_UIRoot_WuJin_Start_View_Node_CS : MonoBehaviour
         RefreshLableNum();
     }
     private SomeCode.Enum_PayCodeType someCode = SomeCode.Enum_PayCodeType.None;
-    private int iZuanShi_ZheKou;
+    private int iZuanShi_ZheKou { get { return GodBLL.ins.enum_ZheKou == GodBLL.Enum_ZheKou.五折活动 ? iZuanShi_XiaoHao / 2 : iZuanShi_XiaoHao * 8 / 10; } }
     void ZheKou()
     {
         obj_old.SetActive(true);

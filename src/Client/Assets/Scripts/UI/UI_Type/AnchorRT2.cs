@@ -272,7 +272,7 @@ public class AnchorRT2 : MonoBehaviour
 
 	private void CallPayCallBack_JinBi(List<System.Object> list, Enum_PayResult result)
 	{
-		if (result == Enum_PayResult.成功)
+		if (result == Enum_PayResult.Success)
 		{
 			GodBLL.publicData.is_popupLabel = true;
 			GodBLL.publicData.ChangeItemNum(Enum_ItemID.XiaoJinBi, iJinBi_JiFeiDian);

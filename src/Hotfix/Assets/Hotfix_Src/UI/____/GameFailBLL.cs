@@ -1,15 +1,9 @@
 using UnityEngine;
-using MTR;
-using SomeCode;
+using static SomeCode;
 using dradevan.Item;
-using GameRanking.Tools;
-using UMGameAgent;
 using dradevan.Tools;
 using GameRanking.Pack;
-using dradevan.Item.Request;
-using GameRanking.Manager;
 using dradevan;
-using dradevan.Item.Response;
 
 public class GameFailBLL : MonoBehaviour
 {

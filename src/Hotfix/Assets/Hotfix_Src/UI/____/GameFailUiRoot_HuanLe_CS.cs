@@ -1,12 +1,8 @@
 using UnityEngine;
-using MTR;
-using SomeCode;
+using static SomeCode;
 using dradevan.Item;
 using dradevan.Tools;
-using GameRanking.Tools;
 using GameRanking.Pack;
-using GameRanking.Manager;
-using GameRanking.Data;
 using System.Collections.Generic;
 public class GameFailUiRoot_HuanLe_CS : MonoBehaviour
 {
@@ -96,7 +92,7 @@ public class GameFailUiRoot_HuanLe_CS : MonoBehaviour
     /// </summary>
     private void Net_UseHappyRevive()
     {
-        NetEvent.Action1010_HappyEndless_UseItem(GameRanking.Pack.Request1010Pack.EnumOptType.复活,
+        NetEvent.Action1010_HappyEndless_UseItem(GameRanking.Pack.Request1010Pack.EnumOptType.Enum_Revive,
             new NetEvent.DeleUseItem(CallBack_Ok));
     }
 

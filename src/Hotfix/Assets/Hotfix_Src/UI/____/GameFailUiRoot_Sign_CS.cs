@@ -1,9 +1,7 @@
 using UnityEngine;
-using MTR;
-using SomeCode;
+using static SomeCode;
 using dradevan.Item;
 using dradevan.Tools;
-using GameRanking.Tools;
 
 /// <summary>
 /// UI根节点 - 游戏失败_信号一位

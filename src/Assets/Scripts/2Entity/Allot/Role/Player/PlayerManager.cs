@@ -213,7 +213,7 @@ public partial class PlayerManager : MonoBehaviour
             return;
         }
         Transform tranEffect;
-        if (GodBLL.roleTypeInGame == RoleData.RoleType.HuoShen)
+        if (GodBLL.roleTypeInGame == RoleData.RoleType.HuoYanShen)
         {
             tranEffect = EffectManager.LoadEffect("huoshen" + iAttack.ToString() + "_1", transform);
         }

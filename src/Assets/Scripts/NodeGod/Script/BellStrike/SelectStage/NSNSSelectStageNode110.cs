@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using dradevan.Enum;
 using dradevan.Tools;
-using UnionAssets.FLE;
-using dradevan.Pay;
 
 
 public class NSNSSelectStageNode110 : MonoBehaviour
@@ -537,7 +534,7 @@ public class NSNSSelectStageNode110 : MonoBehaviour
 	}
 	void PayForUnlockStage(List<object> nothing, Enum_PayResult result)
 	{
-		if (result == Enum_PayResult.SUCCESS)
+		if (result == Enum_PayResult.Success)
 		{
 			UnlockStage();
 		}

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Item_ToItem_And_Self;
 using dradevan.Item;
 using dradevan.Tools;
 using Debug = dradevan.Tools.Debug;

@@ -1,6 +1,4 @@
 using dradevan.Tools;
-using dradevan.Config;
-using dradevan.Config.Stage;
 
 //星级数据配置节点
 public class StageStar_Node

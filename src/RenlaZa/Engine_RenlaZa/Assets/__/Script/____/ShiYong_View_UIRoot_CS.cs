@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using System.Collections.Generic;
-using dradevan.Config.Stage;
 using dradevan.Tools;
 /// <summary>
 /// 冲客试用界面
@@ -158,7 +157,7 @@ public class ShiYong_View_UIRoot_CS : MonoBehaviour
     {
         //扣除金币
         GodBLL.publicData.is_popupLabel = true;
-        GodBLL.publicData.JinBi_Cut(1000);
+        if (!GodBLL.publicData.JinBi_Cut(1000)) return;
 
         string strKey = "Unlock_" + RoleData.NSNS_FormType.Nvchongke.ToString(), strValue = "Unlock_";
         PlayerPrefs.SetString(strKey, strValue);
@@ -244,7 +243,7 @@ public class ShiYong_View_UIRoot_CS : MonoBehaviour
     /// <param name="list"></param>
     private void CallPayCallBack_ZuanShi(List<object> list, Enum_PayResult result)
     {
-        if (result == Enum_PayResult.Succeeded)
+        if (result == Enum_PayResult.Success)
         {
             GodBLL.publicData.Change_Num_XiaoZuanShi(iValue_ZuanShi, true);
             Refresh();
@@ -256,7 +255,7 @@ public class ShiYong_View_UIRoot_CS : MonoBehaviour
 
     private void CallPayCallBack_RMB(List<object> list, Enum_PayResult result)
     {
-        if (result == Enum_PayResult.Succeeded)
+        if (result == Enum_PayResult.Success)
         {
             if (OnCallBack_TurnView != null)
             {

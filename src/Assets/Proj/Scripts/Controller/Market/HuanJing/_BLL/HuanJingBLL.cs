@@ -1,5 +1,4 @@
 using UnityEngine;
-using dradevan.Model;
 using dradevan.Tools;
 
 public class HuanJingBLL : ParentBLL

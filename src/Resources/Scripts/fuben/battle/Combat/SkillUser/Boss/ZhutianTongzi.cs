@@ -25,7 +25,7 @@ public class ZhutianTongzi : BasicBoss
         if (null != BasicBoss.ins.effectBossMove)
         {
             BasicBoss.ins.EffectBossMove(false);
-            if (GodBLL.quality < QualityState.MIDDLE)
+            if (GodBLL.quality < Enum_Quality.Medium)
             {
                 BasicBoss.ins.effectBossMove.SetActive(false);
                 BasicBoss.ins.effectBossMove = null;

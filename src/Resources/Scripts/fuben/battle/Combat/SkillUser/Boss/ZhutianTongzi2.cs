@@ -27,7 +27,7 @@ public class ZhutianTongzi2 : BasicBoss
         if (null != BasicBoss.ins.effectBossMove)
         {
             BasicBoss.ins.EffectBossMove(false);
-            if (GodBLL.quality < QualityState.MIDDLE)
+            if (GodBLL.quality < Enum_Quality.Medium)
             {
                 BasicBoss.ins.effectBossMove.SetActive(false);
                 BasicBoss.ins.effectBossMove = null;

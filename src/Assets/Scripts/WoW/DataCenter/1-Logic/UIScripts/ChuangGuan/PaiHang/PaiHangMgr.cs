@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using GameRanking.Pack;
-using Net;
+using static Net;
 using UnityEngine;
 using dradevan.Tools;
 

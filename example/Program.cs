@@ -1,0 +1,122 @@
+// The host's part of the game: what Unity does before and around the scripts. It builds the first scene,
+// serves the prefabs the code loads (Prefabs.cs), starts the game server stand-in, runs frames and passes the
+// player's input on. Commands on standard input, one a line: run N, click Type.Method, click path/of/object,
+// key NAME, swipe left|right|up|down, tree, quit.
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+namespace Example
+{
+    public static class Host
+    {
+        static GameServerStandIn server;
+
+        /// Starts the server stand-in once and points the game's network client at it.
+        public static void StartServer()
+        {
+            if (server != null) return;
+            server = new GameServerStandIn();
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Start(0));
+        }
+
+        /// One command of the player; returns what it prints.
+        public static string Execute(string line)
+        {
+            string[] parts = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0) return "";
+            string arg = parts.Length > 1 ? parts[1].Trim() : "";
+            switch (parts[0])
+            {
+                case "run": EngineHost.Run(int.Parse(arg)); return "";
+                case "click": return Click(arg);
+                case "key": Input.SetKeyDown((KeyCode)System.Enum.Parse(typeof(KeyCode), arg, true)); EngineHost.Step(); return "";
+                case "swipe": Swipe(arg); return "";
+                case "tree": return Tree();
+                default: return "unknown command: " + parts[0];
+            }
+        }
+
+        // click Type.Method: the public method of the live component, as its button's EventDelegate calls it;
+        // click path/of/object: OnClick to that object, as NGUI sends it.
+        static string Click(string what)
+        {
+            int dot = what.LastIndexOf('.');
+            if (dot > 0 && what.IndexOf('/') < 0)
+            {
+                string type = what.Substring(0, dot), method = what.Substring(dot + 1);
+                MonoBehaviour mb = EngineHost.Roots.SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>())
+                    .FirstOrDefault(c => c.GetType().Name == type);
+                if (mb == null) return "no live " + type;
+                MethodInfo m = mb.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
+                    .FirstOrDefault(x => x.Name == method && x.GetParameters().All(p => p.HasDefaultValue));
+                if (m == null) return "no method " + what;
+                m.Invoke(mb, m.GetParameters().Select(p => p.DefaultValue).ToArray());
+            }
+            else
+            {
+                GameObject go = GameObject.Find(what);
+                if (go == null) return "no object " + what;
+                go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            }
+            EngineHost.Step();
+            return "";
+        }
+
+        // A touch swipe over four frames, from the middle of the screen.
+        static void Swipe(string dir)
+        {
+            Vector2 d = dir == "left" ? new Vector2(-1, 0) : dir == "right" ? new Vector2(1, 0) : dir == "up" ? new Vector2(0, 1) : new Vector2(0, -1);
+            Vector2 start = new Vector2(Screen.width / 2f, Screen.height / 2f), step = d * (Screen.height / 8f);
+            for (int i = 0; i < 4; i++)
+            {
+                Touch t = new Touch { fingerId = 0, position = start + step * i, deltaPosition = i == 0 ? Vector2.zero : step,
+                    phase = i == 0 ? TouchPhase.Began : i == 3 ? TouchPhase.Ended : TouchPhase.Moved };
+                Input.SetTouches(t);
+                Input.mousePosition = t.position;
+                Input.SetMouseButton(0, i < 3);
+                EngineHost.Step();
+            }
+        }
+
+        // The live hierarchy: active objects, their scripts, and the text of every active UILabel.
+        public static string Tree()
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (GameObject root in EngineHost.Roots) Tree(root.transform, 0, sb);
+            return sb.ToString();
+        }
+
+        static void Tree(Transform t, int depth, StringBuilder sb)
+        {
+            if (!t.gameObject.activeSelf) return;
+            sb.Append(new string(' ', depth * 2)).Append(t.name);
+            string scripts = string.Join(",", t.GetComponents<MonoBehaviour>().Select(c => c.GetType().Name).Where(n => n != "UILabel"));
+            if (scripts.Length > 0) sb.Append(" [").Append(scripts).Append(']');
+            UILabel label = t.GetComponent<UILabel>();
+            if (label != null && label.enabled) sb.Append(" \"").Append(label.text).Append('"');
+            sb.AppendLine();
+            for (int i = 0; i < t.childCount; i++) Tree(t.GetChild(i), depth + 1, sb);
+        }
+    }
+
+    static class Program
+    {
+        static void Main()
+        {
+            Console.OutputEncoding = Encoding.UTF8;
+            Host.StartServer();
+            Scene.Build();
+            string line;
+            while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+            {
+                string output = Host.Execute(line);
+                if (output.Length > 0) Console.WriteLine(output);
+                if (EngineHost.QuitRequested) { Console.WriteLine("the game quit"); break; }
+            }
+            Console.WriteLine("errors logged: " + UnityEngine.Debug.ErrorCount);
+        }
+    }
+}
