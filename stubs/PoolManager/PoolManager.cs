@@ -89,16 +89,8 @@ namespace PathologicalGames
         }
 
         public Transform Spawn(Transform prefab, Vector3 pos, Quaternion rot) { return Spawn(prefab, pos, rot, null); }
-
-        public Transform Spawn(Transform prefab, Vector3 pos, Quaternion rot, Transform parent)
-        {
-            return Spawn(prefab, parent, true, pos, rot);
-        }
-
-        public Transform Spawn(Transform prefab, Transform parent)
-        {
-            return Spawn(prefab, parent, false, Vector3.zero, Quaternion.identity);
-        }
+        public Transform Spawn(Transform prefab, Vector3 pos, Quaternion rot, Transform parent) { return Spawn(prefab, parent, true, pos, rot); }
+        public Transform Spawn(Transform prefab, Transform parent) { return Spawn(prefab, parent, false, Vector3.zero, Quaternion.identity); }
 
         Transform Spawn(Transform prefab, Transform parent, bool place, Vector3 pos, Quaternion rot)
         {

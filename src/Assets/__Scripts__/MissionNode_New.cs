@@ -125,7 +125,7 @@ public class MissionNode_New : MonoBehaviour
 		}
 		con.attrLingQu = true;
 		missionView.PerDay_SaveLingQu(index, 1);
-		GodBLL.missionData.SaveMissionData(b: false);
+		GodBLL.missionData.SaveMissionData(false);
 		if (missionView.num_Mission_PerDay == 1)
 		{
 			GodBLL.publicData.Change_Num_XiaoZuanShi(10, true);
@@ -152,7 +152,7 @@ public class MissionNode_New : MonoBehaviour
 		{
 			CountTools.UM_Buy(CountTools.Enum_BuyType.跳过任务, 1, iZuanShi_XiaoHao);
 			int beiYongType_ = 0;
-			GodBLL.publicData.Change_Num_ZuanShi(Enum_ItemID.xiaozuanshi, -iZuanShi_XiaoHao, b: false, ref beiYongType_);
+			GodBLL.publicData.Change_Num_ZuanShi(Enum_ItemID.xiaozuanshi, -iZuanShi_XiaoHao, false, ref beiYongType_);
 			GodBLL.ins.anchorRT.DrawGouYu();
 			ClickOver_JiangLi();
 			SoundManager.PlayerSoundEffect(Enum_SoundEffect.Sound_Eff_EarnItem);
@@ -171,7 +171,7 @@ public class MissionNode_New : MonoBehaviour
 		if (result == Enum_PayResult.Success)
 		{
 			int beiYongType_ = 0;
-			GodBLL.publicData.Change_Num_ZuanShi(Enum_ItemID.xiaozuanshi, iValue_ZuanShi, b: true, ref beiYongType_);
+			GodBLL.publicData.Change_Num_ZuanShi(Enum_ItemID.xiaozuanshi, iValue_ZuanShi, true, ref beiYongType_);
 			Event_Key_Right();
 			if (GodBLL.ins.anchorRT != null)
 			{

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using dradevan;
-using dradevan.UI;
 using dradevan.Tools;
 using dradevan.Item;
 using Debug = dradevan.Tools.Debug;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using dradevan;
 using Debug = dradevan.Tools.Debug;
-using dradevan.UI;
 using dradevan.Tools;
 using dradevan.Item;
 

@@ -384,7 +384,7 @@ public class PublicData : EncryptionData  {
         arrItemNum[(int)id] = Encode(num);
         SaveItemNum();
     }
-    public void ChangeItemNum_ShowPopupLabel(Enum_ItemID id, int num, bool popupLabel)
+    public void ChangeItemNum_ShowPopupLabel(Enum_ItemID id, int num, bool popupLabel = true)
     {
         Debug.Log("改变道具数量 Enum_ItemID: " + id + "  " + num + "   popupLabel: " + popupLabel);
         if(id == Enum_ItemID.None)
@@ -682,7 +682,7 @@ public class PublicData : EncryptionData  {
         }
     }
 
-    public void Change_Num_XiaoZuanShi(int multiple, bool isPiaoZi) {
+    public void Change_Num_XiaoZuanShi(int multiple, bool isPiaoZi = true) {
         attrGouYu = attrGouYu + multiple;
         if (multiple == 0) {
             isPiaoZi = false;
@@ -1347,7 +1347,7 @@ public class PublicData : EncryptionData  {
     /// <param name="roleType">角色ID编号</param>
     /// <param name="index">属性框架</param>
     /// <param name="level">等级</param>
-    public string GetRoleAttr(RoleData.NSNS_FormType roleType, Enum_RoleAttrIndex index, int level) {
+    public string GetRoleAttr(RoleData.NSNS_FormType roleType, Enum_RoleAttrIndex index, int level = 0) {
         if (index == Enum_RoleAttrIndex.Price_LevelUp) {
             string str = arrRoleAttr[(int)roleType, (int)index];   // 例如: 2000*3000*9000*15000
             string[] arrStr = str.Split('*');

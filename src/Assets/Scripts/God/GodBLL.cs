@@ -2108,6 +2108,30 @@ public class GodBLL : MonoBehaviour {
         }
     }
 
+    /// <summary>
+    /// 钻石价格的折扣显示: 是否打折, 折扣字样, 打折后的钻石数, 价格颜色与描边
+    /// </summary>
+    public void Get_Data_ZheKou(ref bool isZheKou, ref string strZheKou, ref int iZuanShi, ref Color color, ref UILabel.Effect effect, ref Color effectColor)
+    {
+        isZheKou = enum_ZheKou != Enum_ZheKou.None;
+        if (enum_ZheKou == Enum_ZheKou.八折活动)
+        {
+            strZheKou = "8折";
+            iZuanShi = iZuanShi * 8 / 10;
+        }
+        else if (enum_ZheKou == Enum_ZheKou.五折活动)
+        {
+            strZheKou = "5折";
+            iZuanShi = iZuanShi / 2;
+        }
+        if (isZheKou)
+        {
+            color = new Color(164f / 255f, 249f / 255f, 127f / 255f);//[a4f97f] 同 "现在只需" 的折后价
+            effect = UILabel.Effect.Outline;
+            effectColor = Color.black;
+        }
+    }
+
     #endregion
     #region Version Data Update
     //数据转换   客户端为了版本更新  数据迁移  或 数据转换   每2个版本号 存储一次 追加一个 转换

@@ -168,7 +168,7 @@ public class SelectRoleUiRoot : MonoBehaviour
         }
     }
 
-    public void InitCamera(GameObject objCamera, SelectHeroRoot heroRoot)
+    public void InitCamera(GameObject objCamera, Role3D heroRoot)
     {
         this.objCamera = objCamera;
         this.heroRoot = heroRoot;
@@ -1132,7 +1132,7 @@ public class SelectRoleUiRoot : MonoBehaviour
     public GameObject objBuy;
     private GameObject obj3d;
     private GameObject objCamera;
-    private SelectHeroRoot heroRoot;
+    private Role3D heroRoot;
 
     public GameObject objLeftRight;
     public GameObject objLeft;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using dradevan.Item;
 using dradevan.Tools;
-using dradevan.Role;
 using dradevan.Road;
 
 
@@ -1087,7 +1086,7 @@ public partial class PlayerManager : MonoBehaviour
     private void ResetFormSpeed()
     {
         //+base基础速度
-        BuffManager.ins.fNormalSpeed = dradevan.Role.CommonPropertyManager.GetCommonProperty(Enum_CommonProperty.eCommon_BaseSpeed);
+        BuffManager.ins.fNormalSpeed = CommonPropertyManager.GetCommonProperty(Enum_CommonProperty.eCommon_BaseSpeed);
 
         if (dradevan.Tools.ConstValue.attrStageMode == Enum_StageMode.手势模式)
         {

@@ -364,7 +364,7 @@ namespace dradevan.Tools
         /// <summary>
         /// 刷新两个显示
         /// </summary>
-        public static void RefreshMoney(bool showAdd)
+        public static void RefreshMoney(bool showAdd = true)
         {
             if (GodBLL.ins.anchorRT != null)
             {

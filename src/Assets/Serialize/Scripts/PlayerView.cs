@@ -39,7 +39,7 @@ public class PlayerView : MonoBehaviour
         }
     }
 
-    public void ActionAfterDead(bool clearAll)
+    public void ActionAfterDead(bool clearAll = false)
     {
         int nIndex = 0;
         nIndex = listBuffer.Count - 1;

@@ -2,7 +2,6 @@ using UnityEngine;
 using dradevan;
 using dradevan.Road;
 using dradevan.Item;
-using dradevan.UI;
 
 /// <summary>
 /// 角色Animator管理器，主要是进行动画切换播放

@@ -51,7 +51,7 @@ public class NetEvent
     }
 
     public static NetEvent ins = null;
-    public static void Action1007_HappyEndlessData(bool haveOwenItemInfo, bool showLoading)
+    public static void Action1007_HappyEndlessData(bool haveOwenItemInfo, bool showLoading = true)
     {
         if (ins == null)
             return;

@@ -13,7 +13,7 @@ namespace GameRanking.Pack
         public static void ReadBTB(string fileName, Action<string[,], Read_Data_33.Enum_ReadType> callBack, Read_Data_33.Enum_ReadType type)
         {
             string path = Path.Combine(Path.Combine(Application.streamingAssetsPath, "Table"), fileName + ".txt");
-            string[] lines = Array.FindAll(File.ReadAllLines(path), l => l.Trim().Length > 0);
+            string[] lines = Array.FindAll(File.ReadAllLines(path), l => l.Length > 0);
             int col = lines.Length > 0 ? lines[0].Split('\t').Length : 0;
             string[,] data = new string[Math.Max(lines.Length - 1, 0), col];
             for (int r = 1; r < lines.Length; r++)
@@ -21,7 +21,7 @@ namespace GameRanking.Pack
                 string[] cells = lines[r].Split('\t');
                 for (int c = 0; c < col; c++)
                 {
-                    data[r - 1, c] = c < cells.Length ? cells[c].Trim() : "k";
+                    data[r - 1, c] = c < cells.Length ? cells[c] : "k";
                 }
             }
             callBack(data, type);

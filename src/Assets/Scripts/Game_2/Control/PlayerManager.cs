@@ -450,7 +450,7 @@ using Debug = dradevan.Tools.Debug;
             attackManager.ExecuteAttack();
         }
 
-        IEnumerator GameOverEvent(bool isWin, float delaySecond)
+        IEnumerator GameOverEvent(bool isWin, float delaySecond = 0f)
         {
             yield return new WaitForSeconds(delaySecond);
             // 事件

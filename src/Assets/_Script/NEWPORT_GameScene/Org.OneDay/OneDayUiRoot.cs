@@ -127,12 +127,12 @@ public class OneDayUiRoot : MonoBehaviour
 			oneDayNode.Set(i + 1, int.Parse(array[1]), GodBLL.publicData.Get_DaoJu_Name_CHN(iId3_new), name2, text2, flag, flag2, isHead);
 		}
 		grid.Reposition();
-		ConstTools.RefreshMoney(b: false);
+		ConstTools.RefreshMoney(false);
 	}
 
 	private void OnDestroy()
 	{
-		ConstTools.RefreshMoney(b: true);
+		ConstTools.RefreshMoney(true);
 	}
 
 	public void Get()
@@ -196,7 +196,7 @@ public class OneDayUiRoot : MonoBehaviour
 			}
 			else if (flag)
 			{
-				GodBLL.publicData.Change_Num_ZuanShi((Enum_ItemID)num3, num2, b: true, ref beiYongType_);
+				GodBLL.publicData.Change_Num_ZuanShi((Enum_ItemID)num3, num2, true, ref beiYongType_);
 			}
 			else
 			{

@@ -505,12 +505,12 @@ public class V2_UIRoot_MissionView_CS : MonoBehaviour
             if (missionType == (int)MissionMain_Data_Node.MissionType.無盡模式勝利次數)
             {
 
-                GodBLL.ins.Reset_XunBao_Model_Times();
+                GodBLL.ins.Reset_WuJin_Model_Times();
             }
 
             if (missionType == (int)MissionMain_Data_Node.MissionType.脊窪繁驚鞘地聖屓與説)
             {
-                GodBLL.ins.Reset_WuJin_Model_Times();
+                GodBLL.ins.Reset_XunBao_Model_Times();
             }
 
 

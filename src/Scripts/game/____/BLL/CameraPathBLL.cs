@@ -17,43 +17,52 @@ public class CameraPathAnimator : MonoBehaviour
 {
     public Transform animationObject;
     public Transform orientationTarget;
+    /// <summary>控制点（相对 transPath 的坐标）</summary>
+    public List<Vector3> listLocalPoint = new List<Vector3>();
+    public Transform transPath;
     public float pathTime = 3f;
-    public List<CameraPathControlPoint> points = new List<CameraPathControlPoint>();
     public System.Action OnFinished;
 
+    private List<CameraPathControlPoint> listPoint;
     private bool isPlaying = false;
     private float fTime;
 
-    /// <summary>预制里没配控制点时，用子物体依次作控制点</summary>
-    void EnsurePoints()
+    List<CameraPathControlPoint> Points()
     {
-        if (points.Count > 0)
+        if (listPoint == null)
         {
-            return;
+            Transform root = transPath != null ? transPath : transform;
+            listPoint = new List<CameraPathControlPoint>();
+            foreach (Vector3 local in listLocalPoint)
+            {
+                CameraPathControlPoint point = new CameraPathControlPoint();
+                point.worldPosition = root.TransformPoint(local);
+                point.trackDirection = root.forward;
+                listPoint.Add(point);
+            }
         }
-        foreach (Transform child in transform)
-        {
-            CameraPathControlPoint point = new CameraPathControlPoint();
-            point.worldPosition = child.position;
-            point.trackDirection = child.forward;
-            points.Add(point);
-        }
+        return listPoint;
+    }
+
+    /// <summary>重新放置后按新位置重算控制点</summary>
+    public void ResetPath()
+    {
+        listPoint = null;
+        isPlaying = false;
     }
 
     /// <summary>在开头插入一个控制点（调用者把它设为摄像机当前的位置和朝向），返回它</summary>
     public CameraPathControlPoint InsertStartPoint()
     {
-        EnsurePoints();
         CameraPathControlPoint point = new CameraPathControlPoint();
         point.worldPosition = transform.position;
         point.trackDirection = transform.forward;
-        points.Insert(0, point);
+        Points().Insert(0, point);
         return point;
     }
 
     public void Play()
     {
-        EnsurePoints();
         fTime = 0f;
         isPlaying = true;
         Sample(0f);
@@ -95,6 +104,7 @@ public class CameraPathAnimator : MonoBehaviour
     /// <summary>k 为 0~1 的进度，控制点之间线性插值</summary>
     void Sample(float k)
     {
+        List<CameraPathControlPoint> points = Points();
         if (animationObject == null || points.Count == 0)
         {
             return;
@@ -128,7 +138,19 @@ public class CameraPathBLL : MonoBehaviour
         {
             scriptCameraAnimator = gameObject.AddComponent<CameraPathAnimator>();
         }
+        if (scriptCameraAnimator.transPath == null)
+        {
+            scriptCameraAnimator.transPath = transform;
+        }
         scriptCameraAnimator.OnFinished = OnPathFinished;
+    }
+
+    void OnSpawned()
+    {
+        if (scriptCameraAnimator != null)
+        {
+            scriptCameraAnimator.ResetPath();
+        }
     }
 
     /// <summary>

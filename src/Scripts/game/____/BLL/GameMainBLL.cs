@@ -5,7 +5,6 @@ using System.Linq;
 using dradevan.Tools;
 using dradevan.Item;
 using dradevan.Road;
-using dradevan.Role;
 using Debug = dradevan.Tools.Debug;
 using dradevan.Event;
 using dradevan.Data;

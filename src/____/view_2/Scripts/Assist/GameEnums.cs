@@ -157,3 +157,10 @@ public enum Enum_WeaponNodeInfo
 {
     SkillAndArrowDamage,
 }
+
+/// <summary> 技能镜头换注视点的方式 (SkillCameraData 的 AimChangeType 序号) </summary>
+public enum Enum_AimChangeType
+{
+    AimMyself,
+    GuaDian,
+}

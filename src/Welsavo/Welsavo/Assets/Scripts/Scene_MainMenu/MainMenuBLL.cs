@@ -63,7 +63,7 @@ public class MainMenuBLL : MonoBehaviour
     bool isInit;
 
     [HideInInspector]
-    public SelectHeroRoot heroRoot_3D;
+    public Role3D heroRoot_3D;
 
     private int[] pos_yy = new int[] {-409, -574, -728};
 
