@@ -21,7 +21,7 @@ namespace Example
     {
         public sealed class N
         {
-            public string Name;
+            public string Name, Tag;
             public bool Active = true, Missing;
             public Type[] Scripts;
             public readonly List<N> Kids = new List<N>();
@@ -65,16 +65,237 @@ namespace Example
             // 角色模型 (Role3D 展示, 关卡里 LoadHero): 轻甲 qingjia / 重甲 zhongjia / PlayerView 由代码 FindChild
             foreach (string r in new[] { "Wanglele", "Yusheng", "Nvchongke", "Dama", "Lgn", "Dabai", "Xihanan", "Newgirl" })
                 P("Prefabs/Hero/Role_" + r, "Rigidbody,PlayerCamera,PlayerManager,PlayerMaterial,PlayerBuff",
-                    "playerAnimator=/qingjia", "currentRoadNode=null",
+                    "playerAnimator=/qingjia", "playerView=/PlayerView", "currentRoadNode=null",
                     C("qingjia", "Animator,ThePlayerAnimator"), C("zhongjia", "Animator,ThePlayerAnimator"), C("PlayerView", "PlayerView"));
         }
 
-        static void MainMenu() { }
-        static void SelectStage() { }
-        static void Run() { }
-        static void Settlement() { }
-        static void Others() { }
-        static void Art() { }
+        // ---------------- 2. 主菜单与它打开的界面 ----------------
+        static void MainMenu()
+        {
+            P("Prefabs/UI_V2/V2_OneDayUiRoot_33", "OneDayUiRoot", "objDay_yes=[7]", "objDay_no=[7]");
+            P("Prefabs/UI_V2/V2_OneDayNode", "OneDayNode");
+            P("Prefabs/UI_V2/V2_UIRoot_GongGao", "UI_GongGao");
+            P("Prefabs/UI/GongGao_LabelNode", "UILabel");
+            P("Prefabs/UI_V2/V2_HuoDong_View_UiRoot", "HuoDongUiRoot_CS");
+            P("Prefabs/UI_V2/V2_HuoDong_View_Node", "HuoDong_Node_CS", "obj_node=[6]", "label_qixian=[6]");
+            P("Prefabs/UI_V2/V2_UI_Setting", "");                              // 脚本缺失 (jobs B4)
+            P("Prefabs/UI_V2/V2_UI_DuiHuaMa", "");                             // 脚本缺失 (jobs B8)
+            P("Prefabs/UI_V2/V2_UI_KeFu", "UI_KeFu_View_CS");
+            P("Prefabs/UI/V2_UI_KeFu", "UI_KeFu_View_CS");
+            P("Prefabs/UI_V2/V2_UIRoot_Shop_View", "V2_UIRoot_Shop_View_CS");
+            P("Prefabs/UI_V2/V2_UIRoot_Shop_View_Node", "V2_UIRoot_Shop_View_Node_CS");
+            P("Prefabs/UI_V2/V2_ActiveModel", "Active_CS");
+            foreach (int id in new[] { 103, 104, 105, 106, 107 }) P("Prefabs/UI/Active_Node_Type_" + id, "Active_UI_Node", "obj_Gou=null");
+            P("Prefabs/UI/shiyong", "Active_Icon_Node_ShiYong");
+            P("Prefabs/UI/Active_Node_103_ShuoMing Need", "Active_Node_103_ShuoMingNeed");
+            P("Prefabs/UI_V2/V2_UIRoot_LiBao_LieBiao_View", "V2_UIRoot_LiBao_LieBiao_View_CS");
+            P("Prefabs/UI_V2/V2_UIRoot_LiBao_LieBiao_View_Node", "V2_UIRoot_LiBao_LieBiao_View_Node_CS");
+            P("Prefabs/UI_V2/V2_Icon_Node", "V2_Icon_Node_CS");
+            P("Prefabs/UI_V2/V2_UIRoot_ZhuanPan_View", "ZhuanPanUiRoor_CS,UI_ZhuanPan_CS", "zp=/", C("!objTiShi", ""));
+            P("Prefabs/UI/ZhuanPan_View_UiRoot", "ZhuanPanUiRoor_CS,UI_ZhuanPan_CS", "zp=/", C("!objTiShi", ""));
+            P("Prefabs/UI/ZhuanPan_Pro_Node", "", C("Sprite", "UISprite"));
+            // 冲客: 6 个角色位, 2 个技能 (各 5 级星)
+            P("Prefabs/UI_V2/V2_UIRoot_ChongKeView", "V2_UIRoot_ChongKeView_CS", "arrRolePoint=[6]", "obj_JiNeng=[2]",
+                "obj_JiNeng_DengJi_1=[5]", "obj_JiNeng_DengJi_2=[5]", "obj_JiNeng_DengJiBack_1=[5]", "obj_JiNeng_DengJiBack_2=[5]",
+                "sprite_JiNeng_Icon=[2]", "label_JiNeng_Name=[2]", "label_JiNeng_Text=[2]", C("the3D_Root", "Role3D", "eType3D=E_FORM"));
+            P("Pool_SoundRoleTalk", "SpawnPool");                              // 池 God → 池 SoundRoleTalk
+            P("Prefabs/UI_V2/V2_UIRoot_ShuXingView", "V2_UIRoot_ShuXingView_CS");
+            P("Prefabs/UI_V2/V2_UIRoot_ShuXingView_Node", "V2_UIRoot_ShuXingView_Node_CS", "label_text=[5]");
+            P("Prefabs/UI_V2/V2_UIRoot_ShangCheng_RMB_View", "V2_UIRoot_ShangCheng_RMB_View_CS");
+            P("Prefabs/UI_V2/V2_UIRoot_ShangCheng_RMB_View_Node", "V2_UIRoot_ShangCheng_RMB_View_Node_CS");
+            P("Prefabs/UI/HuanLeWuJin_View", "HuanLeWuJin_View_CS");
+            P("Prefabs/UI/HuanLe_GuiZe_View", "HuanLe_GuiZe_View_CS");
+            P("Prefabs/UI/HuanLe_GuiZe_LabelNode", "UILabel");
+            P("Prefabs/UI/HuanLe_ShangDian_View", "HuanLe_ShangDian_View_CS");
+            P("Prefabs/UI/HuanLe_Node", "HuanLe_Node_CS");
+            P("Prefabs/UI/PlayerData_UIRoot", "PlayerData_UIRoot_CS", "input=[3]");
+            P("Prefabs/UI/LabelNode_HuanLe", "HuanLe_JiangPin_Node_CS");
+            P("Prefabs/UI/SelectRoleUiRoot", "SelectRoleUiRoot", "bg=[5]", "bgLeft=[2]", "bgRight=[2]", "anchorRT2=null");
+            P("Prefabs/UI/SelectHeroRootNew", "");                             // SelectHeroRoot 类缺失
+            P("MessageBox", "MessageBox");                                     // 池 God
+            P("Prefabs/UI_V2/V2_Message_Label", "Message_Label_CS");
+            P("Prefabs/UI_V2/V2_Message_Info_Node", "UILabel");
+            P("Prefabs/UI_V2/V2_PromptRoot", "V2_PromptRoot");
+            P("Prefabs/UI/TeachRoot", "TeachBLL", "transParent=null");
+            P("Prefabs/UI/ShiYong_View_UIRoot", "ShiYong_View_UIRoot_CS", C("theForm3D", "Role3D", "eType3D=E_FORM"));
+            P("Prefabs/UI_V2/V2_UIRoot_GameEnd_View", "GameEnd_View_UIRoot_CS");
+            P("Prefabs/UI_V2/V2_UIRoot_GongGao_PHB_View", "UI_GongGao_PHB_CS");
+            P("Prefabs/UI_V2/V2_UIRoot_JiangLiFaFang_View", "JiangLiFaFang_View_CS", "label_info=[3]");
+            P("Prefabs/UI_V2/V2_UIRoot_FuWuQi_BuChang_View", "UI_FuWuQi_BuChang_CS");
+            for (int i = 1; i <= 5; i++) P("Prefabs/UI_V2/V2_UIRoot_BeiJing_" + i, "V2_UIRoot_BeiJing_CS");
+            P("Prefabs/UI/ShenMi_View_UIRoot", "ShenMi_View_UIRoot_CS", "label_text=[5]");
+            P("Prefabs/UI/LiBaoViewUiRoot_33", "new_LiBaoView_CS");
+            P("Prefabs/UI/PopupLabelRoot", "PopupLabelBLL", C("objBaseNode", "PopupNode"));
+            P("SmallLoading", "SmallLoadingBLL");                              // 池 God
+            P("touch", "");                                                    // 池 God, 点屏特效
+            P("Prefabs/UI_V2/V2_UIRoot_MissionView", "V2_UIRoot_MissionView_CS");
+            P("Prefabs/UI_V2/V2_UIRoot_MissionView_Node", "MissionNode_New", "objIconLabel=[1]", "label_jinbi_new=[1]");
+            P("Prefabs/UI_V2/V2_UIRoot_ChengJiu_View", "AchieveRoot");
+            P("ChengJiuNode", "AchieveLine");                                  // 池 Achieve
+            P("Prefabs/UI/ChengJiuUiRoot_33", "AchieveRoot");
+            P("Prefabs/UI/PaiHangUiRoot", "PaiHangRoot");
+            P("Prefabs/UI_V2/V2_UIRoot_XingJi_View", "V2_UIRoot_XingJi_View_CS");
+            P("Prefabs/UI_V2/V2_UIRoot_XingJi_View_Node", "V2_UIRoot_XingJi_View_Node_CS", "label=[4]", "sprite_icon=[3]", "sprite_icon_bg=[3]", "sprite_icon_bg2=[3]");
+            P("Prefabs/UI_V2/V2_UIRoot_JiFen_View", "V2_UIRoot_JiFen_View_CS");
+            P("Prefabs/UI_V2/V2_UIRoot_JiFen_View_Node", "V2_UIRoot_JiFen_View_Node_CS");
+            P("Prefabs/UI_V2/V2_UIRoot_OneDay_View", "V2_UIRoot_OneDay_View_CS");
+            P("Prefabs/UI_V2/V2_UIRoot_PaiHangBang_View_Node", "V2_UIRoot_PaiHangBang_View_Node_CS");
+            P("Prefabs/UI/HuaZhuangJianRoot_33", "HuaZhuangJianRoot", "spriteLine_Green=[3]", "spriteLine_Yellow=[3]",
+                C("the3D_Root", "Role3D", "eType3D=E_FORM"));
+            P("Prefabs/UI/LevelUp_ViewUiRoot_33", "LevelUp_ViewUiRoot_33", "spriteLine_Green=[3]");
+            P("Prefabs/UI/ShangCheng_Big_UIRoot", "ShangCheng_Big_UIRoot_CS");
+            P("Prefabs/UI/ShangCheng_Small_UIRoot", "ShangCheng_Small_UIRoot_CS");
+            P("Prefabs/UI/DaoJuLine new 5 zuanshi", "ShangCheng_Node");
+            P("Prefabs/UI/DaoJuLine new 6 jinbi", "ShangCheng_JinBi_Node");
+            P("Prefabs/UI/DaoJuLine new 7 daoju", "ShangCheng_DaoJu_Node");
+            P("Prefabs/UI/DaoJuUiRoot_LiBao_33", "LiBaoRoot");
+            P("Prefabs/UI/DaoJuLine new 3 liBao", "");
+            P("Prefabs/UI/IosInnerShop", "iosInnerShop");
+            P("Prefabs/UI/IosShop_New", "ShopMgr");
+            // 旧版主菜单 (MainMenuBLL): 进入键下有 "Key 1"
+            P("Prefabs/UI/MainMenuRoot_33", "MainMenuBLL", "objRoot_Parent=/", "act_huodong=[2]", "obj_TanHao=[3]",
+                C("objKeyEnter", "", C("Key 1", "")), C("heroRoot_3D", "Role3D", "eType3D=E_FORM"), C("theRole", "Role3D", "eType3D=E_FORM"),
+                C("!objViewAbout", ""));
+            P("Prefabs/UI/UI_Setting", "MenuSettingBLL");
+            P("Prefabs/UI/StoryRoot", "StoryBLL");
+            P("Prefabs/UI/WeaponRoot_New", "WeaponRoot");
+            P("Prefabs/UI/WeaponRoot_New_2", "WeaponRoot");
+            P("Prefabs/UI/weapon Icon", "WeaponIconNode");
+            P("Prefabs/UI/DaoJuUiRoot_33_LieBiao", "DaoJuUiRoot");
+            P("Prefabs/UI/DaoJuUiRoot_new", "DaoJuUiRoot");
+            P("Prefabs/UI/MissionView_33", "", C("MissionView", "V2_UIRoot_MissionView_CS"));
+            P("Prefabs/UI/GameMissionRoot", "MissonView");
+            P("Prefabs/UI/accountMissionLine 1", "", C("Label", "UILabel"));
+            P("Prefabs/UI/dayLogin", "", C("ok", ""), C("no", "", C("UI_liudongStar", "")), C("Label", "UILabel"));
+        }
+
+        // ---------------- 3. 选关 → 关卡开始 → 大加载 ----------------
+        static void SelectStage()
+        {
+            // 选关: BaseRoot 上的静态部分 (UI_GongGao_PHB_CS 用 FindChild("BaseRoot")), Map 上的动态地图 (10 个关卡挂点)
+            string nodes = string.Join(",", Enumerable.Range(1, 10).Select(i => "/Map/SelectStage_02/Node " + i));
+            P("Prefabs/UI/NSNS109_SelectStageRoot", "",
+                C("BaseRoot", "NSNSSelectStageRoot_Static,StageInput", "rootDynamic=/Map", "stageInput=/BaseRoot", "ssR=null",
+                    "m_mover=/Map/SelectStage_02", "popWindow=null"),
+                C("Map", "NSNSSelectStageRoot_Dynamic", "rootStatic=/BaseRoot", "scriptSelectStageRoot=null", "SelectStage_02=/Map/SelectStage_02",
+                    "stageMover=/Map/SelectStage_02", "arrStageNode=" + nodes, "arrStagePos=[6]", "arrStageCloud=[1]",
+                    "objRightCloud=[2]", "posRightCloud_localTmp=[2]", "theCover=null",
+                    C("SelectStage_02", "StageMover", "m_input=/BaseRoot",
+                        Enumerable.Range(1, 10).Select(i => (object)C("Node " + i, "NodeParent")).ToArray()),
+                    C("camera3D", "Camera"), C("cameraDrag", "Camera")));
+            P("NSNS110_StageNode", "NSNSSelectStageNode110,UIDragCamera", "listStar=[3]", "listStarShine=[3]", "nodeParent=null",
+                C("!objHand", ""), C("!objOnlyHand", ""));                       // 池 SelectStage
+            P("Scene_AN_Paizi", "StagePaizi");                                  // 池 SelectStage
+            foreach (string e in new[] { "Eff_Role_xuanguan_guangbao", "Eff_Role_xuanguang_guangfu", "Effect_StageStarMove", "Effect_StageStarBomb" }) P(e, "");
+            P("Prefabs/UI_V2/V2_UIRoot_SelectStage_View", "V2_UIRoot_SelectStage_View_CS", "root=null");
+            P("Prefabs/UI_V2/V2_UIRoot_StageStart_View", "V2_UIRoot_StageStart_View_CS", "label_StarScore=[3]");
+            P("Prefabs/UI/BaoXiangModel", "BaoXiangModel_CS");
+            P("Prefabs/UI_V2/V2_UIRoot_WuJin_Start_View", "V2_UIRoot_WuJin_Start_View_CS", "selectStage=null");
+            P("Prefabs/UI_V2/V2_UIRoot_WuJin_Start_View_Node", "V2_UIRoot_WuJin_Start_View_Node_CS");
+            P("Prefabs/UI_V2/V2_UIRoot_StarOpen_View", "V2_UIRoot_StarOpen_View_CS", "sprite_icon=[3]", "sprite_icon_bg=[3]",
+                "sprite_icon_bg2=[3]", "label_icon_num=[3]", "label_icon_name=[3]", "script=null");
+            P("Prefabs/UI_V2/V2_StarOpen_Node", "V2_StarOpen_Node_CS");
+            P("Prefabs/UI/BigLoadingRoot", "BigLoadingBLL");                    // 池 God
+            // 旧版选关 (SelectStageRoot): 地图 SelectStage_02 由 FindChild 取
+            P("Prefabs/UI/SelectStageRoot", "SelectStageRoot,StageInput", "ssR=null", "scriptSelectStageRoot=null", "stageInput=/",
+                "objRightCloud=[2]", "posRightCloud_localTmp=[2]", "popWindow=null", "m_mover=/SelectStage_02",
+                C("SelectStage_02", "StageMover", "m_input=/"));
+            P("Prefabs/UI/StageNode", "SelectStageNode");
+            P("Prefabs/UI/GameStartPauseUiRoot", "GameStartPauseView", "button=[1]", "labelStar=[3]", "labelMission=[3]",
+                "Icon_JiangLi=[3]", "Icon_JiangLi_bg=[3]", "Label_JiangLi=[3]", "objIcon_S=[3]", "label_pingzheng=[3]");
+            P("Prefabs/UI_V2/V2_Text_Temp", "UILabel");
+        }
+
+        // ---------------- 4. 关卡: 游戏根 GameMainRoot 与它的对象池、主角、HUD ----------------
+        static void Run()
+        {
+            // GameRootBLL 在根上, GameMainBLL 在子物体上 (GameMainBLL 用 transform.parent 找根)
+            P("Prefabs/Other/GameMainRoot", "GameRootBLL", "currentBLL=/GameMain", "prevBLL=null",
+                C("GameMain", "GameMainBLL", "playerManager=null", "scriptCameraPath=null", "uiRootBLL=/GameMain/GameUIRoot",
+                    "roadManager=/GameMain/objBaseViewParent/RoadManager", "itemManager=/GameMain/objBaseViewParent/ItemManager",
+                    "eventManager=/GameMain/objBaseViewParent/EventManager", "bossCamera=null", "theRecognizer=null", "OnDrawScore=null",
+                    C("mainCamera#MainCamera", "Camera"), C("directionLight", "Light"),
+                    C("objBaseViewParent", "",
+                        C("RoadManager", "RoadManager,StraightManager", "scriptStraightManager=/GameMain/objBaseViewParent/RoadManager"),
+                        C("ItemManager", "ItemManager"), C("EventManager", "EventManager")),
+                    C("!GameUIRoot", "GameUIRootBLL", "gameRoot=/GameMain", "uiRoot=/GameMain/GameUIRoot", "spriteStar=[3]", "labelStar=[3]",
+                        "label_daoju_right=[3]", "objCopyedBuff=null", "stageStar_Node=null",
+                        C("objRight", "", C("Temp", "")), C("objCenter", ""), C("chongCi_CS", "ChongCi_CS")),
+                    C("!objPauseRoot", "")));
+            P("Prefabs/Other/Pool_Game", "SpawnPool");                          // → 池 Game
+            foreach (string pool in new[] { "Pool_Road", "Pool_Item", "Pool_Effect", "Pool_CameraPath", "Pool_SoundGesture", "Pool_Teach" })
+                P(pool, "SpawnPool");                                           // 池 Game → 池 Road/Item/Effect/CameraPath/SoundGesture/Teach
+            P("GamePopupRoot", "GamePopupBLL", C("objBaseItem", "GamePopupNode"));   // 池 Game
+            P("HuanJingRoot", "HuanJingBLL");                                   // 池 Game, 幻境
+            P("BossCamera", "Camera,BossCamera");                               // 池 God
+            P("Shadow", "");                                                    // 池 God
+            P("Teach_Dialog", "TeachDialog");                                   // 池 Teach
+            P("ItemGroup", "ItemGroupNode");                                    // 池 Item
+            foreach (string it in new[] { "Item_Score", "Item_Money", "Item_Energy" }) P(it, "ItemNode", C("Triggers", "BoxCollider"));
+            P("Prefabs/Other/ShaderChange", "shaderChange");
+            P("Prefabs/Skybox/CitySunny", "SkyboxManager", "mainCamera=null");
+            P("Prefabs/UI/QTE_View", "QTEViewBLL");
+            P("Prefabs/UI/QTE_BiaoJi", "UISprite");
+            P("Prefabs/UI/buff", "UISprite");
+            P("Prefabs/UI_V2/MoveLabel_prefab", "MoveLabel_CS");
+            P("Prefabs/UI_V2/V2_UIRoot_ShouShi_Node", "V2_UIRoot_JieSuan_ShouShi_Node_CS");
+            P("Prefabs/UI_V2/V2_UIRoot_ShopGame_View", "V2_UIRoot_ShopGame_View_CS");
+            P("Prefabs/UI_V2/V2_UIRoot_ShopGame_View_Node", "V2_UIRoot_ShopGame_View_Node_CS");
+            P("Prefabs/UI_V2/V2_UIRoot_GamePause_View_PuTong", "PauseView");
+            P("Prefabs/UI_V2/V2_UIRoot_GamePause_View_WuJin", "GamePause_Endless");
+            P("Prefabs/UI_V2/V2_UIRoot_GamePause_View_Sign", "GamePause_Message_UiRoot_Sign_CS");
+        }
+
+        // ---------------- 5. 复活、失败、结算 ----------------
+        static void Settlement()
+        {
+            P("Prefabs/UI_V2/V2_UIRoot_GameFail_View", "GameFailBLL");
+            P("Prefabs/UI_V2/V2_UIRoot_GameFail_View_WuJin", "GameFailBLL_Endless");
+            P("Prefabs/UI_V2/V2_UIRoot_GameFail_View_ShouShi", "GameFailUiRoot_Sign_CS");
+            P("Prefabs/UI/GameFailUiRoot", "GameFailFront");
+            P("Prefabs/UI/GameFailUiRoot_33", "GameFailBLL");
+            P("Prefabs/UI/GameFailUiRoot_Endless_33", "GameFailBLL_Endless");
+            P("Prefabs/UI/ReviveSelectHeroRoot", "ReviveSelectHeroBLL", "arrHead=[6]", C("Panel", "", C("Head", "UIGrid")));
+            // 免费复活: 5 段绿条, 每段有 Block 1 / Block 2
+            P("Prefabs/UI_V2/V2_UIRoot_FirstRevive_View", "FirstRevive_CS", "obj_lvtiao=" + string.Join(",", Enumerable.Range(1, 5).Select(i => "/obj_lvtiao/" + i)),
+                C("obj_lvtiao", "", Enumerable.Range(1, 5).Select(i => (object)C(i.ToString(), "", C("Block 1", "UISprite"), C("Block 2", "UISprite"))).ToArray()));
+            foreach (string v in new[] { "PuTong", "XunBao", "DaTi" })
+                P("Prefabs/UI_V2/V2_UIRoot_JieSuan_" + v, "V2_UIRoot_JieSuan_CS", "obj_XingXing=[3]", "label_Text=[8]", "objMessageBox=null");
+            P("Prefabs/UI_V2/V2_UIRoot_JieSuan_WuJin", "V2_UIRoot_JieSuan_WuJin_CS", "obj=[3]", "label_Fail_Data=[3]");
+            P("Prefabs/UI_V2/V2_UIRoot_JieSuan_ShouShi", "V2_UIRoot_JieSuan_ShouShi_CS");
+            P("Prefabs/UI_V2/V2_UIRoot_JieSuan_ShouShi_Node", "V2_UIRoot_JieSuan_ShouShi_Node_CS");
+            P("Prefabs/UI_V2/V2_UIRoot_JieSuan_Failed", "V2_UIRoot_JieSuan_Failed");
+            P("Prefabs/UI/Sign_BiaoJi_Node_Account", "V2_UIRoot_JieSuan_ShouShi_Node_CS");
+            P("Prefabs/UI/EndlessMessageBox", "EndlessMessageBLL");
+            P("Prefabs/UI/InputNameRoot", "InputNameBLL", "endless=null");
+            P("Prefabs/UI_V2/InputNameRoot", "InputNameBLL", "endless=null");
+            P("Prefabs/UI/AccountBackRoot_33", "");
+            P("Prefabs/UI/GameAccountUiRoot_HuanLe", "GameAccountUiRoot_HuanLe_CS");
+            P("Prefabs/UI/PayPause", "");
+        }
+
+        // ---------------- 6. 特效 (空物体) ----------------
+        static void Others()
+        {
+            foreach (string e in Names("Enum_Effect_DanMu_UI").Concat(new[] {
+                "Eff_DanMu_HDWC", "Eff_DanMu_sjcg1", "Eff_DanMu_sjcg2", "Eff_UI_YJMJ01", "Eff_UI_YJMJ02", "Eff_UI_lijigoumai_huo", "Eff_UI_ShouShiTuBiao",
+                "Eff_Role_CiTie", "Eff_Role_GodSpeedUp", "Eff_Role_Defense", "Eff_Role_Defense_end", "Eff_Role_xuanyun", "SpeedUp", "HeroWuDi_End",
+                "CiTieEffect", "Eff_Role_Eatglod", "Eff_Role_EatEnergy", "DeadShockWave", "Player_Revive", "HJ_PlayerLocation", "Eff_Scene_GanBing",
+                "Eff_Scene_AnNiu", "Eff_DaoJu_xuanwo", "Eff_DaoJu_ChuShou", "BOSS_ZTTZ_chuchang", "BOSS_ZTTZ_Ultimate", "SkillText_ZTTZ_0" }))
+                P("Prefabs/NSNS_Effect/" + e, "");
+            foreach (string r in new[] { "huoshen", "guanghui", "tuoshen", "shuishen" })
+                for (int i = 0; i < 4; i++) P("Prefabs/NSNS_Effect/" + r + i + "_1", "");
+            P("Prefabs/Effect/Effect_StageStarBomb", "");
+            P("Prefabs/Effect/Jiesuo", "");
+        }
+
+        // 美术资源: 背景音乐, 贴图, 材质 (空的占位资源)
+        static void Art()
+        {
+            Resources.RegisterArt("Prefabs/Sound/", typeof(AudioClip));
+            Resources.RegisterArt("Res/Texture/", typeof(Texture2D));
+            Resources.RegisterArt("Res/Materials/", typeof(Material));
+        }
 
         // ---------------- the table's machinery ----------------
         static Dictionary<string, Type> types;
@@ -114,11 +335,12 @@ namespace Example
 
         public static N C(string name, string scripts, params object[] parts)
         {
-            N n = new N { Name = name.TrimStart('!'), Active = !name.StartsWith("!") };
+            string[] nt = name.TrimStart('!').Split('#');   // "name#Tag"
+            N n = new N { Name = nt[0], Tag = nt.Length > 1 ? nt[1] : null, Active = !name.StartsWith("!") };
             n.Scripts = scripts.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(s => T(s.Trim())).ToArray();
             n.Missing = n.Scripts.Contains(null);
             n.Scripts = n.Scripts.Where(t => t != null).ToArray();
-            foreach (object p in parts)
+            foreach (object p in parts.SelectMany(p => p is object[] many ? many : new[] { p }))
             {
                 if (p is N kid) n.Kids.Add(kid);
                 else if (p is string s && s.IndexOf('=') > 0) n.Sets.Add(new[] { s.Substring(0, s.IndexOf('=')), s.Substring(s.IndexOf('=') + 1) });
@@ -147,6 +369,7 @@ namespace Example
         {
             GameObject go = new GameObject(spec.Name, spec.Scripts);
             if (parent != null) go.transform.SetParent(parent, false);
+            if (spec.Tag != null) go.tag = spec.Tag;
             built.Add((spec, go));
             foreach (N kid in spec.Kids) Build(kid, go.transform, built);
             return go;
@@ -160,7 +383,7 @@ namespace Example
                         yield return f;
         }
 
-        static void Wire(N spec, GameObject go, GameObject top)
+        static void Wire(N spec, GameObject go, GameObject top, int depth = 0)
         {
             var kept = new HashSet<FieldInfo>();
             foreach (string[] set in spec.Sets)
@@ -168,7 +391,7 @@ namespace Example
                 var hit = go.GetComponents<Component>().SelectMany(c => Fields(c).Where(f => f.Name == set[0]).Select(f => (c, f))).FirstOrDefault();
                 if (hit.f == null) { if (!spec.Missing) Console.Error.WriteLine("prefabs: " + go.name + " has no field " + set[0]); continue; }
                 kept.Add(hit.f);
-                if (set[1] != "null") hit.f.SetValue(hit.c, Value(hit.f.FieldType, set[1], go, top));
+                if (set[1] != "null") hit.f.SetValue(hit.c, Value(set[0], hit.f.FieldType, set[1], go, top));
             }
             foreach (Component c in go.GetComponents<Component>())
                 foreach (FieldInfo f in Fields(c))
@@ -185,19 +408,23 @@ namespace Example
                             f.SetValue(c, Activator.CreateInstance(ft));
                         continue;
                     }
-                    if (f.GetValue(c) as Object) continue;
+                    if (f.GetValue(c) as Object || depth > 0 && typeof(Component).IsAssignableFrom(ft) && ft.Assembly != engine) continue;
                     Transform kid = go.transform.Find(f.Name);
-                    f.SetValue(c, kid != null ? As(kid.gameObject, ft) : Placeholder(go, f.Name, ft));
+                    object v = kid != null ? As(kid.gameObject, ft) : Placeholder(go, f.Name, ft);
+                    f.SetValue(c, v);
+                    // a blank object carrying a game script gets that script's blank widgets too (not further scripts)
+                    if (kid == null && v is Component pc && pc.GetType().Assembly != engine && depth == 0) Wire(new N(), pc.gameObject, top, 1);
                 }
         }
 
-        static object Value(Type type, string v, GameObject go, GameObject top)
+        static object Value(string name, Type type, string v, GameObject go, GameObject top)
         {
             if (v.StartsWith(">")) return As(Resources.Load(v.Substring(1)) as GameObject, type);
-            if (v.StartsWith("[") && type.IsArray)   // "[7]": seven blank objects, for an array the code fills by index
+            if (v.StartsWith("[") && type.IsArray)   // "[7]": seven blank objects (or values), for an array the code reads by index
             {
-                Array a = Array.CreateInstance(type.GetElementType(), int.Parse(v.Trim('[', ']')));
-                for (int i = 0; i < a.Length; i++) a.SetValue(Placeholder(go, "item " + i, type.GetElementType()), i);
+                Type et = type.GetElementType();
+                Array a = Array.CreateInstance(et, int.Parse(v.Trim('[', ']')));
+                if (typeof(Object).IsAssignableFrom(et)) for (int i = 0; i < a.Length; i++) a.SetValue(Placeholder(go, name + " " + i, et), i);
                 return a;
             }
             if (!v.StartsWith("/"))

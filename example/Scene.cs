@@ -1,16 +1,41 @@
-// The first scene, as Unity would load it: the object `God`. Tests build the same scene through Scene.Build().
+// The first scene, as Unity would load it: the object `God` (GodBLL, TimeData_Low_CS and the pool "God"), its UI
+// layers and resource holder, the PoolManager pools the code spawns from, and the logo. Tests build the same scene
+// through Scene.Build().
+using PathologicalGames;
 using UnityEngine;
 
 namespace Example
 {
     public static class Scene
     {
-        public static GameObject Build()
+        // pools that stand in the scene; the others (Game, Road, Item, Effect, CameraPath, Sound) come with prefabs
+        static readonly string[] scenePools = { "SelectStage", "SelectHero", "Achieve", "Event", "Teach", "SoundRoleTalk" };
+
+        public static GodBLL Build()
         {
             EngineHost.Reset();
             Prefabs.Register();
             GameObject god = new GameObject("God");
-            return god;
+            god.SetActive(false);
+            GodBLL bll = god.AddComponent<GodBLL>();
+            god.AddComponent<TimeData_Low_CS>();
+            god.AddComponent<SpawnPool>().poolName = "God";
+            bll.objUi = Child(god, "UI", true);
+            bll.obiUI_2 = Child(god, "UI_2", true);
+            bll.obiUI_3 = Child(god, "UI_3", true);
+            bll.objRes = Child(god, "Res", false);
+            foreach (string pool in scenePools) Child(god, pool, true);
+            new GameObject("Logo").AddComponent<LogoBLL>();
+            god.SetActive(true);
+            return bll;
+        }
+
+        static GameObject Child(GameObject parent, string name, bool pool)
+        {
+            GameObject go = new GameObject(name);
+            go.transform.parent = parent.transform;
+            if (pool) go.AddComponent<SpawnPool>().poolName = name;
+            return go;
         }
     }
 }

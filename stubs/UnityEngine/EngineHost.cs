@@ -138,7 +138,7 @@ namespace UnityEngine
             {
                 if (c is MonoBehaviour mb) Retire(mb);
                 c.destroyed = true;
-                c.go?.comps.Remove(c);
+                c.go?.comps.RemoveAll(x => ReferenceEquals(x, c));
             }
             else o.destroyed = true;
         }

@@ -28,7 +28,7 @@ public class AdjustData : MonoBehaviour
     public int iItemAddAnger = 5;
     public int iKillEnemyAddAnger = 10;
     // 被击打的障碍按受伤次数爆的金币 "最少,最多"
-    public List<string> listBurstMoney = new List<string> { "1,3", "3,5", "5,8" };
+    public List<string> listBurstMoney = new List<string> { "1,3", "3,5", "5,8", "8,12" };
     // 连击
     public float fCombatInterval_A = 10;
     public float fCombatInterval_B = 10;
