@@ -45,7 +45,7 @@ namespace Example
             P("Prefabs/UI/StartLoadingRoot", "StartLoadingBLL");
             P("AdjustData", "AdjustData");                                      // 池 God
             P("Pool_Sound", "SpawnPool,SoundManager");                          // 池 God → 池 Sound
-            P("Back_Music", "AudioSource", "loop=true");                        // 池 Sound
+            P("Back_Music", "AudioSource");                                     // 池 Sound
             foreach (string s in Names("Enum_SoundEffect")) P(s, "AudioSource"); // 池 Sound / SoundGesture
             P("Prefabs/Other/Res_SelectStage_0", "PreloadRes", "objGameMainRoot=>Prefabs/Other/GameMainRoot");
             // 主菜单: 脚本在子物体 MainMenuRoot 上 (GodBLL.LoadMainMenu FindChild), objRoot_Parent 是整个界面
@@ -59,13 +59,11 @@ namespace Example
                 C("FirstSelectRoot", "FirstSelectRole", "objRoot=/", C("the3D_Root", "Role3D", "eType3D=E_ROLE"),
                     C("!objCover3D", ""), C("Drag", "FirstSelectButton", "objFirstSelectRole=/FirstSelectRoot")));
             // 右上角金币钻石条
-            P("Prefabs/UI_V2/V2_UIRoot_Anchor_RT_OverALL", "V2_UIRoot_Anchor_RT_OverALL_CS",
-                C("anchorRT", "AnchorRT2", "anchorRT2=/anchorRT", "objAnchorRT2=/anchorRT", C("!objIos", ""),
-                    C("!objAndroid_add_2_zs", ""), C("!objAndroid_add_2_jb", "")));
+            P("Prefabs/UI_V2/V2_UIRoot_Anchor_RT_OverALL", "V2_UIRoot_Anchor_RT_OverALL_CS", Coins("anchorRT", "/anchorRT"));
             // 角色模型 (Role3D 展示, 关卡里 LoadHero): 轻甲 qingjia / 重甲 zhongjia / PlayerView 由代码 FindChild
             foreach (string r in new[] { "Wanglele", "Yusheng", "Nvchongke", "Dama", "Lgn", "Dabai", "Xihanan", "Newgirl" })
-                P("Prefabs/Hero/Role_" + r, "Rigidbody,PlayerCamera,PlayerManager,PlayerMaterial,PlayerBuff",
-                    "playerAnimator=/qingjia", "playerView=/PlayerView", "currentRoadNode=null",
+                P("Prefabs/Hero/Role_" + r, "Rigidbody,PlayerCamera,PlayerManager,PlayerMaterial",
+                    "playerAnimator=/qingjia", "playerView=/PlayerView", "currentRoadNode=!",
                     C("qingjia", "Animator,ThePlayerAnimator"), C("zhongjia", "Animator,ThePlayerAnimator"), C("PlayerView", "PlayerView"));
         }
 
@@ -85,7 +83,7 @@ namespace Example
             P("Prefabs/UI_V2/V2_UIRoot_Shop_View", "V2_UIRoot_Shop_View_CS");
             P("Prefabs/UI_V2/V2_UIRoot_Shop_View_Node", "V2_UIRoot_Shop_View_Node_CS");
             P("Prefabs/UI_V2/V2_ActiveModel", "Active_CS");
-            foreach (int id in new[] { 103, 104, 105, 106, 107 }) P("Prefabs/UI/Active_Node_Type_" + id, "Active_UI_Node", "obj_Gou=null");
+            foreach (int id in new[] { 103, 104, 105, 106, 107 }) P("Prefabs/UI/Active_Node_Type_" + id, "Active_UI_Node");
             P("Prefabs/UI/shiyong", "Active_Icon_Node_ShiYong");
             P("Prefabs/UI/Active_Node_103_ShuoMing Need", "Active_Node_103_ShuoMingNeed");
             P("Prefabs/UI_V2/V2_UIRoot_LiBao_LieBiao_View", "V2_UIRoot_LiBao_LieBiao_View_CS");
@@ -110,13 +108,13 @@ namespace Example
             P("Prefabs/UI/HuanLe_Node", "HuanLe_Node_CS");
             P("Prefabs/UI/PlayerData_UIRoot", "PlayerData_UIRoot_CS", "input=[3]");
             P("Prefabs/UI/LabelNode_HuanLe", "HuanLe_JiangPin_Node_CS");
-            P("Prefabs/UI/SelectRoleUiRoot", "SelectRoleUiRoot", "bg=[5]", "bgLeft=[2]", "bgRight=[2]", "anchorRT2=null");
+            P("Prefabs/UI/SelectRoleUiRoot", "SelectRoleUiRoot", "bg=[5:UISprite]", "bgLeft=[2]", "bgRight=[2]", Coins("anchorRT2", "/anchorRT2"));
             P("Prefabs/UI/SelectHeroRootNew", "");                             // SelectHeroRoot 类缺失
             P("MessageBox", "MessageBox");                                     // 池 God
             P("Prefabs/UI_V2/V2_Message_Label", "Message_Label_CS");
             P("Prefabs/UI_V2/V2_Message_Info_Node", "UILabel");
             P("Prefabs/UI_V2/V2_PromptRoot", "V2_PromptRoot");
-            P("Prefabs/UI/TeachRoot", "TeachBLL", "transParent=null");
+            P("Prefabs/UI/TeachRoot", "TeachBLL");
             P("Prefabs/UI/ShiYong_View_UIRoot", "ShiYong_View_UIRoot_CS", C("theForm3D", "Role3D", "eType3D=E_FORM"));
             P("Prefabs/UI_V2/V2_UIRoot_GameEnd_View", "GameEnd_View_UIRoot_CS");
             P("Prefabs/UI_V2/V2_UIRoot_GongGao_PHB_View", "UI_GongGao_PHB_CS");
@@ -141,7 +139,7 @@ namespace Example
             P("Prefabs/UI_V2/V2_UIRoot_OneDay_View", "V2_UIRoot_OneDay_View_CS");
             P("Prefabs/UI_V2/V2_UIRoot_PaiHangBang_View_Node", "V2_UIRoot_PaiHangBang_View_Node_CS");
             P("Prefabs/UI/HuaZhuangJianRoot_33", "HuaZhuangJianRoot", "spriteLine_Green=[3]", "spriteLine_Yellow=[3]",
-                C("the3D_Root", "Role3D", "eType3D=E_FORM"));
+                C("the3D_Root", "Role3D", "eType3D=E_FORM"), C("objJinBi", "UISprite"));
             P("Prefabs/UI/LevelUp_ViewUiRoot_33", "LevelUp_ViewUiRoot_33", "spriteLine_Green=[3]");
             P("Prefabs/UI/ShangCheng_Big_UIRoot", "ShangCheng_Big_UIRoot_CS");
             P("Prefabs/UI/ShangCheng_Small_UIRoot", "ShangCheng_Small_UIRoot_CS");
@@ -155,7 +153,7 @@ namespace Example
             // 旧版主菜单 (MainMenuBLL): 进入键下有 "Key 1"
             P("Prefabs/UI/MainMenuRoot_33", "MainMenuBLL", "objRoot_Parent=/", "act_huodong=[2]", "obj_TanHao=[3]",
                 C("objKeyEnter", "", C("Key 1", "")), C("heroRoot_3D", "Role3D", "eType3D=E_FORM"), C("theRole", "Role3D", "eType3D=E_FORM"),
-                C("!objViewAbout", ""));
+                C("!objViewAbout", ""), C("objDuiHuan", "TranslatePostion"));
             P("Prefabs/UI/UI_Setting", "MenuSettingBLL");
             P("Prefabs/UI/StoryRoot", "StoryBLL");
             P("Prefabs/UI/WeaponRoot_New", "WeaponRoot");
@@ -176,29 +174,30 @@ namespace Example
             string nodes = string.Join(",", Enumerable.Range(1, 10).Select(i => "/Map/SelectStage_02/Node " + i));
             P("Prefabs/UI/NSNS109_SelectStageRoot", "",
                 C("BaseRoot", "NSNSSelectStageRoot_Static,StageInput", "rootDynamic=/Map", "stageInput=/BaseRoot", "ssR=null",
-                    "m_mover=/Map/SelectStage_02", "popWindow=null"),
+                    "m_mover=/Map/SelectStage_02", "popWindow=null", Coins("anchorRT2", "/BaseRoot/anchorRT2")),
                 C("Map", "NSNSSelectStageRoot_Dynamic", "rootStatic=/BaseRoot", "scriptSelectStageRoot=null", "SelectStage_02=/Map/SelectStage_02",
                     "stageMover=/Map/SelectStage_02", "arrStageNode=" + nodes, "arrStagePos=[6]", "arrStageCloud=[1]",
                     "objRightCloud=[2]", "posRightCloud_localTmp=[2]", "theCover=null",
                     C("SelectStage_02", "StageMover", "m_input=/BaseRoot",
                         Enumerable.Range(1, 10).Select(i => (object)C("Node " + i, "NodeParent")).ToArray()),
                     C("camera3D", "Camera"), C("cameraDrag", "Camera")));
-            P("NSNS110_StageNode", "NSNSSelectStageNode110,UIDragCamera", "listStar=[3]", "listStarShine=[3]", "nodeParent=null",
+            P("NSNS110_StageNode", "NSNSSelectStageNode110,UIDragCamera", "listStar=[3]", "listStarShine=[3]", "nodeParent=!",
                 C("!objHand", ""), C("!objOnlyHand", ""));                       // 池 SelectStage
             P("Scene_AN_Paizi", "StagePaizi");                                  // 池 SelectStage
-            foreach (string e in new[] { "Eff_Role_xuanguan_guangbao", "Eff_Role_xuanguang_guangfu", "Effect_StageStarMove", "Effect_StageStarBomb" }) P(e, "");
-            P("Prefabs/UI_V2/V2_UIRoot_SelectStage_View", "V2_UIRoot_SelectStage_View_CS", "root=null");
-            P("Prefabs/UI_V2/V2_UIRoot_StageStart_View", "V2_UIRoot_StageStart_View_CS", "label_StarScore=[3]");
+            foreach (string e in new[] { "Eff_Role_xuanguan_guangbao", "Eff_Role_xuanguang_guangfu", "Effect_StageStarMove", "Effect_StageStarBomb",
+                "Eff_Scene_ren_daiji", "Eff_Scene_ren_qitiao", "Eff_Scene_ren_luoxia" }) P(e, "");
+            P("Prefabs/UI_V2/V2_UIRoot_SelectStage_View", "V2_UIRoot_SelectStage_View_CS", "root=!");
+            P("Prefabs/UI_V2/V2_UIRoot_StageStart_View", "V2_UIRoot_StageStart_View_CS", "label_StarScore=[3]", "skillNode=[2]", C("obj_Icons_xunbao", "UIGrid"));
             P("Prefabs/UI/BaoXiangModel", "BaoXiangModel_CS");
-            P("Prefabs/UI_V2/V2_UIRoot_WuJin_Start_View", "V2_UIRoot_WuJin_Start_View_CS", "selectStage=null");
+            P("Prefabs/UI_V2/V2_UIRoot_WuJin_Start_View", "V2_UIRoot_WuJin_Start_View_CS");
             P("Prefabs/UI_V2/V2_UIRoot_WuJin_Start_View_Node", "V2_UIRoot_WuJin_Start_View_Node_CS");
             P("Prefabs/UI_V2/V2_UIRoot_StarOpen_View", "V2_UIRoot_StarOpen_View_CS", "sprite_icon=[3]", "sprite_icon_bg=[3]",
-                "sprite_icon_bg2=[3]", "label_icon_num=[3]", "label_icon_name=[3]", "script=null");
+                "sprite_icon_bg2=[3]", "label_icon_num=[3]", "label_icon_name=[3]");
             P("Prefabs/UI_V2/V2_StarOpen_Node", "V2_StarOpen_Node_CS");
-            P("Prefabs/UI/BigLoadingRoot", "BigLoadingBLL");                    // 池 God
+            P("Prefabs/UI/BigLoadingRoot", "BigLoadingBLL", C("objLoading", "UISprite", "atlas=/objLoading/atlas", C("atlas", "UIAtlas")));  // 池 God
             // 旧版选关 (SelectStageRoot): 地图 SelectStage_02 由 FindChild 取
-            P("Prefabs/UI/SelectStageRoot", "SelectStageRoot,StageInput", "ssR=null", "scriptSelectStageRoot=null", "stageInput=/",
-                "objRightCloud=[2]", "posRightCloud_localTmp=[2]", "popWindow=null", "m_mover=/SelectStage_02",
+            P("Prefabs/UI/SelectStageRoot", "SelectStageRoot,StageInput", "ssR=!", "scriptSelectStageRoot=!", "stageInput=/",
+                "objRightCloud=[2]", "posRightCloud_localTmp=[2]", "popWindow=!", "m_mover=/SelectStage_02",
                 C("SelectStage_02", "StageMover", "m_input=/"));
             P("Prefabs/UI/StageNode", "SelectStageNode");
             P("Prefabs/UI/GameStartPauseUiRoot", "GameStartPauseView", "button=[1]", "labelStar=[3]", "labelMission=[3]",
@@ -210,18 +209,18 @@ namespace Example
         static void Run()
         {
             // GameRootBLL 在根上, GameMainBLL 在子物体上 (GameMainBLL 用 transform.parent 找根)
-            P("Prefabs/Other/GameMainRoot", "GameRootBLL", "currentBLL=/GameMain", "prevBLL=null",
-                C("GameMain", "GameMainBLL", "playerManager=null", "scriptCameraPath=null", "uiRootBLL=/GameMain/GameUIRoot",
+            P("Prefabs/Other/GameMainRoot", "GameRootBLL", "currentBLL=/GameMain", "prevBLL=!",
+                C("GameMain", "GameMainBLL,Times_CS", "playerManager=null", "scriptCameraPath=null", "uiRootBLL=/GameMain/GameUIRoot",
                     "roadManager=/GameMain/objBaseViewParent/RoadManager", "itemManager=/GameMain/objBaseViewParent/ItemManager",
-                    "eventManager=/GameMain/objBaseViewParent/EventManager", "bossCamera=null", "theRecognizer=null", "OnDrawScore=null",
+                    "eventManager=/GameMain/objBaseViewParent/EventManager", "bossCamera=null", "theRecognizer=null",
                     C("mainCamera#MainCamera", "Camera"), C("directionLight", "Light"),
                     C("objBaseViewParent", "",
                         C("RoadManager", "RoadManager,StraightManager", "scriptStraightManager=/GameMain/objBaseViewParent/RoadManager"),
                         C("ItemManager", "ItemManager"), C("EventManager", "EventManager")),
                     C("!GameUIRoot", "GameUIRootBLL", "gameRoot=/GameMain", "uiRoot=/GameMain/GameUIRoot", "spriteStar=[3]", "labelStar=[3]",
                         "label_daoju_right=[3]", "objCopyedBuff=null", "stageStar_Node=null",
-                        C("objRight", "", C("Temp", "")), C("objCenter", ""), C("chongCi_CS", "ChongCi_CS")),
-                    C("!objPauseRoot", "")));
+                        C("objRight", "", C("Temp", "")), C("objCenter", ""), C("chongCi_CS", "ChongCi_CS"), C("objKuang_BiaoJi", "UISprite")),
+                    C("!objPauseRoot", ""), C("objSkill_rb1", "UISprite")));
             P("Prefabs/Other/Pool_Game", "SpawnPool");                          // → 池 Game
             foreach (string pool in new[] { "Pool_Road", "Pool_Item", "Pool_Effect", "Pool_CameraPath", "Pool_SoundGesture", "Pool_Teach" })
                 P(pool, "SpawnPool");                                           // 池 Game → 池 Road/Item/Effect/CameraPath/SoundGesture/Teach
@@ -232,8 +231,12 @@ namespace Example
             P("Teach_Dialog", "TeachDialog");                                   // 池 Teach
             P("ItemGroup", "ItemGroupNode");                                    // 池 Item
             foreach (string it in new[] { "Item_Score", "Item_Money", "Item_Energy" }) P(it, "ItemNode", C("Triggers", "BoxCollider"));
+            // 路段 (池 Road): 终点柱子 transTarget 的父物体里有 Scene_End_zhuzi, 祖父物体里有 Scene_End
+            foreach (string r in Names("Enum_RoadPrefabName"))
+                P(r, "RoadNode", "transTarget=/End/transTarget",
+                    C("transGround", ""), C("Scene_End", ""), C("End", "", C("transTarget", ""), C("Scene_End_zhuzi", "")));
             P("Prefabs/Other/ShaderChange", "shaderChange");
-            P("Prefabs/Skybox/CitySunny", "SkyboxManager", "mainCamera=null");
+            P("Prefabs/Skybox/CitySunny", "SkyboxManager");
             P("Prefabs/UI/QTE_View", "QTEViewBLL");
             P("Prefabs/UI/QTE_BiaoJi", "UISprite");
             P("Prefabs/UI/buff", "UISprite");
@@ -260,15 +263,15 @@ namespace Example
             P("Prefabs/UI_V2/V2_UIRoot_FirstRevive_View", "FirstRevive_CS", "obj_lvtiao=" + string.Join(",", Enumerable.Range(1, 5).Select(i => "/obj_lvtiao/" + i)),
                 C("obj_lvtiao", "", Enumerable.Range(1, 5).Select(i => (object)C(i.ToString(), "", C("Block 1", "UISprite"), C("Block 2", "UISprite"))).ToArray()));
             foreach (string v in new[] { "PuTong", "XunBao", "DaTi" })
-                P("Prefabs/UI_V2/V2_UIRoot_JieSuan_" + v, "V2_UIRoot_JieSuan_CS", "obj_XingXing=[3]", "label_Text=[8]", "objMessageBox=null");
+                P("Prefabs/UI_V2/V2_UIRoot_JieSuan_" + v, "V2_UIRoot_JieSuan_CS", "obj_XingXing=[3]", "label_Text=[8]");
             P("Prefabs/UI_V2/V2_UIRoot_JieSuan_WuJin", "V2_UIRoot_JieSuan_WuJin_CS", "obj=[3]", "label_Fail_Data=[3]");
             P("Prefabs/UI_V2/V2_UIRoot_JieSuan_ShouShi", "V2_UIRoot_JieSuan_ShouShi_CS");
             P("Prefabs/UI_V2/V2_UIRoot_JieSuan_ShouShi_Node", "V2_UIRoot_JieSuan_ShouShi_Node_CS");
             P("Prefabs/UI_V2/V2_UIRoot_JieSuan_Failed", "V2_UIRoot_JieSuan_Failed");
             P("Prefabs/UI/Sign_BiaoJi_Node_Account", "V2_UIRoot_JieSuan_ShouShi_Node_CS");
             P("Prefabs/UI/EndlessMessageBox", "EndlessMessageBLL");
-            P("Prefabs/UI/InputNameRoot", "InputNameBLL", "endless=null");
-            P("Prefabs/UI_V2/InputNameRoot", "InputNameBLL", "endless=null");
+            P("Prefabs/UI/InputNameRoot", "InputNameBLL", "endless=!");
+            P("Prefabs/UI_V2/InputNameRoot", "InputNameBLL", "endless=!");
             P("Prefabs/UI/AccountBackRoot_33", "");
             P("Prefabs/UI/GameAccountUiRoot_HuanLe", "GameAccountUiRoot_HuanLe_CS");
             P("Prefabs/UI/PayPause", "");
@@ -278,13 +281,25 @@ namespace Example
         static void Others()
         {
             foreach (string e in Names("Enum_Effect_DanMu_UI").Concat(new[] {
-                "Eff_DanMu_HDWC", "Eff_DanMu_sjcg1", "Eff_DanMu_sjcg2", "Eff_UI_YJMJ01", "Eff_UI_YJMJ02", "Eff_UI_lijigoumai_huo", "Eff_UI_ShouShiTuBiao",
-                "Eff_Role_CiTie", "Eff_Role_GodSpeedUp", "Eff_Role_Defense", "Eff_Role_Defense_end", "Eff_Role_xuanyun", "SpeedUp", "HeroWuDi_End",
-                "CiTieEffect", "Eff_Role_Eatglod", "Eff_Role_EatEnergy", "DeadShockWave", "Player_Revive", "HJ_PlayerLocation", "Eff_Scene_GanBing",
-                "Eff_Scene_AnNiu", "Eff_DaoJu_xuanwo", "Eff_DaoJu_ChuShou", "BOSS_ZTTZ_chuchang", "BOSS_ZTTZ_Ultimate", "SkillText_ZTTZ_0" }))
+                "BOSS_ZTTZ_Ultimate", "BOSS_ZTTZ_chuchang", "CiTieEffect", "DeadShockWave", "HJ_PlayerLocation", "HeroWuDi_End", "HuanjingCiTie",
+                "Player_Revive", "SkillText_ZTTZ_0", "SpeedUp", "TanMu_BossWaring", "TanMu_TongGuan", "TanMu_XinLiuHuanjing", "UI_HeroBeInjured",
+                "UI_jifenjiabei", "Eff_DanMu_Center_FansJieli", "Eff_DanMu_HDWC", "Eff_DanMu_sjcg1", "Eff_DanMu_sjcg2", "Eff_DaoJu_ChuShou",
+                "Eff_DaoJu_xuanwo", "Eff_Role_CiTie", "Eff_Role_Defense", "Eff_Role_Defense_end", "Eff_Role_EatEnergy", "Eff_Role_Eatglod",
+                "Eff_Role_GodSpeedUp", "Eff_Role_GodSpeedUp_1", "Eff_Role_bianshen", "Eff_Role_fenlixiangqian1", "Eff_Role_jiantoutishi",
+                "Eff_Role_xingyun", "Eff_Role_xingyun_1", "Eff_Role_xuanyun", "Eff_Scene_AnNiu", "Eff_Scene_GanBing", "Eff_Scene_ren_daiji",
+                "Eff_Scene_ren_luoxia", "Eff_Scene_ren_qitiao", "Eff_UI_CTlibao", "Eff_UI_ChaoYue", "Eff_UI_Chongci500", "Eff_UI_HuxiBoom",
+                "Eff_UI_JiLuYi", "Eff_UI_ShouShiTuBiao", "Eff_UI_SkillBall", "Eff_UI_YJMJ01", "Eff_UI_YJMJ02", "Eff_UI_choujiang",
+                "Eff_UI_choujiang_GO", "Eff_UI_libao2", "Eff_UI_lijigoumai_huo", "Eff_UI_nengliangtiao2" }).Distinct())
                 P("Prefabs/NSNS_Effect/" + e, "");
             foreach (string r in new[] { "huoshen", "guanghui", "tuoshen", "shuishen" })
                 for (int i = 0; i < 4; i++) P("Prefabs/NSNS_Effect/" + r + i + "_1", "");
+            // 各冲客的技能特效: <RoleType>_0_SkillRoot 里有 Camera, SkillText_<RoleType>_0, <RoleType>_HJ_BO
+            foreach (string r in new[] { "HuoYanShen", "GuangHuiShen", "TuoShen", "ShuiShen", "TianShen", "HuiHuangDi" })
+            {
+                P("Prefabs/NSNS_Effect/" + r + "_0_SkillRoot", "", C("Camera", "Camera"));
+                P("Prefabs/NSNS_Effect/SkillText_" + r + "_0", "");
+                P("Prefabs/NSNS_Effect/" + r + "_HJ_BO", "");
+            }
             P("Prefabs/Effect/Effect_StageStarBomb", "");
             P("Prefabs/Effect/Jiesuo", "");
         }
@@ -296,6 +311,10 @@ namespace Example
             Resources.RegisterArt("Res/Texture/", typeof(Texture2D));
             Resources.RegisterArt("Res/Materials/", typeof(Material));
         }
+
+        // 金币钻石条 (AnchorRT2): 安卓版的两个 "+" 键, iOS 部分不显示
+        static N Coins(string name, string path) =>
+            C(name, "AnchorRT2", "anchorRT2=" + path, "objAnchorRT2=" + path, C("!objIos", ""), C("!objAndroid_add_2_zs", ""), C("!objAndroid_add_2_jb", ""));
 
         // ---------------- the table's machinery ----------------
         static Dictionary<string, Type> types;
@@ -375,9 +394,9 @@ namespace Example
             return go;
         }
 
-        static IEnumerable<FieldInfo> Fields(Component c)
+        static IEnumerable<FieldInfo> Fields(Component c, bool withEngine = false)
         {
-            for (Type t = c.GetType(); t != null && t.Assembly != engine; t = t.BaseType)
+            for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && (withEngine || t.Assembly != engine); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!f.IsNotSerialized && !f.IsInitOnly && (f.IsPublic || f.GetCustomAttributes().Any(a => a.GetType().Name == "SerializeField")))
                         yield return f;
@@ -388,7 +407,7 @@ namespace Example
             var kept = new HashSet<FieldInfo>();
             foreach (string[] set in spec.Sets)
             {
-                var hit = go.GetComponents<Component>().SelectMany(c => Fields(c).Where(f => f.Name == set[0]).Select(f => (c, f))).FirstOrDefault();
+                var hit = go.GetComponents<Component>().SelectMany(c => Fields(c, true).Where(f => f.Name == set[0]).Select(f => (c, f))).FirstOrDefault();
                 if (hit.f == null) { if (!spec.Missing) Console.Error.WriteLine("prefabs: " + go.name + " has no field " + set[0]); continue; }
                 kept.Add(hit.f);
                 if (set[1] != "null") hit.f.SetValue(hit.c, Value(set[0], hit.f.FieldType, set[1], go, top));
@@ -404,8 +423,8 @@ namespace Example
                         if (f.GetValue(c) != null) continue;
                         if (ft == typeof(string)) f.SetValue(c, "");
                         else if (ft.IsArray && ft.GetArrayRank() == 1) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
-                        else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) || (ft.Attributes & TypeAttributes.Serializable) != 0 && ft.IsClass && !typeof(Delegate).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
-                            f.SetValue(c, Activator.CreateInstance(ft));
+                        else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
+                        else if (ft.IsClass && Serializable(ft)) f.SetValue(c, NewSerializable(ft, go, f.Name));
                         continue;
                     }
                     if (f.GetValue(c) as Object || depth > 0 && typeof(Component).IsAssignableFrom(ft) && ft.Assembly != engine) continue;
@@ -420,11 +439,26 @@ namespace Example
         static object Value(string name, Type type, string v, GameObject go, GameObject top)
         {
             if (v.StartsWith(">")) return As(Resources.Load(v.Substring(1)) as GameObject, type);
-            if (v.StartsWith("[") && type.IsArray)   // "[7]": seven blank objects (or values), for an array the code reads by index
+            if (v == "!")   // an inactive blank holder: the prefab's reference is replaced by the code, and the blank must not run
+            {
+                GameObject holder = new GameObject(name, typeof(Component).IsAssignableFrom(type) && type != typeof(Transform) ? new[] { type } : new Type[0]);
+                holder.transform.SetParent(go.transform, false);
+                holder.SetActive(false);
+                return As(holder, type);
+            }
+            if (v.StartsWith("[") && type.IsArray)   // "[7]" / "[7:UISprite]": blank objects (or values), for an array the code reads by index
             {
                 Type et = type.GetElementType();
-                Array a = Array.CreateInstance(et, int.Parse(v.Trim('[', ']')));
-                if (typeof(Object).IsAssignableFrom(et)) for (int i = 0; i < a.Length; i++) a.SetValue(Placeholder(go, name + " " + i, et), i);
+                string[] nk = v.Trim('[', ']').Split(':');
+                Array a = Array.CreateInstance(et, int.Parse(nk[0]));
+                if (typeof(Object).IsAssignableFrom(et))
+                    for (int i = 0; i < a.Length; i++)
+                    {
+                        object o = Placeholder(go, name + " " + i, et);
+                        if (nk.Length > 1 && o is Object po) { GameObject pg = po is GameObject g ? g : ((Component)po).gameObject; foreach (string k in nk[1].Split('+')) if (T(k) != null && pg.GetComponent(T(k)) == null) pg.AddComponent(T(k)); }
+                        a.SetValue(o, i);
+                    }
+                else if (Serializable(et)) for (int i = 0; i < a.Length; i++) a.SetValue(NewSerializable(et, go, name + " " + i), i);
                 return a;
             }
             if (!v.StartsWith("/"))
@@ -453,6 +487,21 @@ namespace Example
             if (type == typeof(Transform)) return go.transform;
             if (!typeof(Component).IsAssignableFrom(type)) return null;
             return go.GetComponent(type) ?? (type.IsAbstract ? null : go.AddComponent(type));
+        }
+
+        static bool Serializable(Type t) => (t.Attributes & TypeAttributes.Serializable) != 0 && !t.IsPrimitive && !t.IsEnum && t != typeof(string)
+            && !typeof(Delegate).IsAssignableFrom(t) && (t.IsValueType || t.GetConstructor(Type.EmptyTypes) != null);
+
+        // a [Serializable] struct or class of the game's: its references get blank objects under a child of the same name
+        static object NewSerializable(Type t, GameObject owner, string name)
+        {
+            object inst = Activator.CreateInstance(t);
+            FieldInfo[] refs = t.GetFields(BindingFlags.Instance | BindingFlags.Public).Where(f => typeof(Object).IsAssignableFrom(f.FieldType)).ToArray();
+            if (refs.Length == 0) return inst;
+            GameObject holder = new GameObject(name);
+            holder.transform.SetParent(owner.transform, false);
+            foreach (FieldInfo f in refs) f.SetValue(inst, Placeholder(holder, f.Name, f.FieldType));
+            return inst;
         }
 
         static object Placeholder(GameObject owner, string name, Type type)

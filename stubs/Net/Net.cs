@@ -25,6 +25,9 @@ public class Net
     readonly List<HttpPackage> pending = new List<HttpPackage>();
     Task last = Task.CompletedTask;
 
+    // EngineHost.Reset starts a new game: no answer or error handler of the previous one is left
+    Net() { EngineHost.OnReset += () => { pending.Clear(); NetErrorCallback = null; last = Task.CompletedTask; }; }
+
     public void Send(int actionId, Action<object> callback, List<object> param)
     {
         EngineHost.OnFrame -= Pump;

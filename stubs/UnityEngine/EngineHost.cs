@@ -19,6 +19,7 @@ namespace UnityEngine
         internal static bool buildingAsset => assetDepth > 0;
 
         public static event Action OnFrame;
+        public static event Action OnReset; // other stand-ins drop what a previous run left (pending network answers)
         public static bool QuitRequested { get; set; }
         public static readonly List<Exception> Exceptions = new List<Exception>();
         public static GameObject[] Roots => roots.ToArray();
@@ -29,6 +30,7 @@ namespace UnityEngine
             roots.Clear(); pendingDestroy.Clear(); coroutines.Clear(); invokes.Clear(); Exceptions.Clear();
             Time.Reset(); Input.Clear(); Resources.ClearCache();
             QuitRequested = false;
+            OnReset?.Invoke();
         }
 
         public static void Run(int frames) { for (int i = 0; i < frames; i++) Step(); }

@@ -16,6 +16,7 @@ namespace Program.Tests
         {
             UnityEngine.PlayerPrefs.UseFile(prefsFile);
             UnityEngine.EngineHost.Reset();
+            MessageBox.isShow = false;       // a box left open by an earlier test
         }
 
         public virtual void Dispose()

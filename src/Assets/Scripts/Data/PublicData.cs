@@ -2035,6 +2035,9 @@ public class PublicData : EncryptionData  {
                 if (enumIndex.Equals(Enum_ItemID.XiaoJinBi)) {
                     JinBi_Add(lb_Num);
                 }
+                else if (Is_In_ZuanShi_Enum(enumIndex)) {
+                    int iValue = 0; Change_Num_ZuanShi(enumIndex, lb_Num, true, ref iValue);
+                }
                 else {
                     bool popupLabel = true;
                     if (GameMainBLL.ins != null && Time.timeScale == 0) {    //当关卡暂停,激活物品的时候不飘字

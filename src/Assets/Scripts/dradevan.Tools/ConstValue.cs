@@ -51,7 +51,7 @@ namespace dradevan.Tools
         public static bool isReviveState;
         public static bool isYuanDiFuHuo;
         public static bool isAccountBack;
-        public static bool isAbleUploadEndlessData;
+        public static bool isAbleUploadEndlessData = true;  // 只有无尽速度校验不通过时才为 false (GameMainBLL.CheckEndlessTime)
         public static bool isMenuEnterLess;
         public static bool isPlaySelectStage;
         public static bool isMiddle;

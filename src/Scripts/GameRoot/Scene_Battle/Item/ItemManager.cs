@@ -13,13 +13,12 @@ public class ItemManager : MonoBehaviour
     /// <summary>每帧最多收回的物件数</summary>
     public int iDeletePerFrame = 10;
 
-    private static List<ItemNode> listBuffer = new List<ItemNode>();
+    private List<ItemNode> listBuffer = new List<ItemNode>();
     private List<ItemMove> listMoveItem = new List<ItemMove>();
 
     void Awake()
     {
         ins = this;
-        listBuffer.Clear();
     }
 
     void OnDestroy()
@@ -63,16 +62,15 @@ public class ItemManager : MonoBehaviour
         {
             node.HideTriggers();
         }
-        if (forceDelete)
+        if (forceDelete || ins == null)
         {
-            listBuffer.Remove(node);
             Despawn(node);
             return;
         }
         if (node.enumDeleteState == Enum_DeleteState.None)
         {
             node.enumDeleteState = Enum_DeleteState.Prepare;
-            listBuffer.Add(node);
+            ins.listBuffer.Add(node);
         }
     }
 
