@@ -103,7 +103,7 @@ namespace Example
             P("Prefabs/UI_V2/V2_UIRoot_ShangCheng_RMB_View_Node", "V2_UIRoot_ShangCheng_RMB_View_Node_CS");
             P("Prefabs/UI/HuanLeWuJin_View", "HuanLeWuJin_View_CS");
             P("Prefabs/UI/HuanLe_GuiZe_View", "HuanLe_GuiZe_View_CS");
-            P("Prefabs/UI/HuanLe_GuiZe_LabelNode", "UILabel");
+            P("Prefabs/UI/HuanLe_GuiZe_LabelNode", "UILabel,BoxCollider");
             P("Prefabs/UI/HuanLe_ShangDian_View", "HuanLe_ShangDian_View_CS");
             P("Prefabs/UI/HuanLe_Node", "HuanLe_Node_CS");
             P("Prefabs/UI/PlayerData_UIRoot", "PlayerData_UIRoot_CS", "input=[3]");
@@ -196,7 +196,7 @@ namespace Example
             P("Prefabs/UI_V2/V2_StarOpen_Node", "V2_StarOpen_Node_CS");
             P("Prefabs/UI/BigLoadingRoot", "BigLoadingBLL", C("objLoading", "UISprite", "atlas=/objLoading/atlas", C("atlas", "UIAtlas")));  // 池 God
             // 旧版选关 (SelectStageRoot): 地图 SelectStage_02 由 FindChild 取
-            P("Prefabs/UI/SelectStageRoot", "SelectStageRoot,StageInput", "ssR=!", "scriptSelectStageRoot=!", "stageInput=/",
+            P("Prefabs/UI/SelectStageRoot", "SelectStageRoot,StageInput", "stageInput=/",
                 "objRightCloud=[2]", "posRightCloud_localTmp=[2]", "popWindow=!", "m_mover=/SelectStage_02",
                 C("SelectStage_02", "StageMover", "m_input=/"));
             P("Prefabs/UI/StageNode", "SelectStageNode");
@@ -217,7 +217,7 @@ namespace Example
                     C("objBaseViewParent", "",
                         C("RoadManager", "RoadManager,StraightManager", "scriptStraightManager=/GameMain/objBaseViewParent/RoadManager"),
                         C("ItemManager", "ItemManager"), C("EventManager", "EventManager")),
-                    C("!GameUIRoot", "GameUIRootBLL", "gameRoot=/GameMain", "uiRoot=/GameMain/GameUIRoot", "spriteStar=[3]", "labelStar=[3]",
+                    C("!GameUIRoot", "GameUIRootBLL", "gameRoot=/GameMain", "spriteStar=[3]", "labelStar=[3]",
                         "label_daoju_right=[3]", "objCopyedBuff=null", "stageStar_Node=null",
                         C("objRight", "", C("Temp", "")), C("objCenter", ""), C("chongCi_CS", "ChongCi_CS"), C("objKuang_BiaoJi", "UISprite")),
                     C("!objPauseRoot", ""), C("objSkill_rb1", "UISprite")));
@@ -314,7 +314,7 @@ namespace Example
 
         // 金币钻石条 (AnchorRT2): 安卓版的两个 "+" 键, iOS 部分不显示
         static N Coins(string name, string path) =>
-            C(name, "AnchorRT2", "anchorRT2=" + path, "objAnchorRT2=" + path, C("!objIos", ""), C("!objAndroid_add_2_zs", ""), C("!objAndroid_add_2_jb", ""));
+            C(name, "AnchorRT2", "objAnchorRT2=" + path, C("!objIos", ""), C("!objAndroid_add_2_zs", ""), C("!objAndroid_add_2_jb", ""));
 
         // ---------------- the table's machinery ----------------
         static Dictionary<string, Type> types;
@@ -427,7 +427,9 @@ namespace Example
                         else if (ft.IsClass && Serializable(ft)) f.SetValue(c, NewSerializable(ft, go, f.Name));
                         continue;
                     }
-                    if (f.GetValue(c) as Object || depth > 0 && typeof(Component).IsAssignableFrom(ft) && ft.Assembly != engine) continue;
+                    if (f.GetValue(c) as Object) continue;
+                    if (ft.IsInstanceOfType(c) && ft.Assembly != engine) { f.SetValue(c, c); continue; }   // a script's reference to its own kind: itself
+                    if (depth > 0 && typeof(Component).IsAssignableFrom(ft) && ft.Assembly != engine) continue;
                     Transform kid = go.transform.Find(f.Name);
                     object v = kid != null ? As(kid.gameObject, ft) : Placeholder(go, f.Name, ft);
                     f.SetValue(c, v);

@@ -12,14 +12,13 @@ namespace Example
 {
     public static class Host
     {
-        static GameServerStandIn server;
+        static string serverUrl;
 
         /// Starts the server stand-in once and points the game's network client at it.
         public static void StartServer()
         {
-            if (server != null) return;
-            server = new GameServerStandIn();
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Start(0));
+            if (serverUrl == null) serverUrl = new GameServerStandIn().Start(0);
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", serverUrl);
         }
 
         /// One command of the player; returns what it prints.
