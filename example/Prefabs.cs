@@ -2,10 +2,15 @@
 // the code looks one up). Prefabs are engine assets; this table is how the stand-in engine serves them.
 // Scripts are named by string and found by reflection (src classes may still be held out of the build: a missing one
 // is skipped with a note on stderr). P(path, "Script1,Script2", parts...) registers a prefab; C(name, scripts, parts...)
-// is a child ("!name" = inactive). A part "field=value" sets a serialized field of the object's scripts: "/" the prefab
-// root, "/A/B" an object of the prefab by path, "/A,/B" an array or list of them, ">Prefabs/X" another prefab, "null"
-// leaves it empty, else a literal (enum, number, text). A still-empty serialized reference takes the direct child of
-// the same name if there is one, else a blank placeholder child, as the engine does for a root.
+// is a child ("!name" = inactive, "name#Tag" = tagged). A part "field=value" sets a serialized field of the object's
+// scripts: "/" the prefab root, "/A/B" an object of the prefab by path, "/A,/B" an array or list of them, ">Prefabs/X"
+// another prefab, "null" leaves it empty (children only: the engine refills a root's empty references), "!" an inactive
+// blank holder, "[3]" / "[3:UISprite]" three blank objects, "[1,2]" an array of literals, "{a,b}" a list of literals,
+// "(x,y,z)" a Vector3, "$Name" a data asset of the table, else a literal (enum, number, text); P("path#Tag", ...) tags
+// the root. A still-empty serialized reference takes the direct child of the same name if there is one, the script
+// itself if it is of the script's own kind, else a blank placeholder child, as the engine does for a root (a blank game
+// script stays inactive); empty texts, arrays, lists and [Serializable] values get Unity's empty ones. "enabled=false"
+// switches the object's scripts off (a tween the code starts later).
 #pragma warning disable SYSLIB0050 // IsNotSerialized, Serializable: Unity's own serialization rules
 using System;
 using System.Collections;
@@ -52,7 +57,8 @@ namespace Example
             P("Prefabs/UI_V2/V2_UIRoot_MainMenuView", "",
                 C("MainMenuRoot", "V2_UIRoot_MainMenuView_CS,Manager_PopupView_MainMenu", "objRoot_Parent=/",
                     C("theRole", "Role3D", "eType3D=E_FORM"), C("!objStartGameHand", ""), C("!objForbidOther", ""),
-                    C("!objGuideChongke", ""), C("!objViewAbout", "")));
+                    C("!objGuideChongke", ""), C("!objViewAbout", ""),
+                    C("Button_EnterGame", "TeachInfo", "group=SystemRENWU", "step=0", "type=Button")));   // 任务教学第 0 步: 进入游戏
             P("Prefabs/UI_V2/V2_UIRoot_MainMenuBack", "");
             // 首次选角: FirstSelectRole 在子物体上 (ClickNext 销毁 transform.parent)
             P("Prefabs/UI_V2/V2_UIRoot_FirstSelectRole_View", "",
@@ -60,11 +66,13 @@ namespace Example
                     C("!objCover3D", ""), C("Drag", "FirstSelectButton", "objFirstSelectRole=/FirstSelectRoot")));
             // 右上角金币钻石条
             P("Prefabs/UI_V2/V2_UIRoot_Anchor_RT_OverALL", "V2_UIRoot_Anchor_RT_OverALL_CS", Coins("anchorRT", "/anchorRT"));
-            // 角色模型 (Role3D 展示, 关卡里 LoadHero): 轻甲 qingjia / 重甲 zhongjia / PlayerView 由代码 FindChild
+            // 角色模型 (Role3D 展示, 关卡里 LoadHero): 轻甲 qingjia / 重甲 zhongjia / PlayerView 由代码 FindChild;
+            // 根上的胶囊碰物件的触发器, PlayerView 的盒子收进视野里的物件
             foreach (string r in new[] { "Wanglele", "Yusheng", "Nvchongke", "Dama", "Lgn", "Dabai", "Xihanan", "Newgirl" })
-                P("Prefabs/Hero/Role_" + r, "Rigidbody,PlayerCamera,PlayerManager,PlayerMaterial",
-                    "playerAnimator=/qingjia", "playerView=/PlayerView", "currentRoadNode=!",
-                    C("qingjia", "Animator,ThePlayerAnimator"), C("zhongjia", "Animator,ThePlayerAnimator"), C("PlayerView", "PlayerView"));
+                P("Prefabs/Hero/Role_" + r + "#Player", "Rigidbody,CapsuleCollider,PlayerCamera,PlayerManager,PlayerMaterial",
+                    "center=(0,0.96,0)", "height=1.8", "radius=0.3", "playerAnimator=/qingjia", "playerView=/PlayerView", "currentRoadNode=!",
+                    C("qingjia", "Animator,ThePlayerAnimator"), C("zhongjia", "Animator,ThePlayerAnimator"),
+                    C("PlayerView", "PlayerView,BoxCollider", "isTrigger=true", "size=(8,1,1)"));
         }
 
         // ---------------- 2. 主菜单与它打开的界面 ----------------
@@ -75,7 +83,8 @@ namespace Example
             P("Prefabs/UI_V2/V2_UIRoot_GongGao", "UI_GongGao");
             P("Prefabs/UI/GongGao_LabelNode", "UILabel");
             P("Prefabs/UI_V2/V2_HuoDong_View_UiRoot", "HuoDongUiRoot_CS");
-            P("Prefabs/UI_V2/V2_HuoDong_View_Node", "HuoDong_Node_CS", "obj_node=[6]", "label_qixian=[6]");
+            P("Prefabs/UI_V2/V2_HuoDong_View_Node", "HuoDong_Node_CS", "obj_node=/103,/104,/105,/106,/107", "label_qixian=[5]",
+                new[] { "103", "104", "105", "106", "107" }.Select(id => (object)C(id, "BoxCollider")).ToArray());   // 各活动一格, 按名字留下当前的
             P("Prefabs/UI_V2/V2_UI_Setting", "");                              // 脚本缺失 (jobs B4)
             P("Prefabs/UI_V2/V2_UI_DuiHuaMa", "");                             // 脚本缺失 (jobs B8)
             P("Prefabs/UI_V2/V2_UI_KeFu", "UI_KeFu_View_CS");
@@ -83,14 +92,14 @@ namespace Example
             P("Prefabs/UI_V2/V2_UIRoot_Shop_View", "V2_UIRoot_Shop_View_CS");
             P("Prefabs/UI_V2/V2_UIRoot_Shop_View_Node", "V2_UIRoot_Shop_View_Node_CS");
             P("Prefabs/UI_V2/V2_ActiveModel", "Active_CS");
-            foreach (int id in new[] { 103, 104, 105, 106, 107 }) P("Prefabs/UI/Active_Node_Type_" + id, "Active_UI_Node");
+            foreach (int id in new[] { 103, 104, 105, 106, 107 }) P("Prefabs/UI/Active_Node_Type_" + id, "Active_UI_Node", "spriteIcon=[3]", "objIcon=[3]", "arrNode103=[3]");
             P("Prefabs/UI/shiyong", "Active_Icon_Node_ShiYong");
             P("Prefabs/UI/Active_Node_103_ShuoMing Need", "Active_Node_103_ShuoMingNeed");
             P("Prefabs/UI_V2/V2_UIRoot_LiBao_LieBiao_View", "V2_UIRoot_LiBao_LieBiao_View_CS");
             P("Prefabs/UI_V2/V2_UIRoot_LiBao_LieBiao_View_Node", "V2_UIRoot_LiBao_LieBiao_View_Node_CS");
             P("Prefabs/UI_V2/V2_Icon_Node", "V2_Icon_Node_CS");
-            P("Prefabs/UI_V2/V2_UIRoot_ZhuanPan_View", "ZhuanPanUiRoor_CS,UI_ZhuanPan_CS", "zp=/", C("!objTiShi", ""));
-            P("Prefabs/UI/ZhuanPan_View_UiRoot", "ZhuanPanUiRoor_CS,UI_ZhuanPan_CS", "zp=/", C("!objTiShi", ""));
+            P("Prefabs/UI_V2/V2_UIRoot_ZhuanPan_View", "ZhuanPanUiRoor_CS,UI_ZhuanPan_CS", "zp=/", "fScaleOf_123=[1,2,1]", C("!objTiShi", ""));
+            P("Prefabs/UI/ZhuanPan_View_UiRoot", "ZhuanPanUiRoor_CS,UI_ZhuanPan_CS", "zp=/", "fScaleOf_123=[1,2,1]", C("!objTiShi", ""));
             P("Prefabs/UI/ZhuanPan_Pro_Node", "", C("Sprite", "UISprite"));
             // 冲客: 6 个角色位, 2 个技能 (各 5 级星)
             P("Prefabs/UI_V2/V2_UIRoot_ChongKeView", "V2_UIRoot_ChongKeView_CS", "arrRolePoint=[6]", "obj_JiNeng=[2]",
@@ -113,8 +122,8 @@ namespace Example
             P("MessageBox", "MessageBox");                                     // 池 God
             P("Prefabs/UI_V2/V2_Message_Label", "Message_Label_CS");
             P("Prefabs/UI_V2/V2_Message_Info_Node", "UILabel");
-            P("Prefabs/UI_V2/V2_PromptRoot", "V2_PromptRoot");
-            P("Prefabs/UI/TeachRoot", "TeachBLL");
+            P("Prefabs/UI_V2/V2_PromptRoot", "", C("PromptRoot", "V2_PromptRoot"));   // DestroyMyself 销毁父物体
+            P("Prefabs/UI/TeachRoot", "TeachBLL", C("spriteBlack", "UISprite,TweenAlpha"), C("spriteBlack_3D", "UISprite,TweenAlpha"));   // 池 UI, 教学遮罩
             P("Prefabs/UI/ShiYong_View_UIRoot", "ShiYong_View_UIRoot_CS", C("theForm3D", "Role3D", "eType3D=E_FORM"));
             P("Prefabs/UI_V2/V2_UIRoot_GameEnd_View", "GameEnd_View_UIRoot_CS");
             P("Prefabs/UI_V2/V2_UIRoot_GongGao_PHB_View", "UI_GongGao_PHB_CS");
@@ -123,24 +132,27 @@ namespace Example
             for (int i = 1; i <= 5; i++) P("Prefabs/UI_V2/V2_UIRoot_BeiJing_" + i, "V2_UIRoot_BeiJing_CS");
             P("Prefabs/UI/ShenMi_View_UIRoot", "ShenMi_View_UIRoot_CS", "label_text=[5]");
             P("Prefabs/UI/LiBaoViewUiRoot_33", "new_LiBaoView_CS");
-            P("Prefabs/UI/PopupLabelRoot", "PopupLabelBLL", C("objBaseNode", "PopupNode"));
+            P("Prefabs/UI/PopupLabelRoot", "PopupLabelBLL",
+                C("!objBaseNode", "PopupNode,TweenPosition", "tween=/objBaseNode", "eventReceiver=/objBaseNode", "callWhenFinished=MoveOver"));
             P("SmallLoading", "SmallLoadingBLL");                              // 池 God
             P("touch", "");                                                    // 池 God, 点屏特效
-            P("Prefabs/UI_V2/V2_UIRoot_MissionView", "V2_UIRoot_MissionView_CS");
+            P("Prefabs/UI_V2/V2_UIRoot_MissionView", "V2_UIRoot_MissionView_CS", "objDele=/", "sprite_line=[3]",   // 任务教学第 2 步领取, 第 3 步前往
+                C("objKey_over", "TeachInfo", "group=SystemRENWU", "step=2", "type=Button"), C("objKey_go", "TeachInfo", "group=SystemRENWU", "step=3", "type=Button"));
             P("Prefabs/UI_V2/V2_UIRoot_MissionView_Node", "MissionNode_New", "objIconLabel=[1]", "label_jinbi_new=[1]");
             P("Prefabs/UI_V2/V2_UIRoot_ChengJiu_View", "AchieveRoot");
-            P("ChengJiuNode", "AchieveLine");                                  // 池 Achieve
+            P("ChengJiuNode", "AchieveLine", "achieveRoot=!");                // 池 Achieve; achieveRoot 由 AchieveRoot 设
             P("Prefabs/UI/ChengJiuUiRoot_33", "AchieveRoot");
-            P("Prefabs/UI/PaiHangUiRoot", "PaiHangRoot");
+            P("Prefabs/UI/PaiHangUiRoot", "PaiHangRoot", "arrPaiMing=[3]");
             P("Prefabs/UI_V2/V2_UIRoot_XingJi_View", "V2_UIRoot_XingJi_View_CS");
-            P("Prefabs/UI_V2/V2_UIRoot_XingJi_View_Node", "V2_UIRoot_XingJi_View_Node_CS", "label=[4]", "sprite_icon=[3]", "sprite_icon_bg=[3]", "sprite_icon_bg2=[3]");
+            P("Prefabs/UI_V2/V2_UIRoot_XingJi_View_Node", "V2_UIRoot_XingJi_View_Node_CS", "label=[7]", "sprite_icon=[3]", "sprite_icon_bg=[3]", "sprite_icon_bg2=[3]");
             P("Prefabs/UI_V2/V2_UIRoot_JiFen_View", "V2_UIRoot_JiFen_View_CS");
             P("Prefabs/UI_V2/V2_UIRoot_JiFen_View_Node", "V2_UIRoot_JiFen_View_Node_CS");
             P("Prefabs/UI_V2/V2_UIRoot_OneDay_View", "V2_UIRoot_OneDay_View_CS");
             P("Prefabs/UI_V2/V2_UIRoot_PaiHangBang_View_Node", "V2_UIRoot_PaiHangBang_View_Node_CS");
-            P("Prefabs/UI/HuaZhuangJianRoot_33", "HuaZhuangJianRoot", "spriteLine_Green=[3]", "spriteLine_Yellow=[3]",
-                C("the3D_Root", "Role3D", "eType3D=E_FORM"), C("objJinBi", "UISprite"));
-            P("Prefabs/UI/LevelUp_ViewUiRoot_33", "LevelUp_ViewUiRoot_33", "spriteLine_Green=[3]");
+            // 旧版冲客界面: 脚本在子物体上 (ClickBack 销毁 transform.parent)
+            P("Prefabs/UI/HuaZhuangJianRoot_33", "", C("HuaZhuangJianRoot", "HuaZhuangJianRoot", "spriteLine_Green=[3]", "spriteLine_Yellow=[3]",
+                C("the3D_Root", "Role3D", "eType3D=E_FORM"), C("objJinBi", "UISprite")));
+            P("Prefabs/UI/LevelUp_ViewUiRoot_33", "LevelUp_ViewUiRoot_33", "spriteLine_Green=[3]", "objLevel=[5]");
             P("Prefabs/UI/ShangCheng_Big_UIRoot", "ShangCheng_Big_UIRoot_CS");
             P("Prefabs/UI/ShangCheng_Small_UIRoot", "ShangCheng_Small_UIRoot_CS");
             P("Prefabs/UI/DaoJuLine new 5 zuanshi", "ShangCheng_Node");
@@ -153,16 +165,17 @@ namespace Example
             // 旧版主菜单 (MainMenuBLL): 进入键下有 "Key 1"
             P("Prefabs/UI/MainMenuRoot_33", "MainMenuBLL", "objRoot_Parent=/", "act_huodong=[2]", "obj_TanHao=[3]",
                 C("objKeyEnter", "", C("Key 1", "")), C("heroRoot_3D", "Role3D", "eType3D=E_FORM"), C("theRole", "Role3D", "eType3D=E_FORM"),
-                C("!objViewAbout", ""), C("objDuiHuan", "TranslatePostion"));
+                C("!objViewAbout", ""), C("objDuiHuan", "TranslatePostion"),
+                C("!objPhone1", ""), C("!objPhone2", ""), C("!objPhone3", ""));   // 画质选中标记, InitSetting 打开一个
             P("Prefabs/UI/UI_Setting", "MenuSettingBLL");
             P("Prefabs/UI/StoryRoot", "StoryBLL");
             P("Prefabs/UI/WeaponRoot_New", "WeaponRoot");
             P("Prefabs/UI/WeaponRoot_New_2", "WeaponRoot");
-            P("Prefabs/UI/weapon Icon", "WeaponIconNode");
+            P("Prefabs/UI/weapon Icon", "WeaponIconNode,TeachInfo");          // 武器行用 TeachInfo, 其他行删掉它
             P("Prefabs/UI/DaoJuUiRoot_33_LieBiao", "DaoJuUiRoot");
             P("Prefabs/UI/DaoJuUiRoot_new", "DaoJuUiRoot");
             P("Prefabs/UI/MissionView_33", "", C("MissionView", "V2_UIRoot_MissionView_CS"));
-            P("Prefabs/UI/GameMissionRoot", "MissonView");
+            P("Prefabs/UI/GameMissionRoot", "MissonView", "Mark=[7]");
             P("Prefabs/UI/accountMissionLine 1", "", C("Label", "UILabel"));
             P("Prefabs/UI/dayLogin", "", C("ok", ""), C("no", "", C("UI_liudongStar", "")), C("Label", "UILabel"));
         }
@@ -181,25 +194,27 @@ namespace Example
                     C("SelectStage_02", "StageMover", "m_input=/BaseRoot",
                         Enumerable.Range(1, 10).Select(i => (object)C("Node " + i, "NodeParent")).ToArray()),
                     C("camera3D", "Camera"), C("cameraDrag", "Camera")));
-            P("NSNS110_StageNode", "NSNSSelectStageNode110,UIDragCamera", "listStar=[3]", "listStarShine=[3]", "nodeParent=!",
+            string stars = "/objStarsParent/star 0,/objStarsParent/star 1,/objStarsParent/star 2", shine = stars.Replace("star", "shine");
+            P("NSNS110_StageNode", "NSNSSelectStageNode110,UIDragCamera", "listStar=" + stars, "listStarShine=" + shine, "nodeParent=!", "root=!",
+                C("objStarsParent", "", C("!star 0", ""), C("!star 1", ""), C("!star 2", ""), C("!shine 0", ""), C("!shine 1", ""), C("!shine 2", "")),
                 C("!objHand", ""), C("!objOnlyHand", ""));                       // 池 SelectStage
             P("Scene_AN_Paizi", "StagePaizi");                                  // 池 SelectStage
             foreach (string e in new[] { "Eff_Role_xuanguan_guangbao", "Eff_Role_xuanguang_guangfu", "Effect_StageStarMove", "Effect_StageStarBomb",
                 "Eff_Scene_ren_daiji", "Eff_Scene_ren_qitiao", "Eff_Scene_ren_luoxia" }) P(e, "");
             P("Prefabs/UI_V2/V2_UIRoot_SelectStage_View", "V2_UIRoot_SelectStage_View_CS", "root=!");
-            P("Prefabs/UI_V2/V2_UIRoot_StageStart_View", "V2_UIRoot_StageStart_View_CS", "label_StarScore=[3]", "skillNode=[2]", C("obj_Icons_xunbao", "UIGrid"));
+            P("Prefabs/UI_V2/V2_UIRoot_StageStart_View", "V2_UIRoot_StageStart_View_CS", "objDestoy=/", "label_StarScore=[3]", "skillNode=[2]", C("obj_Icons_xunbao", "UIGrid"));
             P("Prefabs/UI/BaoXiangModel", "BaoXiangModel_CS");
             P("Prefabs/UI_V2/V2_UIRoot_WuJin_Start_View", "V2_UIRoot_WuJin_Start_View_CS");
             P("Prefabs/UI_V2/V2_UIRoot_WuJin_Start_View_Node", "V2_UIRoot_WuJin_Start_View_Node_CS");
             P("Prefabs/UI_V2/V2_UIRoot_StarOpen_View", "V2_UIRoot_StarOpen_View_CS", "sprite_icon=[3]", "sprite_icon_bg=[3]",
-                "sprite_icon_bg2=[3]", "label_icon_num=[3]", "label_icon_name=[3]");
-            P("Prefabs/UI_V2/V2_StarOpen_Node", "V2_StarOpen_Node_CS");
+                "sprite_icon_bg2=[3]", "label_icon_num=[3]", "label_icon_name=[3]", C("!objHand", ""), C("!objEffectSaoGuang", ""), C("!objEffectBorder", ""));
+            P("Prefabs/UI_V2/V2_StarOpen_Node", "V2_StarOpen_Node_CS", C("!objBomb", ""), C("!objFlash", ""));
             P("Prefabs/UI/BigLoadingRoot", "BigLoadingBLL", C("objLoading", "UISprite", "atlas=/objLoading/atlas", C("atlas", "UIAtlas")));  // 池 God
-            // 旧版选关 (SelectStageRoot): 地图 SelectStage_02 由 FindChild 取
-            P("Prefabs/UI/SelectStageRoot", "SelectStageRoot,StageInput", "stageInput=/",
-                "objRightCloud=[2]", "posRightCloud_localTmp=[2]", "popWindow=!", "m_mover=/SelectStage_02",
-                C("SelectStage_02", "StageMover", "m_input=/"));
-            P("Prefabs/UI/StageNode", "SelectStageNode");
+            // 旧版选关 (SelectStageRoot): SelectStageRoot_new 建关卡节点, 点关卡经 scriptSelectStageRoot 开 GameStartPauseUiRoot; 节点在 SelectStage_02 上找 StageInput
+            P("Prefabs/UI/SelectStageRoot", "SelectStageRoot,SelectStageRoot_new", "stageInput=/SelectStage_02", "scriptSelectStageRoot=/",
+                "objRightCloud=[2]", "posRightCloud_localTmp=[2]", "theCover=!",
+                C("SelectStage_02", "StageMover,StageInput", "m_input=/SelectStage_02", "m_mover=/SelectStage_02", "popWindow=null"));
+            P("Prefabs/UI/StageNode", "SelectStageNode", "listStar=[3]");
             P("Prefabs/UI/GameStartPauseUiRoot", "GameStartPauseView", "button=[1]", "labelStar=[3]", "labelMission=[3]",
                 "Icon_JiangLi=[3]", "Icon_JiangLi_bg=[3]", "Label_JiangLi=[3]", "objIcon_S=[3]", "label_pingzheng=[3]");
             P("Prefabs/UI_V2/V2_Text_Temp", "UILabel");
@@ -212,8 +227,9 @@ namespace Example
             P("Prefabs/Other/GameMainRoot", "GameRootBLL", "currentBLL=/GameMain", "prevBLL=!",
                 C("GameMain", "GameMainBLL,Times_CS", "playerManager=null", "scriptCameraPath=null", "uiRootBLL=/GameMain/GameUIRoot",
                     "roadManager=/GameMain/objBaseViewParent/RoadManager", "itemManager=/GameMain/objBaseViewParent/ItemManager",
-                    "eventManager=/GameMain/objBaseViewParent/EventManager", "bossCamera=null", "theRecognizer=null",
+                    "eventManager=/GameMain/objBaseViewParent/EventManager", "bossCamera=null",
                     C("mainCamera#MainCamera", "Camera"), C("directionLight", "Light"),
+                    C("theRecognizer", "PointCloudRegognizer", "newTemplates=$GestureTemplates"),
                     C("objBaseViewParent", "",
                         C("RoadManager", "RoadManager,StraightManager", "scriptStraightManager=/GameMain/objBaseViewParent/RoadManager"),
                         C("ItemManager", "ItemManager"), C("EventManager", "EventManager")),
@@ -224,27 +240,46 @@ namespace Example
             P("Prefabs/Other/Pool_Game", "SpawnPool");                          // → 池 Game
             foreach (string pool in new[] { "Pool_Road", "Pool_Item", "Pool_Effect", "Pool_CameraPath", "Pool_SoundGesture", "Pool_Teach" })
                 P(pool, "SpawnPool");                                           // 池 Game → 池 Road/Item/Effect/CameraPath/SoundGesture/Teach
-            P("GamePopupRoot", "GamePopupBLL", C("objBaseItem", "GamePopupNode"));   // 池 Game
+            P("GamePopupRoot", "GamePopupBLL", C("!objBaseItem", "GamePopupNode",   // 池 Game
+                C("tweenOpen", "TweenScale", "eventReceiver=/objBaseItem", "callWhenFinished=OnTweenOpenOver"),
+                C("tweenClose", "TweenScale", "enabled=false", "eventReceiver=/objBaseItem", "callWhenFinished=OnTweenCloseOver")));
             P("HuanJingRoot", "HuanJingBLL");                                   // 池 Game, 幻境
             P("BossCamera", "Camera,BossCamera");                               // 池 God
             P("Shadow", "");                                                    // 池 God
             P("Teach_Dialog", "TeachDialog");                                   // 池 Teach
-            P("ItemGroup", "ItemGroupNode");                                    // 池 Item
-            foreach (string it in new[] { "Item_Score", "Item_Money", "Item_Energy" }) P(it, "ItemNode", C("Triggers", "BoxCollider"));
-            // 路段 (池 Road): 终点柱子 transTarget 的父物体里有 Scene_End_zhuzi, 祖父物体里有 Scene_End
+            foreach (string a in Names("Enum_PlayerAction")) P("Teach_" + a, "TeachArrow");   // 池 Teach, 教学操作提示
+            P("ItemGroup", "ItemGroup");                                        // 池 Item, 关卡流里的物件整合
+            P("ItemGroupNode", "ItemGroupNode");
+            // 物件 (池 Item): 触发器在 Triggers 的第一个子物体上 (ItemNode.SetCollider), 碰到标签 Player 的主角时起作用
+            foreach (var (it, id, v, eff) in new[] { ("Item_Money", "XiaoJinBi", 1, 68), ("Item_Score", "XiaoJinBi", 1, 68), ("Item_Energy", "XiaoNengLiangDou", 10, 20) })
+                P(it, "ItemNode,ItemFly", "fPrimaryMoveSpeed=20", "fAcceleration=40", "type=JinBi", "itemID=" + id, "iItemValue=" + v, "iItemValueZ=5",
+                    Item("Eat", eff, "(1,1,1)", "(0,0.5,0)"));                  // 金币 / 能量豆: 磁铁吸引时飞向主角
+            P("DaoJu_CiTie", "ItemNode", "type=DaoJu", "itemID=CiTie", Item("Eat", 4, "(1,1,1)", "(0,0.5,0)", "itemSingleEffect=CiTie"));   // 磁铁
+            P("ZA_LuZhang", "ItemNode", "type=ZhangAi", "iHurtNum=9", Item("Hurt", 33, "(2,1,1)", "(0,0.5,0)"));      // 低路障: 跳过或换道
+            P("ZA_HengGan", "ItemNode", "type=ZhangAi", "iHurtNum=9", Item("Hurt", 33, "(2,2,1)", "(0,2,0)"));        // 高横杆: 下滑或换道
+            // 手势障碍: 前方 20 米的触发器出题 (各回合的手势面板), 全部画对后伤害触发器关掉; 面板按手势模板名从池 Item 取
+            P("ZA_Gesture", "ItemNode,ItemGestureManager", "type=ZhangAi_Gesture", "iHurtNum=9", "gestureManager=/", "triggerHurt=/Triggers/Trigger",
+                "lstGesturePool={Circle,Triangle,Square,Lightning,V}", "lstGestureRank1=/P1", "lstGestureRank2=/P1,/P2", "lstGestureRank3=/P1,/P2,/P3",
+                C("P1", "GesturePanel", "theParent=null"), C("P2", "GesturePanel", "theParent=null"), C("P3", "GesturePanel", "theParent=null"), Item("Hurt", 33, "(6,3,1)", "(0,1.5,0)",
+                    C("Init#DiWu", "BoxCollider,ItemTrigger", "isTrigger=true", "size=(8,4,1)", "center=(0,1,-20)", "itemNode=/", "type=InitGesture")));
+            foreach (string g in Names("Enum_GestureType2015")) foreach (string size in new[] { "_Big", "_Small" })
+                P("Gesture_" + g + size, "starChangeColor", C("obj01", "MeshRenderer"));
+            P("Tool_Trigger", "ItemNode", "type=Collider", "objColliderTirgger=/Triggers/Trigger", Item("Collider", 0, "(1,1,1)", "(0,0,0)"));
+            // 路段 (池 Road): 终点柱子 transTarget 的父物体里有 Scene_End_zhuzi, 祖父物体里有 Scene_End; 地面 transGround 上表面 y=0
             foreach (string r in Names("Enum_RoadPrefabName"))
                 P(r, "RoadNode", "transTarget=/End/transTarget",
-                    C("transGround", ""), C("Scene_End", ""), C("End", "", C("transTarget", ""), C("Scene_End_zhuzi", "")));
+                    C("transGround", "BoxCollider", "size=(12,1,15)", "center=(0,-0.5,7.5)"), C("Scene_End", ""),
+                    C("End", "", C("transTarget", ""), C("Scene_End_zhuzi", "")));
             P("Prefabs/Other/ShaderChange", "shaderChange");
             P("Prefabs/Skybox/CitySunny", "SkyboxManager");
             P("Prefabs/UI/QTE_View", "QTEViewBLL");
             P("Prefabs/UI/QTE_BiaoJi", "UISprite");
-            P("Prefabs/UI/buff", "UISprite");
+            P("Prefabs/UI/buff", "UISprite,BuffUI");                               // buff 图标 (复活后的蓄能冲刺)
             P("Prefabs/UI_V2/MoveLabel_prefab", "MoveLabel_CS");
             P("Prefabs/UI_V2/V2_UIRoot_ShouShi_Node", "V2_UIRoot_JieSuan_ShouShi_Node_CS");
             P("Prefabs/UI_V2/V2_UIRoot_ShopGame_View", "V2_UIRoot_ShopGame_View_CS");
             P("Prefabs/UI_V2/V2_UIRoot_ShopGame_View_Node", "V2_UIRoot_ShopGame_View_Node_CS");
-            P("Prefabs/UI_V2/V2_UIRoot_GamePause_View_PuTong", "PauseView");
+            P("Prefabs/UI_V2/V2_UIRoot_GamePause_View_PuTong", "PauseView", "labelStar=[3]", "Star=[3]");
             P("Prefabs/UI_V2/V2_UIRoot_GamePause_View_WuJin", "GamePause_Endless");
             P("Prefabs/UI_V2/V2_UIRoot_GamePause_View_Sign", "GamePause_Message_UiRoot_Sign_CS");
         }
@@ -258,14 +293,16 @@ namespace Example
             P("Prefabs/UI/GameFailUiRoot", "GameFailFront");
             P("Prefabs/UI/GameFailUiRoot_33", "GameFailBLL");
             P("Prefabs/UI/GameFailUiRoot_Endless_33", "GameFailBLL_Endless");
+            P("Item_DropGroup", "ItemNode");                                    // 池 Item, 死亡处掉落
             P("Prefabs/UI/ReviveSelectHeroRoot", "ReviveSelectHeroBLL", "arrHead=[6]", C("Panel", "", C("Head", "UIGrid")));
-            // 免费复活: 5 段绿条, 每段有 Block 1 / Block 2
+            // 免费复活: 5 段绿条, 每段有 Block 1 / Block 2; 指针在 ±45° 间来回摆
             P("Prefabs/UI_V2/V2_UIRoot_FirstRevive_View", "FirstRevive_CS", "obj_lvtiao=" + string.Join(",", Enumerable.Range(1, 5).Select(i => "/obj_lvtiao/" + i)),
+                "tr=/objPointer", C("objPointer", "TweenRotation", "from=(0,0,45)", "to=(0,0,-45)", "style=PingPong", "enabled=false"),
                 C("obj_lvtiao", "", Enumerable.Range(1, 5).Select(i => (object)C(i.ToString(), "", C("Block 1", "UISprite"), C("Block 2", "UISprite"))).ToArray()));
             foreach (string v in new[] { "PuTong", "XunBao", "DaTi" })
                 P("Prefabs/UI_V2/V2_UIRoot_JieSuan_" + v, "V2_UIRoot_JieSuan_CS", "obj_XingXing=[3]", "label_Text=[8]");
-            P("Prefabs/UI_V2/V2_UIRoot_JieSuan_WuJin", "V2_UIRoot_JieSuan_WuJin_CS", "obj=[3]", "label_Fail_Data=[3]");
-            P("Prefabs/UI_V2/V2_UIRoot_JieSuan_ShouShi", "V2_UIRoot_JieSuan_ShouShi_CS");
+            P("Prefabs/UI_V2/V2_UIRoot_JieSuan_WuJin", "V2_UIRoot_JieSuan_WuJin_CS", "obj=[3]", "label_Fail_Data=[7]");
+            P("Prefabs/UI_V2/V2_UIRoot_JieSuan_ShouShi", "V2_UIRoot_JieSuan_ShouShi_CS", "label_jinbi=[2]");
             P("Prefabs/UI_V2/V2_UIRoot_JieSuan_ShouShi_Node", "V2_UIRoot_JieSuan_ShouShi_Node_CS");
             P("Prefabs/UI_V2/V2_UIRoot_JieSuan_Failed", "V2_UIRoot_JieSuan_Failed");
             P("Prefabs/UI/Sign_BiaoJi_Node_Account", "V2_UIRoot_JieSuan_ShouShi_Node_CS");
@@ -281,7 +318,7 @@ namespace Example
         static void Others()
         {
             foreach (string e in Names("Enum_Effect_DanMu_UI").Concat(new[] {
-                "BOSS_ZTTZ_Ultimate", "BOSS_ZTTZ_chuchang", "CiTieEffect", "DeadShockWave", "HJ_PlayerLocation", "HeroWuDi_End", "HuanjingCiTie",
+                "BOSS_ZTTZ_Ultimate", "BOSS_ZTTZ_chuchang", "DeadShockWave", "HJ_PlayerLocation", "HeroWuDi_End", "HuanjingCiTie",
                 "Player_Revive", "SkillText_ZTTZ_0", "SpeedUp", "TanMu_BossWaring", "TanMu_TongGuan", "TanMu_XinLiuHuanjing", "UI_HeroBeInjured",
                 "UI_jifenjiabei", "Eff_DanMu_Center_FansJieli", "Eff_DanMu_HDWC", "Eff_DanMu_sjcg1", "Eff_DanMu_sjcg2", "Eff_DaoJu_ChuShou",
                 "Eff_DaoJu_xuanwo", "Eff_Role_CiTie", "Eff_Role_Defense", "Eff_Role_Defense_end", "Eff_Role_EatEnergy", "Eff_Role_Eatglod",
@@ -289,8 +326,10 @@ namespace Example
                 "Eff_Role_xingyun", "Eff_Role_xingyun_1", "Eff_Role_xuanyun", "Eff_Scene_AnNiu", "Eff_Scene_GanBing", "Eff_Scene_ren_daiji",
                 "Eff_Scene_ren_luoxia", "Eff_Scene_ren_qitiao", "Eff_UI_CTlibao", "Eff_UI_ChaoYue", "Eff_UI_Chongci500", "Eff_UI_HuxiBoom",
                 "Eff_UI_JiLuYi", "Eff_UI_ShouShiTuBiao", "Eff_UI_SkillBall", "Eff_UI_YJMJ01", "Eff_UI_YJMJ02", "Eff_UI_choujiang",
-                "Eff_UI_choujiang_GO", "Eff_UI_libao2", "Eff_UI_lijigoumai_huo", "Eff_UI_nengliangtiao2" }).Distinct())
+                "Eff_UI_choujiang_GO", "Eff_UI_choujiang1", "Eff_UI_choujiang2", "Eff_UI_choujiang3", "Eff_UI_libao2", "Eff_UI_libao_Back", "Eff_UI_lijigoumai_huo", "Eff_UI_nengliangtiao2" }).Distinct())
                 P("Prefabs/NSNS_Effect/" + e, "");
+            P("Prefabs/NSNS_Effect/CiTieEffect", "ItemCiTieEffect,BoxCollider", "isTrigger=true", "size=(9,4,16)", "center=(0,1,4)");   // 磁铁: 吸附范围
+            P("Prefabs/NSNS_Effect/Eff_UI_FirstRevive", "Effect_HuXi", "obj=[5]");   // 免费复活: 5 级的呼吸圈
             foreach (string r in new[] { "huoshen", "guanghui", "tuoshen", "shuishen" })
                 for (int i = 0; i < 4; i++) P("Prefabs/NSNS_Effect/" + r + i + "_1", "");
             // 各冲客的技能特效: <RoleType>_0_SkillRoot 里有 Camera, SkillText_<RoleType>_0, <RoleType>_HJ_BO
@@ -311,6 +350,29 @@ namespace Example
             Resources.RegisterArt("Res/Texture/", typeof(Texture2D));
             Resources.RegisterArt("Res/Materials/", typeof(Material));
         }
+
+        // 数据资源: 手势模板 (FingerGestures 的模板: 圆、三角、方、闪电、V 各一笔), 按 Enum_GestureType2015 的顺序
+        static readonly Dictionary<string, Func<object>> assets = new Dictionary<string, Func<object>> { ["GestureTemplates"] = GestureTemplates };
+        static object GestureTemplates()
+        {
+            float[][] shapes = { Enumerable.Range(0, 17).SelectMany(i => new[] { Mathf.Cos(i * Mathf.PI / 8), Mathf.Sin(i * Mathf.PI / 8) }).ToArray(),
+                new[] { 0f, 0f, .5f, 1f, 1f, 0f, 0f, 0f }, new[] { 0f, 0f, 0f, 1f, 1f, 1f, 1f, 0f, 0f, 0f },
+                new[] { .6f, 1f, .2f, .5f, .8f, .5f, .4f, 0f }, new[] { 0f, 1f, .5f, 0f, 1f, 1f } };
+            List<GestureTemplate2015> list = new List<GestureTemplate2015>();
+            for (int i = 0; i < shapes.Length; i++)
+            {
+                Enum_GestureType2015 type = (Enum_GestureType2015)i;
+                GestureTemplate2015 t = new GestureTemplate2015 { name = type.ToString(), eMyType = type, strPanelBig = "Gesture_" + type + "_Big", strPanelSmall = "Gesture_" + type + "_Small" };
+                for (int k = 0; k < shapes[i].Length; k += 2) t.AddPoint(0, shapes[i][k], shapes[i][k + 1]);
+                list.Add(t);
+            }
+            return list;
+        }
+
+        // 物件的触发器: 类型, 效果 (Enum_ItemEffect 之和), 盒子大小与中心; 吃的物件吃到就收回
+        static object[] Item(string type, int effect, string size, string center, params object[] more) => new object[] { "objTriggerParent=/Triggers",
+            C("Triggers", "", C("Trigger#DiWu", "BoxCollider,ItemTrigger", "isTrigger=true", "size=" + size, "center=" + center, "itemNode=/",
+                "type=" + type, "iEffect=" + effect, "isDestroyAfterTrigger=" + (type == "Eat"), more)) };
 
         // 金币钻石条 (AnchorRT2): 安卓版的两个 "+" 键, iOS 部分不显示
         static N Coins(string name, string path) =>
@@ -370,8 +432,8 @@ namespace Example
 
         public static void P(string path, string scripts, params object[] parts)
         {
-            N root = C(path.Substring(path.LastIndexOf('/') + 1), scripts, parts);
-            Resources.Register(path, () => Make(root));
+            N root = C(path.Substring(path.LastIndexOf('/') + 1), scripts, parts);   // "path#Tag": a tagged root
+            Resources.Register(path.Split('#')[0], () => Make(root));
         }
 
         /// Builds the prefab's hierarchy, then wires each object's serialized references.
@@ -407,6 +469,7 @@ namespace Example
             var kept = new HashSet<FieldInfo>();
             foreach (string[] set in spec.Sets)
             {
+                if (set[0] == "enabled") { foreach (Behaviour b in go.GetComponents<Behaviour>()) b.enabled = bool.Parse(set[1]); continue; }
                 var hit = go.GetComponents<Component>().SelectMany(c => Fields(c, true).Where(f => f.Name == set[0]).Select(f => (c, f))).FirstOrDefault();
                 if (hit.f == null) { if (!spec.Missing) Console.Error.WriteLine("prefabs: " + go.name + " has no field " + set[0]); continue; }
                 kept.Add(hit.f);
@@ -433,8 +496,13 @@ namespace Example
                     Transform kid = go.transform.Find(f.Name);
                     object v = kid != null ? As(kid.gameObject, ft) : Placeholder(go, f.Name, ft);
                     f.SetValue(c, v);
-                    // a blank object carrying a game script gets that script's blank widgets too (not further scripts)
-                    if (kid == null && v is Component pc && pc.GetType().Assembly != engine && depth == 0) Wire(new N(), pc.gameObject, top, 1);
+                    // a blank object carrying a game script stays inactive (it must not run as a second manager or view; the
+                    // code assigns the live one), and gets that script's blank widgets (not further scripts)
+                    if (kid == null && v is Component pc && pc.GetType().Assembly != engine)
+                    {
+                        pc.gameObject.SetActive(false);
+                        if (depth == 0) Wire(new N(), pc.gameObject, top, 1);
+                    }
                 }
         }
 
@@ -447,6 +515,20 @@ namespace Example
                 holder.transform.SetParent(go.transform, false);
                 holder.SetActive(false);
                 return As(holder, type);
+            }
+            if (v.StartsWith("$")) return assets[v.Substring(1)]();   // "$Name": a data asset of the table (not a prefab)
+            if (v.StartsWith("[") && v.Contains(',') && type.IsArray)   // "[1,2,1]": an array of literal values
+            {
+                string[] vs = v.Trim('[', ']').Split(',');
+                Array a = Array.CreateInstance(type.GetElementType(), vs.Length);
+                for (int i = 0; i < vs.Length; i++) a.SetValue(Value(name, type.GetElementType(), vs[i].Trim(), go, top), i);
+                return a;
+            }
+            if (v.StartsWith("{") && type.IsGenericType)   // "{a,b}": a list of literal values
+            {
+                IList l = (IList)Activator.CreateInstance(type);
+                foreach (string x in v.Trim('{', '}').Split(',')) l.Add(Value(name, type.GetGenericArguments()[0], x.Trim(), go, top));
+                return l;
             }
             if (v.StartsWith("[") && type.IsArray)   // "[7]" / "[7:UISprite]": blank objects (or values), for an array the code reads by index
             {
@@ -462,6 +544,11 @@ namespace Example
                     }
                 else if (Serializable(et)) for (int i = 0; i < a.Length; i++) a.SetValue(NewSerializable(et, go, name + " " + i), i);
                 return a;
+            }
+            if (v.StartsWith("(") && type == typeof(Vector3))   // "(x,y,z)"
+            {
+                float[] f = v.Trim('(', ')').Split(',').Select(x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                return new Vector3(f[0], f[1], f[2]);
             }
             if (!v.StartsWith("/"))
                 return type.IsEnum ? Enum.Parse(type, v) : type == typeof(string) ? v : Convert.ChangeType(v, type, System.Globalization.CultureInfo.InvariantCulture);

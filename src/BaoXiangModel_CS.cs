@@ -14,7 +14,7 @@ public class BaoXiangModel_CS : MonoBehaviour
         int id = -1;
         foreach (KeyValuePair<int, StageStar_Node> kv in GodBLL.publicData.List_JiangLi_Stage)
         {
-            if (kv.Key <= ConstValue.iStageIndexMax && int.Parse(kv.Value.strStageStarData[14]) == (int)Enum_StageMode.寻宝模式)
+            if (ConstValue.prefab_StageStar_fenjie.TryGetValue(kv.Key, out int state) && state != 0 && int.Parse(kv.Value.strStageStarData[14]) == (int)Enum_StageMode.寻宝模式)
             {
                 id = Mathf.Max(id, kv.Key);
             }

@@ -290,7 +290,7 @@ public class V2_UIRoot_StageStart_View_CS : MonoBehaviour
             int CD_Hour = ts_minute.Hours;
             int CD_Minute = ts_minute.Minutes;
             int CD_Second = ts_minute.Seconds;
-            if (CD_Minute >= timeCD || CD_Hour > 0 || CD_Day > 0)
+            if (ts_minute.TotalMinutes >= cache_CD)
             {
                 PassCD();
             }

@@ -28,7 +28,7 @@ namespace UnityEngine
         {
             foreach (var g in roots.ToArray()) DestroyNow(g);
             roots.Clear(); pendingDestroy.Clear(); coroutines.Clear(); invokes.Clear(); Exceptions.Clear();
-            Time.Reset(); Input.Clear(); Resources.ClearCache();
+            Time.Reset(); Input.Clear(); Resources.ClearCache(); Physics.Reset();
             QuitRequested = false;
             OnReset?.Invoke();
         }
@@ -39,7 +39,7 @@ namespace UnityEngine
         {
             Time.BeginFrame();
             foreach (var mb in Behaviours()) EnsureStarted(mb);
-            while (Time.NextFixedStep()) Send("FixedUpdate");
+            while (Time.NextFixedStep()) { Send("FixedUpdate"); Physics.Step(LiveObjects().Where(g => g.live)); }
             Send("Update");
             OnFrame?.Invoke();
             Resume(false);

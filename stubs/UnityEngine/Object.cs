@@ -102,11 +102,12 @@ namespace UnityEngine
         static object CopyValue(object v, Dictionary<object, object> map, int depth, out bool keep)
         {
             keep = true;
-            if (v == null || v is string || v.GetType().IsValueType) return v;
+            Type vt = v?.GetType();   // a game's [Serializable] struct is copied field by field (its references remapped)
+            if (v == null || v is string || vt.IsValueType && (vt.IsPrimitive || vt.IsEnum || !vt.IsSerializable || vt.Assembly == typeof(Object).Assembly || (vt.Namespace ?? "").StartsWith("System"))) return v;
             if (v is Object o) return map.TryGetValue(o, out var m) ? m : o;
             if (map.TryGetValue(v, out var done)) return done;
             var t = v.GetType();
-            if (v is Array arr)
+            if (v is Array arr && arr.Rank == 1)
             {
                 var na = Array.CreateInstance(t.GetElementType(), arr.Length);
                 map[v] = na;

@@ -468,7 +468,7 @@ public class V2_UIRoot_MainMenuView_CS : MonoBehaviour
             iValueJsq_2++;
         }
 
-        if (ts.Seconds <= 8 && iValueJsq_2 >= 8)
+        if (ts.TotalSeconds <= 8 && iValueJsq_2 >= 8)
         {
             Debug.LogError("-------清零------OK------------------弹窗--");
             AndroidManager.Toast_ShowChannel();
@@ -476,7 +476,7 @@ public class V2_UIRoot_MainMenuView_CS : MonoBehaviour
             iValueJsq = 0;
             iValueJsq_2 = 0;
         }
-        if (ts.Seconds > 10)
+        if (ts.TotalSeconds > 10)
         {
             Debug.LogError("-------清零---未达成条件----");
             iValueJsq = 0;

@@ -172,6 +172,7 @@ public partial class PlayerManager : MonoBehaviour
     /// <summary> 起跳: 分段重力由 FixedUpdate 的 UpdateJump 推进, 动画事件 JumpEnd 转下落 </summary>
     private void DoJump()
     {
+        playerCount.AddPlayerActionTime(Enum_PlayerAction.Jump);
         eMoveState = Enum_PlayerMoveState.jump;
         eJumpSection = Enum_JumpSection.eNone;
         ShortTheCapsule();
@@ -185,6 +186,7 @@ public partial class PlayerManager : MonoBehaviour
     /// <summary> 下滑 fCrouchTime 秒 </summary>
     private void DoCrouch()
     {
+        playerCount.AddPlayerActionTime(Enum_PlayerAction.Slide);
         eMoveState = Enum_PlayerMoveState.crouch;
         ShortTheCapsule();
         eAnimatorState = Enum_PlayerAnimatorState.crouchWalk;
@@ -201,7 +203,7 @@ public partial class PlayerManager : MonoBehaviour
     #endregion
 
     #region 心与能量
-    /// <summary> 扣心 (负数加心), 心数有变化返回 true, 扣完死亡 </summary>
+    /// <summary> 扣心 (负数加心), 受伤或心数有变化返回 true, 扣完 (心数为 0 时受伤) 死亡 </summary>
     public bool ChangeHeart(int iHurt)
     {
         if (bDead || iHurt == 0)
@@ -210,7 +212,7 @@ public partial class PlayerManager : MonoBehaviour
         }
         int iOld = iHeart;
         iHeart = Mathf.Clamp(iHeart - iHurt, 0, iMaxHeart);
-        if (iHeart == iOld)
+        if (iHeart == iOld && iHurt < 0)
         {
             return false;
         }
@@ -229,7 +231,7 @@ public partial class PlayerManager : MonoBehaviour
     private void ReduceEnergy(List<object> nothing)
     {
         iReduceEnergyKey = -1;
-        if (bDead || !bArmor)
+        if (bDead || !bArmor || !this)
         {
             return;
         }

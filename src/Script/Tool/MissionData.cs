@@ -900,6 +900,7 @@ public class MissionData
                             mission.attrFinish = (state == 1);
                             mission.attrLingQu = (state2 == 1);
                             mission.dataMission = new CollectData();
+                            AddCollectDataToList(mission.dataMission);
                             arrCurrentMissionData[i] = mission;
                         }
                     }

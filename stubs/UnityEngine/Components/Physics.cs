@@ -1,13 +1,64 @@
 // Stand-in for the Unity engine: Physics, Rigidbody, RigidbodyConstraints, Collider, BoxCollider, CapsuleCollider and
-// Collision. No simulation runs: each keeps what the game sets and gives it back; AddForce changes the velocity as a
-// force (ForceMode.Force) over one fixed step would; bounds are the world box of the collider's shape.
+// Collision. AddForce changes the velocity as a force (ForceMode.Force) over one fixed step would; bounds are the world
+// box of the collider's shape. After each FixedUpdate a plain step runs: a non-kinematic body falls with gravity, moves
+// by its velocity and stands on the top of a solid collider it comes down on (OnCollisionEnter/Exit); colliders whose
+// boxes start/stop overlapping, one a trigger and one moved by a body, send OnTriggerEnter/Exit to both objects.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
     public static class Physics
     {
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+        static readonly HashSet<Rigidbody> grounded = new HashSet<Rigidbody>();
+        static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+        internal static void Reset() { grounded.Clear(); touching.Clear(); }
+
+        internal static void Step(IEnumerable<GameObject> live)
+        {
+            float dt = Time.fixedDeltaTime;
+            grounded.RemoveWhere(r => !r);
+            var cols = live.SelectMany(g => g.comps.OfType<Collider>()).Where(c => c.enabled).Select(c => (c, rb: c.GetComponentInParent<Rigidbody>())).ToList();
+            foreach (var rb in cols.Select(x => x.rb).Where(r => r != null && !r.isKinematic && (r.constraints & RigidbodyConstraints.FreezePositionY) == 0).Distinct().ToList())
+            {
+                if (rb.useGravity) rb.velocity = rb.velocity + gravity * dt;
+                Transform t = rb.transform;
+                t.position = t.position + rb.velocity * dt;
+                bool onGround = false;
+                foreach (var (own, _) in cols.Where(x => x.rb == rb && !x.c.isTrigger))
+                    foreach (var (g, _) in cols.Where(x => !x.c.isTrigger && x.rb != rb))
+                    {
+                        Bounds a = own.bounds, b = g.bounds;
+                        float top = b.max.y;
+                        if (!a.Intersects(b) || a.center.y - rb.velocity.y * dt < top) continue;   // only what it stands or comes down on
+                        t.position = t.position + new Vector3(0f, top - a.min.y, 0f);
+                        if (rb.velocity.y < 0f) rb.velocity = new Vector3(rb.velocity.x, 0f, rb.velocity.z);
+                        onGround = true;
+                    }
+                if (onGround == grounded.Contains(rb)) continue;
+                if (onGround) grounded.Add(rb); else grounded.Remove(rb);
+                Send(rb.gameObject, onGround ? "OnCollisionEnter" : "OnCollisionExit", new Collision());
+            }
+            var boxes = cols.Select(x => x.c.bounds).ToList();
+            var now = new HashSet<(Collider, Collider)>();
+            for (int i = 0; i < cols.Count; i++)
+                for (int j = 0; j < cols.Count; j++)
+                {
+                    var (a, ra) = cols[i];
+                    var (b, rbb) = cols[j];
+                    if (ra == null || rbb != null && j <= i || ra == rbb || !a.isTrigger && !b.isTrigger || !boxes[i].Intersects(boxes[j])) continue;
+                    now.Add(a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a));
+                }
+            foreach (var (a, b) in now.Where(p => !touching.Contains(p))) { Send(a.gameObject, "OnTriggerEnter", b); Send(b.gameObject, "OnTriggerEnter", a); }
+            foreach (var (a, b) in touching.Where(p => !now.Contains(p) && p.Item1 && p.Item2 && p.Item1.enabled && p.Item2.enabled && p.Item1.gameObject.activeInHierarchy && p.Item2.gameObject.activeInHierarchy))
+            { Send(a.gameObject, "OnTriggerExit", b); Send(b.gameObject, "OnTriggerExit", a); }
+            touching = now;
+        }
+
+        static void Send(GameObject g, string message, object arg) { if (g.activeInHierarchy) foreach (var mb in g.comps.OfType<MonoBehaviour>().ToArray()) if (mb.enabled) EngineHost.Call(mb, message, arg); }
     }
 
     [Flags]
@@ -32,6 +83,7 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
+        public bool isTrigger;
         protected virtual Vector3 LocalCenter => Vector3.zero;
         protected virtual Vector3 LocalSize => Vector3.zero;
 

@@ -465,7 +465,7 @@ public class SelectRoleUiRoot : MonoBehaviour
                     else
                     {
                         string strMsg = "您的金币不足，斗士升级需要" + levelUp + "金币，立即一键满级吧！";
-                        Transform obj = MessageBox.ShowMessageBox(MessageBox.Enum_Type.ButtonOK_Close, strMsg, LevelMaxHero);
+                        Transform obj = MessageBox.ShowMessageBox(MessageBox.Enum_Type.ButtonOK_Close, strMsg, (MessageBox.ButtonYesEvent)LevelMaxHero, null);
                         MessageBox.SetMessageBox(obj, MessageBox.Enum_ButtonFlash.ButtonLeft, "一键满级", string.Empty, "UI_anniu_05", "UI_anniu_05_2", "UI_anniu_05", "UI_anniu_05_2");
                     }
                 }
@@ -921,7 +921,7 @@ public class SelectRoleUiRoot : MonoBehaviour
             else
             {
                 string strMsg = strHowMuchBuy;
-                Transform obj = MessageBox.ShowMessageBox(MessageBox.Enum_Type.ButtonYesNo, strMsg, null, AfterBuy_WithRMB);
+                Transform obj = MessageBox.ShowMessageBox(MessageBox.Enum_Type.ButtonYesNo, strMsg, null, (MessageBox.ButtonNoEvent)AfterBuy_WithRMB);
                 MessageBox.SetMessageBox(obj, MessageBox.Enum_ButtonFlash.ButtonRight, "取消", "解锁", "UI_anniu_05", "UI_anniu_05_2", "UI_anniu_05", "UI_anniu_05_2");
             }
         }

@@ -192,10 +192,6 @@ public class Manager_PopupView_MainMenu : MonoBehaviour
         {
             isShow = false;
         }
-        else
-        {
-            isShow = true;
-        }
         return isShow;
     }
 

@@ -402,6 +402,7 @@ public class Active_Data_Static
                     break;
                 }
             }
+            active_seconds = timeSpan_active.ConvertAll(t => t.TotalSeconds).ToArray();
 
             bool a = IsHaveActivity_Data(ActivityData.EActivityID.E_ACTIVITY_ID_103);
             bool b = IsHaveActivity_Data(ActivityData.EActivityID.E_ACTIVITY_ID_104);

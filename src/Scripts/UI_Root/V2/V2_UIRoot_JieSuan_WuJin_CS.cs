@@ -116,7 +116,6 @@ public class V2_UIRoot_JieSuan_WuJin_CS : MonoBehaviour
         SetPaiHangData();
 
         GodBLL.publicData.JinBi_Add(jinbi_Final);
-        GodBLL.publicData.Change_Num_XiaoZuanShi(sumGem, true);
 
         GodBLL.ins.anchorRT.DrawJinBi();
         GodBLL.ins.anchorRT.DrawGouYu();

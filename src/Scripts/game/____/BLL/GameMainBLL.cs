@@ -2035,7 +2035,7 @@ public class GameMainBLL : ParentBLL
 		}
 
 		ConstValue.isWinOrFail = false;
-		Transform gamefailObject = ConstTools.NewPrefab(viewname, Enum_PrefabType.UI, Enum_PoolName.UI.ToString());
+		Transform gamefailObject = ConstTools.NewPrefab(viewname, Enum_PrefabType.UI_V2, Enum_PoolName.UI.ToString());
 		if (gamefailObject != null)
 		{
 

@@ -411,7 +411,7 @@ public class V2_UIRoot_ShuXingView_Node_CS : MonoBehaviour
         if (result == Enum_PayResult.Success)
         {
 
-            CommonPropertyManager.Save_Level_ShuXing(0, iLevel_max); //这个函数包含数量多项属性的满级
+            CommonPropertyManager.Save_Level_ShuXing(ID, iLevel_max); //这个函数包含数量多项属性的满级
             iLevel = iLevel_max;
             LevelUp_Max();
 

@@ -1,0 +1,159 @@
+using System;
+using dradevan.Item;
+using dradevan.Tools;
+using Example;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Program.Tests
+{
+    /// The run from the start (jobs E1-E4, E7, E10): the tutorial stage 1 is loaded from its stream, played with swipes
+    /// (taught one by one, then free), its coins, magnet and barriers picked up by the engine's triggers; it is won at
+    /// its distance or lost on a barrier.
+    public class RunJobTests : GameTest
+    {
+        public override void Dispose()
+        {
+            ConstValue.isTeachModel = false;
+            base.Dispose();
+        }
+
+        // the first run: first hero → ClickNext → BigLoading → the tutorial stage running
+        static PlayerManager FirstRun()
+        {
+            if (Environment.GetEnvironmentVariable("GAME_SERVER_URL") == null) Host.StartServer();
+            Scene.Build();
+            EngineHost.Run(60);
+            Host.Execute("click FirstSelectRole.ClickBox1");
+            Host.Execute("click FirstSelectRole.ClickNext");
+            RunUntil(() => GodBLL.gameState == Enum_GameState.Game_Running);
+            return PlayerManager.ins;
+        }
+
+        static void RunUntil(Func<bool> done, int max = 3000)
+        {
+            for (int i = 0; i < max && !done(); i++) EngineHost.Step();
+            Assert.True(done(), "not reached in " + max + " frames");
+        }
+
+        static float X => PlayerManager.ins.transform.position.x;
+        static float Z => PlayerManager.ins.transform.position.z;
+        static int Money => GameMainBLL.ins.iStageMoney.attrValue;
+
+        // a teaching trigger slows the run until the swipe it asks for
+        static void Taught(string swipe)
+        {
+            RunUntil(() => Time.timeScale < 1f);
+            Host.Execute("swipe " + swipe);
+            Assert.Equal(1f, Time.timeScale);
+        }
+
+        static void Teaching()
+        {
+            Taught("left");
+            Taught("right");
+            Taught("up");
+            Taught("down");
+        }
+
+        static int Count(Enum_PlayerAction a) => PlayerManager.ins.playerCount.GetPlayerActionTime(a);
+
+        [Fact]
+        public void TutorialRunIsTaughtThenPlayedWithSwipesAndWonAtItsDistance()
+        {
+            PlayerManager player = FirstRun();
+            Assert.Equal(600, GameMainBLL.ins.stageDistance);
+            Assert.True(player.isTeachModel);
+            Assert.False(player.GetPlayerInput());                      // only the taught swipe works
+
+            Taught("left");                                            // at 160 m, a barrier ahead in the middle lane
+            Assert.Equal(8, Money);                                     // 5 + 3 coins in the middle lane so far
+            Assert.InRange(Z, 159f, 161f);
+            Assert.Contains("label_jifen \"" + GameMainBLL.ins.iStageScore.attrValue + "\"", Host.Tree());
+            EngineHost.Run(40);
+            Assert.Equal(-2.55f, X, 2);
+            Taught("right");
+            Taught("up");
+            float top = 0f;
+            RunUntil(() => (top = Mathf.Max(top, player.transform.position.y)) > 0f && player.eMoveState == Enum_PlayerMoveState.sprint);
+            Assert.True(top > 2f);                                      // over the low barrier and down again
+            Taught("down");
+            Assert.Equal(Enum_PlayerMoveState.crouch, player.eMoveState);
+            RunUntil(() => player.GetPlayerInput());                    // teaching over: free swipes
+
+            int money = Money;                                          // the magnet pulls the left lane's coins to the middle
+            RunUntil(() => Z > 400f);
+            Assert.Equal(1, PlayerPrefs.GetInt(Enum_PlayerPrefsKey.KeyFinishTeach.ToString()));
+            Assert.True(player.playerBuff.bCiTie);
+            Assert.Equal(money + 3, Money);
+            Assert.Equal(0f, X, 2);
+            Host.Execute("swipe right");                               // out of the way of the two barriers ahead
+            RunUntil(() => GameMainBLL.ins.isGameWin);
+            Assert.False(player.dead);
+            Assert.True(player.attrSumStraightDis >= 600);
+            Assert.Equal(new[] { 1, 1, 1, 2 }, new[] { Count(Enum_PlayerAction.Jump), Count(Enum_PlayerAction.Slide),
+                Count(Enum_PlayerAction.MoveLeft), Count(Enum_PlayerAction.MoveRight) });
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void BarrierAfterTheTutorialTakesTheLuckyGuardThenEndsTheRun()
+        {
+            PlayerManager player = FirstRun();
+            Assert.Contains("label_num_shouhu \"1\"", Host.Tree());     // the tutorial lends one lucky guard
+            Teaching();
+            RunUntil(() => Time.timeScale == 0f);                       // the first barrier: the guard takes the hit
+            Assert.False(player.dead);
+            Assert.Equal(0, GodBLL.publicData.GetItemNum(Enum_ItemID.Revive_2));
+            Host.Execute("click TeachDialog.ContinueRun");
+            RunUntil(() => player.dead);                                // the second barrier
+            Assert.InRange(Z, 470f, 475f);
+            RunUntil(() => Object.FindObjectOfType<GameFailBLL>() != null, 200);
+            Assert.True(GameMainBLL.ins.isGameOver);
+            Assert.False(GameMainBLL.ins.isGameWin);
+        }
+
+        // a stroke drawn with one finger, one point a frame, in screen pixels
+        static void Draw(params Vector2[] points)
+        {
+            for (int i = 0; i <= points.Length; i++)
+            {
+                Vector2 p = points[Math.Min(i, points.Length - 1)];
+                Input.SetTouches(new Touch { fingerId = 0, position = p, phase = i == 0 ? TouchPhase.Began : i == points.Length ? TouchPhase.Ended : TouchPhase.Moved });
+                EngineHost.Step();
+            }
+        }
+
+        [Fact]
+        public void GestureBarrierOpensOnlyForTheStrokeItShows()
+        {
+            FirstRun();
+            ItemNode barrier = ItemManager.CreateSingleItem("ZA_Gesture");
+            barrier.transform.position = new Vector3(0f, 0f, Z + 60f);
+            barrier.gestureManager.SetData_Stream(new[] { (byte)Enum_GestureRank.E_GestureRank1 });
+            GesturePanel panel = barrier.transform.Find("P1").GetComponent<GesturePanel>();
+            RunUntil(() => panel.transform.childCount > 0);                // 20 m ahead of it: the gesture to draw
+            string d0 = "[" + string.Join(",", GameMainBLL.ins.theRecognizer.lstGestureInRunning_) + "]";
+            GameMainBLL.ins.BeginGesture();
+            d0 += "[" + string.Join(",", GameMainBLL.ins.theRecognizer.lstGestureInRunning_) + "]";
+            for (int i = 0; i < 12; i++) { EngineHost.Step(); d0 += i + "[" + string.Join(",", GameMainBLL.ins.theRecognizer.lstGestureInRunning_) + "]" + barrier.gameObject.activeInHierarchy + barrier.enumDeleteState + GameMainBLL.ins.theRecognizer.gameObject.activeInHierarchy; }
+            Assert.Equal("x", d0);
+            GestureTemplate2015 shape = GameMainBLL.ins.theRecognizer.newTemplates[(int)panel.eGestureType];
+            Assert.Equal(panel.eGestureType, shape.eMyType);
+            string dbg = ""; GameMainBLL.ins.theRecognizer.OnGesture += g => { if (g.State != GestureRecognitionState.InProgress) dbg += g.State + ":" + g.RawPoints.Count + ":" + g.MatchScore + ":" + g.MatchDistance + ":" + panel.eGestureType + " [" + string.Join(",", GameMainBLL.ins.theRecognizer.lstGestureInRunning_) + "] " + string.Join(",", GameMainBLL.ins.theRecognizer.newTemplates.ConvertAll(t => t.eMyType + "/" + t.Points.Count)); };
+            int shown = panel.transform.childCount;                         // the gesture's picture and its swirl
+
+            Draw(new Vector2(300, 300), new Vector2(340, 420), new Vector2(380, 310), new Vector2(420, 450), new Vector2(330, 380),
+                new Vector2(460, 330), new Vector2(310, 460), new Vector2(450, 420), new Vector2(360, 290));   // a scribble
+            Assert.Equal(shown, panel.transform.childCount);
+            Assert.True(barrier.gestureManager.triggerHurt.gameObject.activeSelf);
+
+            Draw(shape.Points.ConvertAll(p => new Vector2(400 + 150 * p.Position.x, 300 + 150 * p.Position.y)).ToArray());
+            EngineHost.Step();
+            Assert.Equal("x", dbg);
+            Assert.Equal(0, panel.transform.childCount);
+            Assert.False(barrier.gestureManager.triggerHurt.gameObject.activeInHierarchy);   // the way is open
+        }
+    }
+}

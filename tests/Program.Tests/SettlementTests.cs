@@ -1,0 +1,318 @@
+using System;
+using Billing;
+using dradevan.Item;
+using dradevan.Tools;
+using Example;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Program.Tests
+{
+    /// Pause, revive, fail and settlement (jobs F1-F3, F5, F8): a run from the start ends by the game's own calls.
+    public class SettlementTests : GameTest
+    {
+        // a returning player who finished the teaching: main menu → 开始游戏 → stage 1 without the teaching
+        static GameMainBLL ReturningRun()
+        {
+            PlayerPrefs.SetInt(Enum_PlayerPrefsKey.KeyFinishTeach.ToString(), 1);
+            ConstTools.SetPlayerPrefsState(Enum_PlayerPrefsKey.KeyTeach_RENWU.ToString(), 1);
+            StartReturningPlayer(1);
+            Host.Execute("click OneDayUiRoot.DestroyMyself");           // closes the 7-day login popup
+            Host.Execute("click V2_UIRoot_MainMenuView_CS.Click_EnterGame");
+            EngineHost.Run(300);
+            Assert.Equal(Enum_GameState.Game_Running, GodBLL.gameState);
+            return GameMainBLL.ins;
+        }
+
+        // a returning player with 13 stars (endless open): main menu → map → 无尽模式 → 开始
+        static GameMainBLL EndlessRun()
+        {
+            PlayerPrefs.SetString(Enum_PlayerPrefsKey.KeyStageStarSave.ToString(), "1*3,2*3,3*3,4*3,5*9,6*0,7*0,8*0,101*0,1001*0");
+            for (int i = 1; i <= 8; i++) PlayerPrefs.SetInt("Key_StarOpen_" + i, 1);     // the star features seen
+            StartReturningPlayer(5);
+            Host.Execute("click OneDayUiRoot.DestroyMyself");
+            Host.Execute("click V2_UIRoot_MainMenuView_CS.Click_EnterGame");
+            EngineHost.Run(70);
+            Host.Execute("click V2_UIRoot_SelectStage_View_CS.Click_WuJin");
+            Host.Execute("click V2_UIRoot_WuJin_Start_View_CS.Click_Enter");
+            EngineHost.Run(300);
+            Assert.Equal(Enum_StageMode.无尽模式, ConstValue.attrStageMode);
+            Assert.Equal(Enum_GameState.Game_Running, GodBLL.gameState);
+            return GameMainBLL.ins;
+        }
+
+        // no swipe: the runner runs on into the next obstacle (Stage_1: at 174 m, then at 474 m); a second later the next view
+        static void Crash(GameMainBLL game)
+        {
+            for (int i = 0; i < 60 && !game.playerManager.dead; i++) EngineHost.Run(30);
+            Assert.True(game.playerManager.dead);
+            EngineHost.Run(90);
+        }
+
+        public override void Dispose()            // what a run leaves set
+        {
+            ConstValue.isEndless = false;
+            ConstValue.enumLoadStageMode = Enum_StageMode.普通关卡;
+            ConstValue.SetStageMode(Enum_StageMode.普通关卡);
+            GodBLL.isPause = GodBLL.isForcePause = GodBLL.showQuitMessage = false;
+            base.Dispose();
+        }
+
+        static T Live<T>() where T : Component { return Object.FindObjectOfType<T>(); }
+
+        static void Paid(string click)
+        {
+            try { BillingStandIn.PayAnswerForTests = true; Host.Execute(click); EngineHost.Run(5); }
+            finally { BillingStandIn.PayAnswerForTests = false; }
+        }
+
+        static int Revives { get { return GodBLL.publicData.GetItemNum(Enum_ItemID.Revive); } }
+
+        static void AssertRunning(GameMainBLL game)
+        {
+            Assert.False(game.playerManager.dead);
+            Assert.Equal(Enum_GameState.Game_Running, GodBLL.gameState);
+            float z = game.playerManager.transform.position.z;
+            EngineHost.Run(30);
+            Assert.True(game.playerManager.transform.position.z > z);
+        }
+
+        [Fact]
+        public void PauseButtonStopsTheRunAndContinueCountsThreeTwoOneBackIn()
+        {
+            GameMainBLL game = ReturningRun();
+            Host.Execute("click GameMainBLL.Pause");
+            Assert.NotNull(Live<PauseView>());
+            Assert.Equal(0f, Time.timeScale);
+            Assert.True(GodBLL.isPause);
+            Assert.False(game.playerManager.enabled);
+
+            Host.Execute("click PauseView.Click_Continue");
+            Assert.Null(Live<PauseView>());
+            Assert.Equal("3", game.labelPause.text);
+            EngineHost.Run(65);
+            Assert.Equal("2", game.labelPause.text);
+            Assert.Equal(0f, Time.timeScale);
+            EngineHost.Run(130);
+            Assert.False(GodBLL.isPause);
+            Assert.Equal(1f, Time.timeScale);
+            Assert.False(game.labelPause.gameObject.activeSelf);
+            AssertRunning(game);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void EscapeInARunPausesBehindTheQuitBoxAndPauseMainLeavesForTheMenu()
+        {
+            GameMainBLL game = ReturningRun();
+            Host.Execute("key Escape");
+            Assert.Contains("是否退出游戏？", Host.Tree());
+            Assert.Equal(0f, Time.timeScale);
+            Host.Execute("click MessageBox.ClickButtonNo");
+            EngineHost.Run(200);
+            AssertRunning(game);
+
+            Host.Execute("click GameMainBLL.Pause");
+            Host.Execute("click PauseView.Click_Main");
+            EngineHost.Run(60);
+            Assert.Null(GameMainBLL.ins);
+            Assert.Null(GameObject.Find("GameMainRoot"));
+            Assert.NotNull(GodBLL.ins.mainmenu);
+            Assert.Equal(1f, Time.timeScale);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void WinningTheStageGivesStarsAndGoldSavesThemAndOpensTheNextStage()
+        {
+            GameMainBLL game = ReturningRun();
+            GodBLL.publicData.ChangeItemNum(Enum_ItemID.Revive, 5);
+            int coins = 0;
+            for (int i = 0; i < 100 && Live<V2_UIRoot_JieSuan_CS>() == null; i++)
+            {
+                if (GameMainBLL.ins != null) coins = game.iStageMoney.attrValue;
+                Host.Execute("click GameFailBLL.Click_FuHuo");   // revive with a bottle at each obstacle
+                EngineHost.Run(30);
+            }
+            V2_UIRoot_JieSuan_CS account = Live<V2_UIRoot_JieSuan_CS>();
+            Assert.Equal("V2_UIRoot_JieSuan_PuTong", account.name);
+            Assert.Null(GameObject.Find("GameMainRoot"));
+            EngineHost.Run(300);                                  // the bar fills, a star and its gold at each mark
+            int score = int.Parse(account.label_Text[0].text.Substring("总积分:".Length));
+            Assert.True(score >= 900);                            // stage 1: 300/600/900 for 1/2/3 stars
+            Assert.All(account.obj_XingXing, s => Assert.True(s.activeSelf));
+            Assert.True(coins > 0);
+            Assert.Equal("获得金币:" + (coins + 600), account.label_Text[3].text);   // coins picked up + 100 + 200 + 300
+            Assert.Equal(coins + 600, GodBLL.publicData.attrJinBi);
+            Assert.Equal(3, ConstValue.prefab_StageStar_fenjie[1]);
+            Assert.Equal(9, ConstValue.prefab_StageStar_fenjie[2]);     // stage 2 open, no stars yet
+            Assert.Equal(3, ConstValue.starGetAll);
+            Assert.Equal(2, PlayerPrefs.GetInt("keyStageMax"));
+            Assert.Equal(2, PlayerPrefs.GetInt("keyStage"));     // SaveStageInfo: the map shows the new stage next
+            Assert.Contains("1*3", PlayerPrefs.GetString(Enum_PlayerPrefsKey.KeyStageStarSave.ToString()));
+
+            Host.Execute("click MessageBox.ClickButtonOK");      // "现在前往解锁你的第一个冲客吧"
+            EngineHost.Run(5);
+            Assert.NotNull(GodBLL.ins.mainmenu);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void DeathOffersAReviveForAnEnergyBottleAndGivingUpSettlesAFail()
+        {
+            GameMainBLL game = ReturningRun();
+            GodBLL.publicData.ChangeItemNum(Enum_ItemID.Revive, 1);
+            Crash(game);
+            Assert.True(game.playerManager.dead);
+            Assert.Equal("1", Live<GameFailBLL>().label_fuhuo_num.text);
+            Host.Execute("click GameFailBLL.Click_FuHuo");
+            Assert.Equal(0, Revives);
+            Assert.Null(Live<GameFailBLL>());
+            AssertRunning(game);
+
+            Crash(game);                                        // no bottle left: pay for one, the billing says unpaid
+            Assert.Equal("0", Live<GameFailBLL>().label_fuhuo_num.text);
+            Host.Execute("click GameFailBLL.Click_FuHuo");
+            Host.Execute("click GameFailBLL.Click_FuHuo_LiBao");
+            EngineHost.Run(5);
+            Assert.True(game.playerManager.dead);
+            Assert.NotNull(Live<GameFailBLL>());
+
+            Host.Execute("click GameFailBLL.ClickGiveUp");
+            EngineHost.Run(5);
+            V2_UIRoot_JieSuan_CS account = Live<V2_UIRoot_JieSuan_CS>();
+            Assert.True(account.obj_Fail.activeSelf);
+            Assert.False(account.obj_Win.activeSelf);
+            Assert.NotNull(Live<V2_UIRoot_JieSuan_Failed>());   // stage 1 recommends a hero the player hasn't got
+            Assert.Null(GameObject.Find("GameMainRoot"));
+            Assert.Equal(0, ConstValue.prefab_StageStar_fenjie[1] % 9);  // no stars
+            Assert.Equal(0, GodBLL.publicData.attrJinBi);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void PaidReviveAndTheRevivePackRevive()
+        {
+            GameMainBLL game = ReturningRun();
+            Crash(game);
+            Paid("click GameFailBLL.Click_FuHuo");               // 能量瓶 paid: revived at once
+            Assert.Null(Live<GameFailBLL>());
+            AssertRunning(game);
+
+            Crash(game);
+            Paid("click GameFailBLL.Click_FuHuo_LiBao");         // 复活大礼包: its bottles, one used for this revive
+            EngineHost.Run(5);
+            Assert.Null(Live<GameFailBLL>());
+            Assert.True(Revives > 0);
+            AssertRunning(game);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void FreeReviveStopsThePointerInTheGreenZoneOncePerRun()
+        {
+            GameMainBLL game = ReturningRun();
+            CommonPropertyManager.Save_Level_ShuXing(0, 1);      // 免费复活 level 1: the zone is ±8°
+            Crash(game);
+            FirstRevive_CS revive = Live<FirstRevive_CS>();
+            Host.Execute("click FirstRevive_CS.ClickStartPoint");
+            EngineHost.Run(11);                                  // the pointer swings ±45° in 0.4 s: now near the middle
+            Host.Execute("click FirstRevive_CS.ClickStop");
+            Assert.True(revive.z_curr <= 8f);
+            Assert.True(revive.obj_ok.activeSelf);
+            Host.Execute("click FirstRevive_CS.ClickGiveUp");    // refused during the 3-2-1
+            EngineHost.Run(200);
+            Assert.Null(Live<FirstRevive_CS>());
+            AssertRunning(game);
+
+            Crash(game);                                         // once per run: now the paid revive
+            Assert.Null(Live<FirstRevive_CS>());
+            Assert.NotNull(Live<GameFailBLL>());
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void MissedPointerGivesUpToTheFailViewAndMaxLevelIsBoughtOnlyWhenPaid()
+        {
+            GameMainBLL game = ReturningRun();
+            CommonPropertyManager.Save_Level_ShuXing(0, 1);
+            Crash(game);
+            FirstRevive_CS revive = Live<FirstRevive_CS>();
+            Host.Execute("click FirstRevive_CS.ClickStartPoint");
+            Host.Execute("click FirstRevive_CS.ClickStop");      // at once: the pointer is still near the edge
+            Assert.True(revive.z_curr > 8f);
+            EngineHost.Run(65);                                  // a second later: missed, not yet at the top level
+            Assert.True(revive.obj_no.activeSelf && revive.obj_wei_ManJi.activeSelf);
+
+            Host.Execute("click FirstRevive_CS.ClickUp_ChongKe"); // 属性满级, unpaid
+            Assert.Equal(1, CommonPropertyManager.Get_Level_ShuXing(0));
+            Paid("click FirstRevive_CS.ClickUp_ChongKe");
+            Assert.Equal(CommonPropertyManager.GetFinalMaxValue(Enum_CommonProperty.eCommon_FreeRevive), CommonPropertyManager.Get_Level_ShuXing(0));
+            Assert.True(revive.obj_yi_ManJi.activeSelf);
+
+            Host.Execute("click FirstRevive_CS.ClickGiveUp");
+            Assert.Null(Live<FirstRevive_CS>());
+            Assert.NotNull(Live<GameFailBLL>());
+            Assert.True(game.playerManager.dead);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void GuardButtonWithoutGuardsOffersABoxForDiamondsAtTheDiscountPrice()
+        {
+            GameMainBLL game = ReturningRun();
+            Host.Execute("click GameUIRootBLL.ClickShouHu");
+            GameEnd_View_UIRoot_CS offer = Live<GameEnd_View_UIRoot_CS>();
+            Assert.Equal("幸运守护x6", offer.label_root_2_num.text);
+            Assert.Equal("现在只需[a4f97f]800[-]钻石", offer.label_root_2_curr.text);
+            Assert.True(GodBLL.isPause);
+
+            Host.Execute("click GameEnd_View_UIRoot_CS.Click_Get");   // no diamonds: buy diamonds first, unpaid
+            Host.Execute("click MessageBox.ClickButtonOK");
+            Assert.Equal(0, GodBLL.publicData.attrGouYu);
+            Assert.Equal(0, GodBLL.publicData.GetItemNum(Enum_ItemID.Revive_2));
+
+            GodBLL.ins.enum_ZheKou = GodBLL.Enum_ZheKou.八折活动;
+            GodBLL.publicData.attrGouYu = 700;
+            Host.Execute("click GameEnd_View_UIRoot_CS.Click_Get");   // 800 × 0.8
+            Assert.Equal(60, GodBLL.publicData.attrGouYu);
+            Assert.Equal(6, GodBLL.publicData.GetItemNum(Enum_ItemID.Revive_2));
+            Assert.Null(Live<GameEnd_View_UIRoot_CS>());
+            EngineHost.Run(5);
+            AssertRunning(game);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void EndlessSettlementPaysGoldForTheScoreKeepsTheBestAndCountsDiamondsOnce()
+        {
+            GameMainBLL game = EndlessRun();
+            ItemNode gem = new GameObject("Item_Gem").AddComponent<ItemNode>();     // a diamond picked up: in endless
+            gem.type = Enum_ItemType.JinBi;                                          // credited at once
+            gem.itemID = Enum_ItemID.xiaozuanshi;
+            gem.iItemValue = 3;
+            ItemTrigger trigger = gem.gameObject.AddComponent<ItemTrigger>();
+            trigger.iEffect = 128;
+            game.playerManager.OnItemCollider(gem, trigger);
+            Assert.Equal(3, GodBLL.publicData.attrGouYu);
+
+            for (int i = 0; i < 80 && Live<GameFailBLL_Endless>() == null; i++) EngineHost.Run(60);   // the endless clock runs out
+            int score = game.attrEndlessScore;
+            Assert.Equal("当前积分:" + score, Live<GameFailBLL_Endless>().label_tishi.text);
+            Host.Execute("click GameFailBLL_Endless.Click_X");
+            V2_UIRoot_JieSuan_WuJin_CS account = Live<V2_UIRoot_JieSuan_WuJin_CS>();
+            Assert.Equal(score.ToString(), account.label_Fail_Data[1].text);
+            Assert.Equal(score.ToString(), account.label_Fail_Data[0].text);    // the first score is the best
+            Assert.True(account.obj[2].activeSelf);                              // 新纪录
+            Assert.Equal(score, PlayerPrefs.GetInt("Key_Sorce_WuJin"));
+            Assert.Equal(score, PlayerPrefs.GetInt(Enum_PlayerPrefsKey.KeyEndlessHighScore.ToString()));
+            Assert.Equal(score / 100, GodBLL.publicData.attrJinBi);              // gold: 1 per 100 points
+            Assert.Equal("3", account.label_Fail_Data[4].text);
+            Assert.Equal(3, GodBLL.publicData.attrGouYu);                        // not twice
+            Assert.NotNull(Live<InputNameBLL>());                                // no name yet: asked for one
+            Assert.Null(GameObject.Find("GameMainRoot"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+    }
+}
