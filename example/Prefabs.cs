@@ -261,7 +261,7 @@ namespace Example
             P("ZA_Gesture", "ItemNode,ItemGestureManager", "type=ZhangAi_Gesture", "iHurtNum=9", "gestureManager=/", "triggerHurt=/Triggers/Trigger",
                 "lstGesturePool={Circle,Triangle,Square,Lightning,V}", "lstGestureRank1=/P1", "lstGestureRank2=/P1,/P2", "lstGestureRank3=/P1,/P2,/P3",
                 C("P1", "GesturePanel", "theParent=null"), C("P2", "GesturePanel", "theParent=null"), C("P3", "GesturePanel", "theParent=null"), Item("Hurt", 33, "(6,3,1)", "(0,1.5,0)",
-                    C("Init#DiWu", "BoxCollider,ItemTrigger", "isTrigger=true", "size=(8,4,1)", "center=(0,1,-20)", "itemNode=/", "type=InitGesture")));
+                    C("Init", "BoxCollider,ItemTrigger", "isTrigger=true", "size=(8,4,1)", "center=(0,1,-20)", "itemNode=/", "type=InitGesture")));
             foreach (string g in Names("Enum_GestureType2015")) foreach (string size in new[] { "_Big", "_Small" })
                 P("Gesture_" + g + size, "starChangeColor", C("obj01", "MeshRenderer"));
             P("Tool_Trigger", "ItemNode", "type=Collider", "objColliderTirgger=/Triggers/Trigger", Item("Collider", 0, "(1,1,1)", "(0,0,0)"));
@@ -330,6 +330,7 @@ namespace Example
                 P("Prefabs/NSNS_Effect/" + e, "");
             P("Prefabs/NSNS_Effect/CiTieEffect", "ItemCiTieEffect,BoxCollider", "isTrigger=true", "size=(9,4,16)", "center=(0,1,4)");   // 磁铁: 吸附范围
             P("Prefabs/NSNS_Effect/Eff_UI_FirstRevive", "Effect_HuXi", "obj=[5]");   // 免费复活: 5 级的呼吸圈
+            P("Prefabs/NSNS_Effect/Eff_UI_ChaoYue", "EffectAnim4", "isRunDestroy=true", "delayDestroyTime=1", "targetObj=/");   // 无尽: 超过排行榜上的人
             foreach (string r in new[] { "huoshen", "guanghui", "tuoshen", "shuishen" })
                 for (int i = 0; i < 4; i++) P("Prefabs/NSNS_Effect/" + r + i + "_1", "");
             // 各冲客的技能特效: <RoleType>_0_SkillRoot 里有 Camera, SkillText_<RoleType>_0, <RoleType>_HJ_BO

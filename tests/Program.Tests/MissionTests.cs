@@ -14,6 +14,13 @@ namespace Program.Tests
     {
         public TeachAndMissionTests() => ConstValue.isGeted = false;   // "today's login reward taken" lasts the whole process
 
+        public override void Dispose()
+        {
+            ConstValue.isGeted = false;
+            PlayerManager.lstBurstMoney = null;                          // set by the tutorial stage's hero
+            base.Dispose();
+        }
+
         static T Live<T>() where T : Component => EngineHost.Roots.SelectMany(r => r.GetComponentsInChildren<T>()).LastOrDefault();
         static string Key(Enum_PlayerPrefsKey k) => k.ToString();
         static string Day(int fromToday) => DateTime.Now.Date.AddDays(fromToday).ToShortDateString();
@@ -87,7 +94,7 @@ namespace Program.Tests
             Boot();
             int diamonds = Data.attrGouYu;
             Click("OneDayUiRoot.Get");
-            Assert.True(Data.attrGouYu >= diamonds + 500);
+            Assert.Equal(diamonds + 500, Data.attrGouYu);
             Assert.Equal(1, PlayerPrefs.GetInt(Key(Enum_PlayerPrefsKey.KeySavedLogin_Overed_7)));
 
             PlayerPrefs.SetString(Key(Enum_PlayerPrefsKey.KeySavedLogin), Day(-1));
@@ -296,12 +303,13 @@ namespace Program.Tests
         // the first run: the first hero chosen, the tutorial stage loaded and running
         static PlayerManager TutorialStage()
         {
+            ConstValue.enumLoadStageMode = Enum_StageMode.普通关卡;      // a new process's; an earlier test's HuanLe run leaves its mode
             Host.StartServer();
             Scene.Build();
             EngineHost.Run(60);
             Click("FirstSelectRole.ClickBox1");
             Click("FirstSelectRole.ClickNext");
-            for (int i = 0; i < 300 && PlayerManager.ins == null; i++) EngineHost.Step();
+            for (int i = 0; i < 600 && GodBLL.gameState != Enum_GameState.Game_Running; i++) EngineHost.Step();
             return PlayerManager.ins;
         }
 

@@ -8,14 +8,15 @@ using Object = UnityEngine.Object;
 
 namespace Program.Tests
 {
-    /// The run from the start (jobs E1-E4, E7, E10): the tutorial stage 1 is loaded from its stream, played with swipes
-    /// (taught one by one, then free), its coins, magnet and barriers picked up by the engine's triggers; it is won at
-    /// its distance or lost on a barrier.
+    /// The run from the start (jobs E1-E4, E6, E7, E10): the tutorial stage 1 is loaded from its stream, played with
+    /// swipes (taught one by one, then free), its coins, magnet and barriers met through the engine's triggers; the skill
+    /// and lucky-guard buttons; a gesture barrier; the run is won at its distance or lost on a barrier.
     public class RunJobTests : GameTest
     {
         public override void Dispose()
         {
             ConstValue.isTeachModel = false;
+            PlayerManager.lstBurstMoney = null;                         // set by the runner from AdjustData
             base.Dispose();
         }
 
@@ -103,10 +104,19 @@ namespace Program.Tests
             PlayerManager player = FirstRun();
             Assert.Contains("label_num_shouhu \"1\"", Host.Tree());     // the tutorial lends one lucky guard
             Teaching();
+            RunUntil(() => player.IsAngerFull());                       // the skill button: full anger → a burst of speed
+            Host.Execute("click GameMainBLL.ClickSkill");
+            Assert.True(player.playerBuff.bSkillBuff);
+            Assert.False(player.IsAngerFull());
             RunUntil(() => Time.timeScale == 0f);                       // the first barrier: the guard takes the hit
             Assert.False(player.dead);
             Assert.Equal(0, GodBLL.publicData.GetItemNum(Enum_ItemID.Revive_2));
             Host.Execute("click TeachDialog.ContinueRun");
+            Host.Execute("click GameUIRootBLL.ClickShouHu");           // no guard left: the offer instead, the run held
+            Assert.NotNull(Object.FindObjectOfType<GameEnd_View_UIRoot_CS>());
+            Assert.Equal(0f, Time.timeScale);
+            Host.Execute("click GameEnd_View_UIRoot_CS.Click_X");      // go on without: 3-2-1, then running again
+            RunUntil(() => Time.timeScale == 1f && GodBLL.gameState == Enum_GameState.Game_Running);
             RunUntil(() => player.dead);                                // the second barrier
             Assert.InRange(Z, 470f, 475f);
             RunUntil(() => Object.FindObjectOfType<GameFailBLL>() != null, 200);
@@ -129,30 +139,23 @@ namespace Program.Tests
         public void GestureBarrierOpensOnlyForTheStrokeItShows()
         {
             FirstRun();
-            ItemNode barrier = ItemManager.CreateSingleItem("ZA_Gesture");
+            ItemNode barrier = ItemManager.CreateSingleItem("ZA_Gesture", true);
             barrier.transform.position = new Vector3(0f, 0f, Z + 60f);
             barrier.gestureManager.SetData_Stream(new[] { (byte)Enum_GestureRank.E_GestureRank1 });
             GesturePanel panel = barrier.transform.Find("P1").GetComponent<GesturePanel>();
             RunUntil(() => panel.transform.childCount > 0);                // 20 m ahead of it: the gesture to draw
-            string d0 = "[" + string.Join(",", GameMainBLL.ins.theRecognizer.lstGestureInRunning_) + "]";
             GameMainBLL.ins.BeginGesture();
-            d0 += "[" + string.Join(",", GameMainBLL.ins.theRecognizer.lstGestureInRunning_) + "]";
-            for (int i = 0; i < 12; i++) { EngineHost.Step(); d0 += i + "[" + string.Join(",", GameMainBLL.ins.theRecognizer.lstGestureInRunning_) + "]" + barrier.gameObject.activeInHierarchy + barrier.enumDeleteState + GameMainBLL.ins.theRecognizer.gameObject.activeInHierarchy; }
-            Assert.Equal("x", d0);
             GestureTemplate2015 shape = GameMainBLL.ins.theRecognizer.newTemplates[(int)panel.eGestureType];
             Assert.Equal(panel.eGestureType, shape.eMyType);
-            string dbg = ""; GameMainBLL.ins.theRecognizer.OnGesture += g => { if (g.State != GestureRecognitionState.InProgress) dbg += g.State + ":" + g.RawPoints.Count + ":" + g.MatchScore + ":" + g.MatchDistance + ":" + panel.eGestureType + " [" + string.Join(",", GameMainBLL.ins.theRecognizer.lstGestureInRunning_) + "] " + string.Join(",", GameMainBLL.ins.theRecognizer.newTemplates.ConvertAll(t => t.eMyType + "/" + t.Points.Count)); };
-            int shown = panel.transform.childCount;                         // the gesture's picture and its swirl
 
             Draw(new Vector2(300, 300), new Vector2(340, 420), new Vector2(380, 310), new Vector2(420, 450), new Vector2(330, 380),
                 new Vector2(460, 330), new Vector2(310, 460), new Vector2(450, 420), new Vector2(360, 290));   // a scribble
-            Assert.Equal(shown, panel.transform.childCount);
+            Assert.NotNull(panel.transform.Find(shape.GetGesturePanel(true)));   // still shown
             Assert.True(barrier.gestureManager.triggerHurt.gameObject.activeSelf);
 
             Draw(shape.Points.ConvertAll(p => new Vector2(400 + 150 * p.Position.x, 300 + 150 * p.Position.y)).ToArray());
             EngineHost.Step();
-            Assert.Equal("x", dbg);
-            Assert.Equal(0, panel.transform.childCount);
+            Assert.Null(panel.transform.Find(shape.GetGesturePanel(true)));
             Assert.False(barrier.gestureManager.triggerHurt.gameObject.activeInHierarchy);   // the way is open
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Billing;
 using dradevan.Item;
 using dradevan.Tools;
@@ -42,6 +43,43 @@ namespace Program.Tests
             return GameMainBLL.ins;
         }
 
+        // a returning player past stage 8 with a hero chosen: main menu → map → 手势模式
+        static GameMainBLL GestureRun()
+        {
+            PlayerPrefs.SetString(Enum_PlayerPrefsKey.KeyStageStarSave.ToString(), "1*3,2*3,3*3,4*3,5*3,6*3,7*3,8*2,101*0,1001*0");
+            for (int i = 1; i <= 8; i++) PlayerPrefs.SetInt("Key_StarOpen_" + i, 1);
+            PlayerPrefs.SetInt("Unlock_Nvchongke", 1);                                  // a hero of his own
+            PlayerPrefs.SetInt(Enum_PlayerPrefsKey.KeyUseForm.ToString(), (int)RoleData.NSNS_FormType.Nvchongke);
+            StartReturningPlayer(8);
+            Host.Execute("click OneDayUiRoot.DestroyMyself");
+            Host.Execute("click V2_UIRoot_MainMenuView_CS.Click_EnterGame");
+            EngineHost.Run(70);
+            Host.Execute("click V2_UIRoot_SelectStage_View_CS.Click_ShouShi");
+            EngineHost.Run(300);
+            Assert.Equal(Enum_StageMode.手势模式, ConstValue.attrStageMode);
+            Assert.Equal(Enum_GameState.Game_Running, GodBLL.gameState);
+            return GameMainBLL.ins;
+        }
+
+        // a returning player past stage 5: main menu → map → 寻宝 chest → start (stage 1001, nothing in the way)
+        static GameMainBLL TreasureRun()
+        {
+            PlayerPrefs.SetString(Enum_PlayerPrefsKey.KeyStageStarSave.ToString(), "1*3,2*3,3*3,4*3,5*3,6*9,7*0,8*0,101*0,1001*9");
+            for (int i = 1; i <= 8; i++) PlayerPrefs.SetInt("Key_StarOpen_" + i, 1);
+            StartReturningPlayer(6);
+            Host.Execute("click OneDayUiRoot.DestroyMyself");
+            Host.Execute("click V2_UIRoot_MainMenuView_CS.Click_EnterGame");
+            EngineHost.Run(70);
+            Host.Execute("click NSNSSelectStageRoot_Static.ClickXunBaoMoShi");
+            Host.Execute("click BaoXiangModel_CS.Click_BaoXiang");
+            EngineHost.Run(1);
+            Host.Execute("click V2_UIRoot_StageStart_View_CS.Click_StartGame");
+            EngineHost.Run(300);
+            Assert.Equal(Enum_StageMode.寻宝模式, ConstValue.attrStageMode);
+            Assert.Equal(Enum_GameState.Game_Running, GodBLL.gameState);
+            return GameMainBLL.ins;
+        }
+
         // no swipe: the runner runs on into the next obstacle (Stage_1: at 174 m, then at 474 m); a second later the next view
         static void Crash(GameMainBLL game)
         {
@@ -53,10 +91,18 @@ namespace Program.Tests
         public override void Dispose()            // what a run leaves set
         {
             ConstValue.isEndless = false;
+            ConstValue.strStageID_XunBao = string.Empty;
             ConstValue.enumLoadStageMode = Enum_StageMode.普通关卡;
             ConstValue.SetStageMode(Enum_StageMode.普通关卡);
             GodBLL.isPause = GodBLL.isForcePause = GodBLL.showQuitMessage = false;
             base.Dispose();
+            PlayerManager.ins = null;                 // the run's managers of a game left running
+            PlayerManager.lstBurstMoney = null;
+            GameMainBLL.ins = null;
+            GameRootBLL.ins = null;
+            RoadManager.ins = null;
+            ItemManager.ins = null;
+            dradevan.Data.EventManager.ins = null;
         }
 
         static T Live<T>() where T : Component { return Object.FindObjectOfType<T>(); }
@@ -296,6 +342,10 @@ namespace Program.Tests
             trigger.iEffect = 128;
             game.playerManager.OnItemCollider(gem, trigger);
             Assert.Equal(3, GodBLL.publicData.attrGouYu);
+            Host.Execute("click GameMainBLL.Pause");                             // endless has its own pause view
+            Assert.Equal(game.attrEndlessScore.ToString(), Live<GamePause_Endless>().labelDistance.text);
+            Host.Execute("click GamePause_Endless.Click_X");
+            EngineHost.Run(200);
 
             for (int i = 0; i < 80 && Live<GameFailBLL_Endless>() == null; i++) EngineHost.Run(60);   // the endless clock runs out
             int score = game.attrEndlessScore;
@@ -312,6 +362,60 @@ namespace Program.Tests
             Assert.Equal(3, GodBLL.publicData.attrGouYu);                        // not twice
             Assert.NotNull(Live<InputNameBLL>());                                // no name yet: asked for one
             Assert.Null(GameObject.Find("GameMainRoot"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        static int Have(int id5)                  // what the player holds of a reward id: gold, diamonds or an item
+        {
+            PublicData d = GodBLL.publicData;
+            return id5 == 40005 ? d.attrJinBi : id5 == 40020 ? d.attrGouYu : d.GetItemNum((Enum_ItemID)d.From_ID5_To_EnumIndex(id5));
+        }
+
+        [Fact]
+        public void GesturePackMarksTheDaysFirstRewardAndGivingUpThereGrantsIt()
+        {
+            GameMainBLL game = GestureRun();
+            string[][] day = Enumerable.Range(0, 3).Select(i => PlayerPrefs.GetString("Key_PerDay_Sign_DaoJu_" + i).Split('*')).ToArray();
+            Assert.All(day, d => Assert.Equal("0", d[2]));                      // today's three rewards drawn, none taken
+            Assert.Contains(day[0][0] + "*" + day[0][1], GodBLL.publicData.list_Sign_DaoJu_Data[0].strStageStarData[1]);
+            int id = int.Parse(day[0][0]), num = int.Parse(day[0][1]), had = Have(id);
+
+            ItemNode pack = new GameObject("DaoJu_Gesture_LiBao1").AddComponent<ItemNode>();   // the first gesture pack
+            pack.type = Enum_ItemType.DaoJu;
+            pack.itemID = Enum_ItemID.shoushilibao;
+            pack.iItemValue = 1;
+            game.playerManager.OnItemCollider(pack, pack.gameObject.AddComponent<ItemTrigger>());
+            Assert.True(GodBLL.isPause);                                         // "go on or take it?"
+            Host.Execute("click GamePause_Message_UiRoot_Sign_CS.Click_GiveUp");
+            EngineHost.Run(5);
+            Assert.True(Live<V2_UIRoot_JieSuan_ShouShi_CS>().obj_win.activeSelf);
+            Assert.Equal(had + num, Have(id));
+            Assert.Equal(day[0][0] + "*" + day[0][1] + "*1", PlayerPrefs.GetString("Key_PerDay_Sign_DaoJu_0"));
+            Assert.EndsWith("*0", PlayerPrefs.GetString("Key_PerDay_Sign_DaoJu_1"));
+            Assert.Null(GameObject.Find("GameMainRoot"));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void TreasureWinOpensTheChestItsRewardsThenTheStars()
+        {
+            TreasureRun();
+            for (int i = 0; i < 40 && Live<V2_UIRoot_JieSuan_CS>() == null; i++) EngineHost.Run(60);   // 600 m, nothing in the way
+            V2_UIRoot_JieSuan_CS account = Live<V2_UIRoot_JieSuan_CS>();
+            Assert.Equal("V2_UIRoot_JieSuan_XunBao", account.name);
+            Assert.True(account.obj_View_1_XunBao.activeSelf);                  // the closed chest
+            Host.Execute("click V2_UIRoot_JieSuan_CS.Click_View_1");
+            string tree = Host.Tree();                                           // stage 1001: 40005*2000:40020*20:20004*2
+            Assert.Contains("label_icon_num \"2000\"", tree);
+            Assert.Contains("label_icon_name \"记录仪\"", tree);
+            Assert.Equal(0, GodBLL.publicData.attrJinBi);
+            Assert.Equal(1, PlayerPrefs.GetInt(Enum_PlayerPrefsKey.Key_XunBao_Model_Times.ToString()));
+            Host.Execute("click V2_UIRoot_JieSuan_CS.Click_View_2");
+            EngineHost.Run(300);
+            Assert.Equal(2000 + 600, GodBLL.publicData.attrJinBi);               // the chest's gold + three stars' gold
+            Assert.Equal(20, GodBLL.publicData.attrGouYu);
+            Assert.Equal(2, GodBLL.publicData.GetItemNum(Enum_ItemID.JiLuYi));
+            Assert.Equal(3, ConstValue.prefab_StageStar_fenjie[1001]);
             Assert.Empty(EngineHost.Exceptions);
         }
     }

@@ -1,5 +1,9 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using Xunit;
 
 // The engine stand-in is one static world: tests run one at a time.
@@ -16,8 +20,30 @@ namespace Program.Tests
         {
             UnityEngine.PlayerPrefs.UseFile(prefsFile);
             UnityEngine.EngineHost.Reset();
-            MessageBox.isShow = false;       // a box left open by an earlier test
+            RestoreGameStatics();
         }
+
+        // The game keeps its state in statics; each test starts with them as a new process has them.
+        static List<(FieldInfo field, object value)> statics;
+
+        static void RestoreGameStatics()
+        {
+            statics ??= typeof(GodBLL).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
+                .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                .Where(f => !f.IsLiteral).Select(f => (f, Copy(f.GetValue(null)))).ToList();
+            foreach ((FieldInfo f, object value) in statics)
+            {
+                if (!f.IsInitOnly) f.SetValue(null, Copy(value));
+                else if (f.GetValue(null) is Array array) Array.Copy((Array)value, array, array.Length);
+                else if (f.GetValue(null) is IList list && value is IList old) { list.Clear(); foreach (object o in old) list.Add(o); }
+                else if (f.GetValue(null) is IDictionary dict && value is IDictionary oldDict) { dict.Clear(); foreach (DictionaryEntry e in oldDict) dict[e.Key] = e.Value; }
+            }
+        }
+
+        // collections are copied, so that what a test adds to them is gone for the next
+        static object Copy(object value) =>
+            (value is IList || value is IDictionary) && !value.GetType().IsArray ? Activator.CreateInstance(value.GetType(), value) :
+            value is Array a ? a.Clone() : value;
 
         /// A returning player (version saved, first hero chosen, stages up to stageMax open) starts to the main menu.
         protected static GodBLL StartReturningPlayer(int stageMax = 1)

@@ -742,6 +742,9 @@ public class V2_UIRoot_JieSuan_CS : MonoBehaviour
             {
                 GodBLL.publicData.is_popupLabel = true;
                 Debug.Log("寻宝模式  ---结算----" + temp_daoju[i, 0] + "  " + temp_daoju[i, 1]);
+                if (GodBLL.publicData.Is_In_ZuanShi_Enum((dradevan.Item.Enum_ItemID)GodBLL.publicData.From_ID5_To_EnumIndex(temp_daoju[i, 0])))
+                    GodBLL.publicData.Change_Num_XiaoZuanShi(temp_daoju[i, 1], true);
+                else
                 GodBLL.publicData.ChangeItemNum(temp_daoju[i, 0], temp_daoju[i, 1]);
             }
         }
