@@ -115,7 +115,7 @@ namespace Example
                 if (output.Length > 0) Console.WriteLine(output);
                 if (EngineHost.QuitRequested) { Console.WriteLine("the game quit"); break; }
             }
-            Console.WriteLine("errors logged: " + UnityEngine.Debug.ErrorCount);
+            Console.WriteLine("errors logged: " + UnityEngine.Debug.ErrorCount + ", exceptions: " + EngineHost.Exceptions.Count);
         }
     }
 }
