@@ -246,11 +246,11 @@ namespace Program.Tests
         [Fact]
         public void PropertyLevelsUpForGoldAndRaisesItsBonus()
         {
-            V2_UIRoot_ShuXingView_Node_CS gold = Properties()[0];
+            V2_UIRoot_ShuXingView_Node_CS gold = Properties()[3];
             Assert.Equal("金币收益增加0%", gold.label_text_xiala.text);
             Data.attrJinBi = 500;
             gold.Click_ShengJi();
-            Assert.Equal(1, PlayerPrefs.GetInt("KeyCommonLevel_0"));
+            Assert.Equal(1, PlayerPrefs.GetInt("KeyCommonLevel_3"));
             Assert.Equal(0, new PublicData().attrJinBi);
             Assert.Equal("LV:1", gold.label_text[2].text);
             Assert.Equal("1000", gold.label_text[3].text);                       // the next level's price
@@ -263,7 +263,7 @@ namespace Program.Tests
         public void PropertiesNeedStarsGoldDiamondsOrAPaidAnswerAndMaxOnlyTheirOwnLevel()
         {
             V2_UIRoot_ShuXingView_Node_CS[] nodes = Properties();
-            nodes[3].Click_ShengJi();                                               // 免费复活 opens at 6 stars
+            nodes[0].Click_ShengJi();                                               // 免费复活 opens at 6 stars
             Assert.Equal("获得足够的星星\n自动开启", Box().labelInfo.text);
             Box().ClickButtonOK();
             nodes[1].Click_ShengJi();                                               // 0 of 500 gold
@@ -285,11 +285,11 @@ namespace Program.Tests
             Assert.Equal(5, CommonPropertyManager.Get_Level_ShuXing(2));
             Assert.Equal(0, new PublicData().attrGouYu);
 
-            Unpaid(nodes[3].Click_OneKeyFull_RMB);
-            Assert.Equal(0, CommonPropertyManager.Get_Level_ShuXing(3));
-            Paid(nodes[3].Click_OneKeyFull_RMB);
-            Assert.Equal(3, CommonPropertyManager.Get_Level_ShuXing(3));
-            Assert.Equal(0, CommonPropertyManager.Get_Level_ShuXing(0));           // the gold bonus stays where it was
+            Unpaid(nodes[0].Click_OneKeyFull_RMB);
+            Assert.Equal(0, CommonPropertyManager.Get_Level_ShuXing(0));
+            Paid(nodes[0].Click_OneKeyFull_RMB);
+            Assert.Equal(3, CommonPropertyManager.Get_Level_ShuXing(0));           // the level the revive reads
+            Assert.Equal(0, CommonPropertyManager.Get_Level_ShuXing(3));           // the gold bonus stays where it was
         }
 
         // ---------------- C3 旧版冲客界面 (HuaZhuangJianRoot) ----------------

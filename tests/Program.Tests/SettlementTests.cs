@@ -10,75 +10,29 @@ using Object = UnityEngine.Object;
 
 namespace Program.Tests
 {
-    /// Pause, revive, fail and settlement (jobs F1-F3, F5, F8): a run from the start ends by the game's own calls.
+    /// Pause, revive, fail and settlement (jobs F1-F3, F5-F8): runs started from the main menu end as a player ends them
+    /// (an obstacle, the clock, a pickup by the game's own collision call); F4 (HuaDongJinBi) has no caller.
     public class SettlementTests : GameTest
     {
-        // a returning player who finished the teaching: main menu → 开始游戏 → stage 1 without the teaching
-        static GameMainBLL ReturningRun()
+        // a returning player (teaching done, star features seen) whose stages stand as `stars` ("id*n", 9 = open) enters the
+        // game from the main menu: stage 1 at once while it has no stars, else the map, where `clicks` start a mode
+        static GameMainBLL MapRun(string stars, int stageMax, params string[] clicks)
         {
+            PlayerPrefs.SetString(Enum_PlayerPrefsKey.KeyStageStarSave.ToString(), stars + ",101*0,1001*" + (stageMax > 5 ? 9 : 0));
+            for (int i = 1; i <= 8; i++) PlayerPrefs.SetInt("Key_StarOpen_" + i, 1);
             PlayerPrefs.SetInt(Enum_PlayerPrefsKey.KeyFinishTeach.ToString(), 1);
             ConstTools.SetPlayerPrefsState(Enum_PlayerPrefsKey.KeyTeach_RENWU.ToString(), 1);
-            StartReturningPlayer(1);
+            StartReturningPlayer(stageMax);
             Host.Execute("click OneDayUiRoot.DestroyMyself");           // closes the 7-day login popup
             Host.Execute("click V2_UIRoot_MainMenuView_CS.Click_EnterGame");
+            EngineHost.Run(70);
+            foreach (string c in clicks) Host.Execute("click " + c);
             EngineHost.Run(300);
             Assert.Equal(Enum_GameState.Game_Running, GodBLL.gameState);
             return GameMainBLL.ins;
         }
 
-        // a returning player with 13 stars (endless open): main menu → map → 无尽模式 → 开始
-        static GameMainBLL EndlessRun()
-        {
-            PlayerPrefs.SetString(Enum_PlayerPrefsKey.KeyStageStarSave.ToString(), "1*3,2*3,3*3,4*3,5*9,6*0,7*0,8*0,101*0,1001*0");
-            for (int i = 1; i <= 8; i++) PlayerPrefs.SetInt("Key_StarOpen_" + i, 1);     // the star features seen
-            StartReturningPlayer(5);
-            Host.Execute("click OneDayUiRoot.DestroyMyself");
-            Host.Execute("click V2_UIRoot_MainMenuView_CS.Click_EnterGame");
-            EngineHost.Run(70);
-            Host.Execute("click V2_UIRoot_SelectStage_View_CS.Click_WuJin");
-            Host.Execute("click V2_UIRoot_WuJin_Start_View_CS.Click_Enter");
-            EngineHost.Run(300);
-            Assert.Equal(Enum_StageMode.无尽模式, ConstValue.attrStageMode);
-            Assert.Equal(Enum_GameState.Game_Running, GodBLL.gameState);
-            return GameMainBLL.ins;
-        }
-
-        // a returning player past stage 8 with a hero chosen: main menu → map → 手势模式
-        static GameMainBLL GestureRun()
-        {
-            PlayerPrefs.SetString(Enum_PlayerPrefsKey.KeyStageStarSave.ToString(), "1*3,2*3,3*3,4*3,5*3,6*3,7*3,8*2,101*0,1001*0");
-            for (int i = 1; i <= 8; i++) PlayerPrefs.SetInt("Key_StarOpen_" + i, 1);
-            PlayerPrefs.SetInt("Unlock_Nvchongke", 1);                                  // a hero of his own
-            PlayerPrefs.SetInt(Enum_PlayerPrefsKey.KeyUseForm.ToString(), (int)RoleData.NSNS_FormType.Nvchongke);
-            StartReturningPlayer(8);
-            Host.Execute("click OneDayUiRoot.DestroyMyself");
-            Host.Execute("click V2_UIRoot_MainMenuView_CS.Click_EnterGame");
-            EngineHost.Run(70);
-            Host.Execute("click V2_UIRoot_SelectStage_View_CS.Click_ShouShi");
-            EngineHost.Run(300);
-            Assert.Equal(Enum_StageMode.手势模式, ConstValue.attrStageMode);
-            Assert.Equal(Enum_GameState.Game_Running, GodBLL.gameState);
-            return GameMainBLL.ins;
-        }
-
-        // a returning player past stage 5: main menu → map → 寻宝 chest → start (stage 1001, nothing in the way)
-        static GameMainBLL TreasureRun()
-        {
-            PlayerPrefs.SetString(Enum_PlayerPrefsKey.KeyStageStarSave.ToString(), "1*3,2*3,3*3,4*3,5*3,6*9,7*0,8*0,101*0,1001*9");
-            for (int i = 1; i <= 8; i++) PlayerPrefs.SetInt("Key_StarOpen_" + i, 1);
-            StartReturningPlayer(6);
-            Host.Execute("click OneDayUiRoot.DestroyMyself");
-            Host.Execute("click V2_UIRoot_MainMenuView_CS.Click_EnterGame");
-            EngineHost.Run(70);
-            Host.Execute("click NSNSSelectStageRoot_Static.ClickXunBaoMoShi");
-            Host.Execute("click BaoXiangModel_CS.Click_BaoXiang");
-            EngineHost.Run(1);
-            Host.Execute("click V2_UIRoot_StageStart_View_CS.Click_StartGame");
-            EngineHost.Run(300);
-            Assert.Equal(Enum_StageMode.寻宝模式, ConstValue.attrStageMode);
-            Assert.Equal(Enum_GameState.Game_Running, GodBLL.gameState);
-            return GameMainBLL.ins;
-        }
+        static GameMainBLL ReturningRun() => MapRun("1*9,2*0,3*0,4*0,5*0,6*0,7*0,8*0", 1);
 
         // no swipe: the runner runs on into the next obstacle (Stage_1: at 174 m, then at 474 m); a second later the next view
         static void Crash(GameMainBLL game)
@@ -86,23 +40,6 @@ namespace Program.Tests
             for (int i = 0; i < 60 && !game.playerManager.dead; i++) EngineHost.Run(30);
             Assert.True(game.playerManager.dead);
             EngineHost.Run(90);
-        }
-
-        public override void Dispose()            // what a run leaves set
-        {
-            ConstValue.isEndless = false;
-            ConstValue.strStageID_XunBao = string.Empty;
-            ConstValue.enumLoadStageMode = Enum_StageMode.普通关卡;
-            ConstValue.SetStageMode(Enum_StageMode.普通关卡);
-            GodBLL.isPause = GodBLL.isForcePause = GodBLL.showQuitMessage = false;
-            base.Dispose();
-            PlayerManager.ins = null;                 // the run's managers of a game left running
-            PlayerManager.lstBurstMoney = null;
-            GameMainBLL.ins = null;
-            GameRootBLL.ins = null;
-            RoadManager.ins = null;
-            ItemManager.ins = null;
-            dradevan.Data.EventManager.ins = null;
         }
 
         static T Live<T>() where T : Component { return Object.FindObjectOfType<T>(); }
@@ -247,10 +184,10 @@ namespace Program.Tests
             AssertRunning(game);
 
             Crash(game);
-            Paid("click GameFailBLL.Click_FuHuo_LiBao");         // 复活大礼包: its bottles, one used for this revive
-            EngineHost.Run(5);
+            Paid("click GameFailBLL.Click_FuHuo_LiBao");         // 复活大礼包: 5 bottles and 3 guards, one bottle used here
             Assert.Null(Live<GameFailBLL>());
-            Assert.True(Revives > 0);
+            Assert.Equal(4, Revives);
+            Assert.Equal(3, GodBLL.publicData.GetItemNum(Enum_ItemID.Revive_2));
             AssertRunning(game);
             Assert.Empty(EngineHost.Exceptions);
         }
@@ -333,7 +270,9 @@ namespace Program.Tests
         [Fact]
         public void EndlessSettlementPaysGoldForTheScoreKeepsTheBestAndCountsDiamondsOnce()
         {
-            GameMainBLL game = EndlessRun();
+            GameMainBLL game = MapRun("1*3,2*3,3*3,4*3,5*9,6*0,7*0,8*0", 5,             // 12 stars: endless open
+                "V2_UIRoot_SelectStage_View_CS.Click_WuJin", "V2_UIRoot_WuJin_Start_View_CS.Click_Enter");
+            Assert.Equal(Enum_StageMode.无尽模式, ConstValue.attrStageMode);
             ItemNode gem = new GameObject("Item_Gem").AddComponent<ItemNode>();     // a diamond picked up: in endless
             gem.type = Enum_ItemType.JinBi;                                          // credited at once
             gem.itemID = Enum_ItemID.xiaozuanshi;
@@ -374,7 +313,10 @@ namespace Program.Tests
         [Fact]
         public void GesturePackMarksTheDaysFirstRewardAndGivingUpThereGrantsIt()
         {
-            GameMainBLL game = GestureRun();
+            PlayerPrefs.SetInt("Unlock_Nvchongke", 1);                           // a hero of his own
+            PlayerPrefs.SetInt(Enum_PlayerPrefsKey.KeyUseForm.ToString(), (int)RoleData.NSNS_FormType.Nvchongke);
+            GameMainBLL game = MapRun("1*3,2*3,3*3,4*3,5*3,6*3,7*3,8*2", 8, "V2_UIRoot_SelectStage_View_CS.Click_ShouShi");
+            Assert.Equal(Enum_StageMode.手势模式, ConstValue.attrStageMode);
             string[][] day = Enumerable.Range(0, 3).Select(i => PlayerPrefs.GetString("Key_PerDay_Sign_DaoJu_" + i).Split('*')).ToArray();
             Assert.All(day, d => Assert.Equal("0", d[2]));                      // today's three rewards drawn, none taken
             Assert.Contains(day[0][0] + "*" + day[0][1], GodBLL.publicData.list_Sign_DaoJu_Data[0].strStageStarData[1]);
@@ -399,7 +341,9 @@ namespace Program.Tests
         [Fact]
         public void TreasureWinOpensTheChestItsRewardsThenTheStars()
         {
-            TreasureRun();
+            MapRun("1*3,2*3,3*3,4*3,5*3,6*9,7*0,8*0", 6,                           // stage 1001: nothing in the way
+                "NSNSSelectStageRoot_Static.ClickXunBaoMoShi", "BaoXiangModel_CS.Click_BaoXiang", "V2_UIRoot_StageStart_View_CS.Click_StartGame");
+            Assert.Equal(Enum_StageMode.寻宝模式, ConstValue.attrStageMode);
             for (int i = 0; i < 40 && Live<V2_UIRoot_JieSuan_CS>() == null; i++) EngineHost.Run(60);   // 600 m, nothing in the way
             V2_UIRoot_JieSuan_CS account = Live<V2_UIRoot_JieSuan_CS>();
             Assert.Equal("V2_UIRoot_JieSuan_XunBao", account.name);

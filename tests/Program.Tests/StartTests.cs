@@ -10,6 +10,8 @@ namespace Program.Tests
     /// The start (GodBLL → StartLoadingRoot → InitAwake/InitStart → StartGame) through the example's own scene.
     public class StartTests : GameTest
     {
+        public StartTests() => Host.StartServer();           // as the example does before the scene
+
         static string Key(Enum_PlayerPrefsKey k) => k.ToString();
 
         [Fact]

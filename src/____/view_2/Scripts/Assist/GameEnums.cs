@@ -82,10 +82,10 @@ public enum Enum_ActivationSequenceType
 /// <summary> 通用属性, 值 = DataCommon 表编号 = "KeyCommonLevel_"+值 </summary>
 public enum Enum_CommonProperty
 {
-    eCommon_GoldBonus,
+    eCommon_FreeRevive,//GameMainBLL.LoadNextView 与 FirstRevive_CS 读写 0 号属性
     eCommon_ClockTime,
     eCommon_ScoreBonus,
-    eCommon_FreeRevive,
+    eCommon_GoldBonus,
     eCommon_SkillCD,
     eCommon_BaseSpeed,
     eCommon_SomeBuffTimeAdd,
