@@ -18,23 +18,13 @@ namespace Program.Tests
         public ActivityTests()
         {
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Start());
-            NewProcess();
         }
 
         public override void Dispose()
         {
             server.Stop();
             Environment.SetEnvironmentVariable("GAME_SERVER_URL", sharedUrl);
-            NewProcess();                                                   // the next test's start must not find these activities open
             base.Dispose();
-        }
-
-        // the game's statics that a new process starts without: the server's activity table, the activity popup shown once, the ranking
-        static void NewProcess()
-        {
-            typeof(ActivityData).GetField("ins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            typeof(PaiHangMgr).GetField("ins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            ConstValue.isActive_GongGao = false;
         }
 
         void Open(int id, int daysAgo, int daysLeft) =>

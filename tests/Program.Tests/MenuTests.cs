@@ -19,30 +19,14 @@ namespace Program.Tests
         public MenuTests()
         {
             UnityEngine.Debug.Out = log;
-            NewProcess();
         }
-
-        // statics that live as long as the process: today's reward not yet taken, the activity notice not yet shown
-        static void NewProcess() { ConstValue.isGeted = false; ConstValue.isActive_GongGao = false; }
 
         public override void Dispose()
         {
             UnityEngine.Debug.Out = null;
-            NewProcess();
-            DefaultSettings();
-            SetStatic(typeof(ActivityData), "ins", null);
-            V2_UIRoot_ShuXingView_CS.ePropertyType = Enum_CommonProperty.Length;
             base.Dispose();
         }
 
-        static void DefaultSettings()
-        {
-            SetStatic(typeof(SoundManager), "isSoundOn", true);
-            SetStatic(typeof(SoundManager), "isSoundEffectOn", true);
-            SetStatic(typeof(GodBLL), "enumQuality", Enum_Quality.High);
-        }
-
-        static void SetStatic(Type t, string name, object v) { t.GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, v); }
         static T Live<T>() where T : Component => EngineHost.Roots.SelectMany(r => r.GetComponentsInChildren<T>()).LastOrDefault();
         static MessageBox Box() => Live<MessageBox>();
 
@@ -148,7 +132,7 @@ namespace Program.Tests
             GodBLL.SetRenderSetting(Enum_RenderSetting.CityCloudy);               // a run's scene: no fog on low quality
             Assert.False(RenderSettings.fog);
 
-            DefaultSettings();                                                     // a new process
+            NewProcess();
             Boot();
             Assert.False(SoundManager.soundOn || SoundManager.soundEffect);
             Assert.Equal(Enum_Quality.Low, GodBLL.quality);

@@ -30,15 +30,6 @@ namespace Program.Tests
             base.Dispose();
         }
 
-        // a new process: the game's statics that its start does not set again
-        static void NewProcess()
-        {
-            typeof(PaiHangMgr).GetField("ins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            typeof(AndroidNetSDK).GetField("isLogin", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-            ConstValue.isAbleUploadEndlessData = true;
-            ConstValue.strPlayerName = null;
-        }
-
         static GodBLL Start()
         {
             NewProcess();

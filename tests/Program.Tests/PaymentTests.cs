@@ -46,7 +46,6 @@ namespace Program.Tests
             finally { BillingStandIn.PayAnswerForTests = false; }
         }
 
-        static void SignOut() { typeof(AndroidNetSDK).GetField("isLogin", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false); }
 
         static int Count(PublicData d, int id5) { return d.GetItemNum((Enum_ItemID)d.From_ID5_To_EnumIndex(id5)); }
 
@@ -98,18 +97,13 @@ namespace Program.Tests
         public void SignInGivesTheFirstLoginGiftOnce()
         {
             V2_UIRoot_MainMenuView_CS menu = Boot();
-            try
-            {
-                SignOut();
-                menu.LoginSDK();
-                EngineHost.Run(2);
-                Assert.True(AndroidNetSDK.IsLogin());
-                Assert.Equal("100", GodBLL.ins.anchorRT.label_zunashi.text);
-                menu.LoginSDK();
-                EngineHost.Run(2);
-                Assert.Equal(100, new PublicData().attrGouYu);
-            }
-            finally { SignOut(); }                                         // the sign-in lives as long as the process
+            menu.LoginSDK();
+            EngineHost.Run(2);
+            Assert.True(AndroidNetSDK.IsLogin());
+            Assert.Equal("100", GodBLL.ins.anchorRT.label_zunashi.text);
+            menu.LoginSDK();
+            EngineHost.Run(2);
+            Assert.Equal(100, new PublicData().attrGouYu);
         }
 
         [Fact]
@@ -153,8 +147,6 @@ namespace Program.Tests
             {
                 Environment.SetEnvironmentVariable("GAME_SERVER_URL", url);
                 server.Stop();
-                // the activity table lives as long as the process, as in the game: the next test's start must not find 107 open
-                typeof(ActivityData).GetField("ins", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             }
         }
     }

@@ -27,18 +27,6 @@ namespace Program.Tests
             return god;
         }
 
-        public StageTests() => ResetStatics();
-        public override void Dispose() { ResetStatics(); base.Dispose(); }
-
-        static void ResetStatics()                       // what the map, the star views and the modes leave set
-        {
-            V2_UIRoot_StarOpen_View_CS.isShowNoticeView = false;
-            NSNSSelectStageRoot_Dynamic.bJustFinish = NSNSSelectStageRoot_Dynamic.bNewStar = false;
-            ConstValue.isEndless = false;
-            ConstValue.enumLoadStageMode = Enum_StageMode.普通关卡;
-            ConstValue.SetStageMode(Enum_StageMode.普通关卡);
-        }
-
         static void ClickStage(int slot, int id) => Host.Execute(string.Format(NodePath, slot, id));
         static bool Live<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>() != null;
 

@@ -20,13 +20,13 @@ namespace Program.Tests
         {
             UnityEngine.PlayerPrefs.UseFile(prefsFile);
             UnityEngine.EngineHost.Reset();
-            RestoreGameStatics();
+            NewProcess();
         }
 
         // The game keeps its state in statics; each test starts with them as a new process has them.
         static List<(FieldInfo field, object value)> statics;
 
-        static void RestoreGameStatics()
+        protected static void NewProcess()
         {
             statics ??= typeof(GodBLL).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
                 .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
