@@ -16,20 +16,13 @@ namespace Billing
         {
             bool paid = PayAnswerForTests;
             Debug.Log("[billing] " + code + " " + priceRMB + "元: " + (paid ? "paid" : "unpaid"));
-            NextFrame(() => answer(paid));
+            EngineHost.NextFrame(() => answer(paid));
         }
 
         public static void Toast(string text) { Debug.Log("[toast] " + text); }
         public static void MoreGame() { Debug.Log("[billing] more-games page"); }
         // The SDK's exit dialog: there is none here, so the player's quit is confirmed.
-        public static void Exit(Action confirmed) { NextFrame(confirmed); }
+        public static void Exit(Action confirmed) { EngineHost.NextFrame(confirmed); }
         public static void Destroy() { Debug.Log("[billing] released"); }
-
-        static void NextFrame(Action a)
-        {
-            Action once = null;
-            once = () => { EngineHost.OnFrame -= once; a(); };
-            EngineHost.OnFrame += once;
-        }
     }
 }

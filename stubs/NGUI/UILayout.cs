@@ -1,8 +1,7 @@
-// Stand-in for NGUI: the containers that place their children (UIGrid, UITable), the scrolling parts (UIScrollView,
-// SpringPanel, UICenterOnChild, UIProgressBar, UIScrollBar) and UIAnchor, UIDragCamera. A grid or table lays out its
-// active children by setting their localPosition when it starts, when Reposition() is called, and on the next frame
-// after repositionNow = true or enabled = true; then it runs onReposition.
-using System.Collections.Generic;
+// Stand-in for NGUI: the containers (UIGrid; UITable, only named by the game), the scrolling parts (UIScrollView,
+// SpringPanel, UICenterOnChild, UIProgressBar, UIScrollBar) and UIAnchor, UIDragCamera. A grid lays out its active
+// children by setting their localPosition when it starts, when Reposition() is called, and on the next frame after
+// repositionNow = true or enabled = true; then it runs onReposition.
 using UnityEngine;
 
 public class UIWidgetContainer : MonoBehaviour
@@ -12,17 +11,9 @@ public class UIWidgetContainer : MonoBehaviour
 public class UIGrid : UIWidgetContainer
 {
     public delegate void OnReposition();
-    public enum Arrangement { Horizontal, Vertical }
-    public enum Sorting { None, Alphabetic, Horizontal, Vertical, Custom }
 
-    public Arrangement arrangement = Arrangement.Horizontal;
-    public Sorting sorting = Sorting.None;
-    public int maxPerLine;
     public float cellWidth = 200f;
-    public float cellHeight = 200f;
-    public bool hideInactive = true;
     public OnReposition onReposition;
-    public System.Comparison<Transform> onCustomSort;
 
     public bool repositionNow { set { if (value) enabled = true; } }
 
@@ -37,39 +28,14 @@ public class UIGrid : UIWidgetContainer
         enabled = false;
     }
 
-    public List<Transform> GetChildList()
+    // 排列: the active children in one row from the left, cellWidth apart
+    public virtual void Reposition()
     {
-        List<Transform> list = new List<Transform>();
+        int x = 0;
         for (int i = 0; i < transform.childCount; i++)
         {
             Transform t = transform.GetChild(i);
-            if (!hideInactive || t.gameObject.activeSelf) list.Add(t);
-        }
-        switch (sorting)
-        {
-            case Sorting.Alphabetic: list.Sort((a, b) => string.CompareOrdinal(a.name, b.name)); break;
-            case Sorting.Horizontal: list.Sort((a, b) => a.localPosition.x.CompareTo(b.localPosition.x)); break;
-            case Sorting.Vertical: list.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y)); break;
-            case Sorting.Custom: if (onCustomSort != null) list.Sort(onCustomSort); break;
-        }
-        return list;
-    }
-
-    // 排列: row by row (Horizontal) or column by column (Vertical), maxPerLine a line (0 = one line), from the top left
-    public virtual void Reposition()
-    {
-        int x = 0, y = 0;
-        foreach (Transform t in GetChildList())
-        {
-            float z = t.localPosition.z;
-            t.localPosition = arrangement == Arrangement.Horizontal
-                ? new Vector3(cellWidth * x, -cellHeight * y, z)
-                : new Vector3(cellWidth * y, -cellHeight * x, z);
-            if (++x >= maxPerLine && maxPerLine > 0)
-            {
-                x = 0;
-                ++y;
-            }
+            if (t.gameObject.activeSelf) t.localPosition = new Vector3(cellWidth * x++, 0f, t.localPosition.z);
         }
         if (onReposition != null) onReposition();
     }
@@ -77,59 +43,6 @@ public class UIGrid : UIWidgetContainer
 
 public class UITable : UIWidgetContainer
 {
-    public delegate void OnReposition();
-    public enum Direction { Down, Up }
-
-    public int columns;
-    public Direction direction = Direction.Down;
-    public bool sorting;
-    public bool hideInactive = true;
-    public Vector2 padding = Vector2.zero;
-    public OnReposition onReposition;
-
-    public bool repositionNow { set { if (value) enabled = true; } }
-
-    protected virtual void Start()
-    {
-        Reposition();
-    }
-
-    protected virtual void Update()
-    {
-        Reposition();
-        enabled = false;
-    }
-
-    // cells take the size of the widget on each child; a column is as wide as its widest cell, a row as high as its highest
-    public void Reposition()
-    {
-        List<Transform> list = new List<Transform>();
-        for (int i = 0; i < transform.childCount; i++)
-        {
-            Transform t = transform.GetChild(i);
-            if (!hideInactive || t.gameObject.activeSelf) list.Add(t);
-        }
-        if (sorting) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
-        int cols = columns > 0 ? columns : list.Count;
-        int rows = cols > 0 ? (list.Count + cols - 1) / cols : 0;
-        float[] colW = new float[cols], rowH = new float[rows];
-        for (int i = 0; i < list.Count; i++)
-        {
-            UIWidget w = list[i].GetComponent<UIWidget>();
-            if (w == null) continue;
-            colW[i % cols] = Mathf.Max(colW[i % cols], w.width);
-            rowH[i / cols] = Mathf.Max(rowH[i / cols], w.height);
-        }
-        float sign = direction == Direction.Down ? -1f : 1f;
-        for (int i = 0; i < list.Count; i++)
-        {
-            float px = padding.x, py = padding.y;
-            for (int c = 0; c < i % cols; c++) px += colW[c] + padding.x * 2f;
-            for (int r = 0; r < i / cols; r++) py += rowH[r] + padding.y * 2f;
-            list[i].localPosition = new Vector3(px, sign * py, list[i].localPosition.z);
-        }
-        if (onReposition != null) onReposition();
-    }
 }
 
 public class UIScrollView : MonoBehaviour

@@ -34,8 +34,6 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
-    public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
-
     protected virtual void Update()
     {
         float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
@@ -83,25 +81,13 @@ public abstract class UITweener : MonoBehaviour
         current = before;
     }
 
-    public void SetOnFinished(EventDelegate.Callback del)
-    {
-        if (onFinished == null) onFinished = new List<EventDelegate>();
-        EventDelegate.Set(onFinished, del);
-    }
-
     public void AddOnFinished(EventDelegate.Callback del)
     {
         if (onFinished == null) onFinished = new List<EventDelegate>();
         EventDelegate.Add(onFinished, del);
     }
 
-    public void RemoveOnFinished(EventDelegate.Callback del)
-    {
-        EventDelegate.Remove(onFinished, del);
-    }
-
     public void PlayForward() { Play(true); }
-    public void PlayReverse() { Play(false); }
 
     // plays from where the tween is now, towards `to` (forward) or `from`
     public void Play(bool forward)

@@ -159,10 +159,5 @@ namespace PathologicalGames
             yield return new WaitForSeconds(seconds);
             if (inst != null && IsSpawned(inst)) Despawn(inst);
         }
-
-        public void DespawnAll()
-        {
-            foreach (Transform inst in spawned.ToArray()) Despawn(inst);
-        }
     }
 }

@@ -19,9 +19,7 @@ namespace SignIn
                 PlayerPrefs.Save();
             }
             int id = PlayerPrefs.GetInt(KeyUserID);
-            Action once = null;
-            once = () => { EngineHost.OnFrame -= once; signedIn(id, "local_" + id); };
-            EngineHost.OnFrame += once;
+            EngineHost.NextFrame(() => signedIn(id, "local_" + id));
         }
     }
 }

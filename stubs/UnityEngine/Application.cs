@@ -11,13 +11,10 @@ namespace UnityEngine
     {
         public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
         public static bool isPlaying = true;
-        public static bool isEditor => false;
         public static int targetFrameRate = -1;
-        public static bool runInBackground;
         public static string version = "1.0";
         public static bool QuitRequested;
         public static void Quit() { QuitRequested = true; Debug.Log("Application.Quit"); EngineHost.Quit(); }
-        public static void OpenURL(string url) => Debug.Log("Application.OpenURL " + url);
 
         static string streaming;
         // 仓库的 src/Assets/StreamingAssets（环境变量 STREAMING_ASSETS_PATH 可改）
@@ -35,24 +32,12 @@ namespace UnityEngine
             }
             set { streaming = value; }
         }
-        public static string dataPath => Path.GetDirectoryName(streamingAssetsPath);
-        public static string persistentDataPath
-        {
-            get
-            {
-                string p = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH");
-                if (string.IsNullOrEmpty(p)) p = Path.Combine(Path.GetTempPath(), "unity_persistent");
-                Directory.CreateDirectory(p);
-                return p;
-            }
-        }
     }
 
     public static class Screen
     {
         public static int width = 1280;
         public static int height = 720;
-        public static float dpi = 96f;
         public static int sleepTimeout = SleepTimeout.SystemSetting;
     }
 
@@ -65,7 +50,6 @@ namespace UnityEngine
     public static class SystemInfo
     {
         public static string deviceUniqueIdentifier = "stand-in-device-0001";
-        public static string deviceModel = "Stand-in PC";
         public static bool supportsImageEffects = true;
     }
 

@@ -3,8 +3,6 @@ using System;
 
 namespace UnityEngine
 {
-    public abstract class PropertyAttribute : Attribute { }
-
     [AttributeUsage(AttributeTargets.All)]
     public sealed class HideInInspector : Attribute { }
 
@@ -12,7 +10,7 @@ namespace UnityEngine
     public sealed class SerializeField : Attribute { }
 
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public class HeaderAttribute : PropertyAttribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
+    public class HeaderAttribute : Attribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { componentMenu = menuName; } public string componentMenu { get; } }

@@ -31,6 +31,5 @@ namespace UnityEngine
             get => enabledValue;
             set { if (enabledValue == value) return; enabledValue = value; if (this is MonoBehaviour mb) EngineHost.SyncEnabled(mb); }
         }
-        public bool isActiveAndEnabled => enabledValue && go != null && go.activeInHierarchy;
     }
 }

@@ -14,10 +14,8 @@ namespace UnityEngine
         public static TextWriter Out; // null: Console.Out
 
         public static void Log(object message) => (Out ?? Console.Out).WriteLine("[Log] " + message);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
         public static void LogWarning(object message) => (Out ?? Console.Out).WriteLine("[Warning] " + message);
         public static void LogError(object message) => Error("[Error] " + message);
-        public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
         public static void LogException(Exception e) => Error("[Exception] " + e);
         public static void Assert(bool condition) { if (!condition) Error("[Assert] Assertion failed"); }
         public static void Assert(bool condition, object message) { if (!condition) Error("[Assert] " + message); }

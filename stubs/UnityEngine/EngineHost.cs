@@ -34,6 +34,13 @@ namespace UnityEngine
         }
 
         public static void Run(int frames) { for (int i = 0; i < frames; i++) Step(); }
+        // other stand-ins hand an SDK's answer over on the next frame, as its answer message would come
+        internal static void NextFrame(Action a)
+        {
+            Action once = null;
+            once = () => { OnFrame -= once; a(); };
+            OnFrame += once;
+        }
 
         public static void Step()
         {

@@ -27,7 +27,6 @@ namespace UnityEngine
             EngineHost.invokes.Add(new Invocation { owner = this, method = methodName, due = Time.now + time, rate = repeatRate });
         public void CancelInvoke() => EngineHost.invokes.RemoveAll(i => i.owner == this);
         public void CancelInvoke(string methodName) => EngineHost.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-        public bool IsInvoking(string methodName) => EngineHost.invokes.Any(i => i.owner == this && i.method == methodName);
     }
 
     internal sealed class Invocation { public MonoBehaviour owner; public string method; public double due; public float rate; }

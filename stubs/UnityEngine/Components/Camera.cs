@@ -9,7 +9,6 @@ namespace UnityEngine
         public bool orthographic;
         public float orthographicSize = 5f;
         public float depth;
-        public int cullingMask = -1;
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
         public float[] layerCullDistances = new float[32];
 

@@ -26,10 +26,8 @@ namespace UnityEngine
     {
         Vector3[] _points = new Vector3[0];
 
-        public int positionCount => _points.Length;
         public void SetVertexCount(int count) { System.Array.Resize(ref _points, Mathf.Max(0, count)); }
         public void SetPosition(int index, Vector3 position) { _points[index] = position; }
-        public Vector3 GetPosition(int index) { return _points[index]; }
     }
 
     public class ParticleSystem : Component
