@@ -31,9 +31,4 @@ public class BaoXiangModel_CS : MonoBehaviour
         scrip.Init_V2_UIRoot_StageStart_View(id);
         Destroy(gameObject);
     }
-
-    public void ClickBack()
-    {
-        Destroy(gameObject);
-    }
 }

@@ -37,9 +37,10 @@ namespace UnityEngine
         // other stand-ins hand an SDK's answer over on the next frame, as its answer message would come
         internal static void NextFrame(Action a)
         {
-            Action once = null;
-            once = () => { OnFrame -= once; a(); };
-            OnFrame += once;
+            Action once = null, drop = null;
+            once = () => { drop(); a(); };
+            drop = () => { OnFrame -= once; OnReset -= drop; };   // a Reset drops what is still pending
+            OnFrame += once; OnReset += drop;
         }
 
         public static void Step()

@@ -24,9 +24,5 @@ namespace GameRanking.Pack
             }
             GetComponentInParent<ShangCheng_Big_UIRoot_CS>().SendMessage("ReceiveButtonEvent", viewIndex);
         }
-
-        public void Click_DaoJu() { Button_Down(EnumShangChengViewIndex.道具界面); }
-        public void Click_ZuanShi() { Button_Down(EnumShangChengViewIndex.钻石界面); }
-        public void Click_JinBi() { Button_Down(EnumShangChengViewIndex.金币界面); }
     }
 }

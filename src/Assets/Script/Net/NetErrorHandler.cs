@@ -7,7 +7,6 @@ public class NetErrorHandler
 {
     public enum NetErrorType
     {
-        NetErrorType_None = 0,
         NetErrorType_FirstSendPaiHangFailed = 1,    // 第一次提交名字失败
         NetErrorType_SendPaiHangFailed = 2,         // 上传无尽成绩失败
     }

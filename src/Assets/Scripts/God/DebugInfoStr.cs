@@ -1,12 +1,9 @@
-using System.Collections.Generic;
-
 /// <summary>
-/// 启动过程的调试信息记录 (按顺序保存并输出)
+/// 启动过程的调试信息输出
 /// </summary>
 public class DebugInfoStr
 {
     private static DebugInfoStr ins;
-    public readonly List<string> listInfo = new List<string>();
 
     public static DebugInfoStr Singleton()
     {
@@ -19,7 +16,6 @@ public class DebugInfoStr
 
     public void AddDebugInfo(string info)
     {
-        listInfo.Add(info);
         dradevan.Tools.Debug.Log("[DebugInfo] " + info);
     }
 }

@@ -6,8 +6,6 @@ using dradevan.Road;
 /// </summary>
 public class RoadNode : MonoBehaviour
 {
-    /// <summary>本节路沿前进方向的长度</summary>
-    public float fLength = 15f;
     public Enum_RoadShape roadShape = Enum_RoadShape.Straight;
     /// <summary>在本节路上复活时站的跑道</summary>
     public Enum_PlayerCurrentRoad enumPlayerRevive = Enum_PlayerCurrentRoad.Middle;
