@@ -39,7 +39,6 @@ namespace Program.Tests
             EngineHost.Run(2);
         }
 
-        static T Live<T>() where T : MonoBehaviour => EngineHost.Roots.SelectMany(r => r.GetComponentsInChildren<T>()).LastOrDefault();
         static int Dashes(PublicData d) => d.GetItemNum(Enum_ItemID.KaiJu100) + d.GetItemNum(Enum_ItemID.KaiJu200);
         static string Span(DateTime a, DateTime b) => a.Month + "." + a.Day + "-" + b.Month + "." + b.Day;
 

@@ -27,7 +27,6 @@ namespace Program.Tests
             base.Dispose();
         }
 
-        static T Live<T>() where T : Component => EngineHost.Roots.SelectMany(r => r.GetComponentsInChildren<T>()).LastOrDefault();
         static MessageBox Box() => Live<MessageBox>();
 
         // a returning player with stage 1 starred (so the map, not the tutorial, follows "enter game")

@@ -21,7 +21,6 @@ namespace Program.Tests
             base.Dispose();
         }
 
-        static T Live<T>() where T : Component => EngineHost.Roots.SelectMany(r => r.GetComponentsInChildren<T>()).LastOrDefault();
         static string Key(Enum_PlayerPrefsKey k) => k.ToString();
         static string Day(int fromToday) => DateTime.Now.Date.AddDays(fromToday).ToShortDateString();
         static void Click(string what) => Assert.Equal("", Host.Execute("click " + what));

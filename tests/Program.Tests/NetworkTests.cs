@@ -55,7 +55,6 @@ namespace Program.Tests
             return input;
         }
 
-        static T Live<T>() where T : MonoBehaviour => EngineHost.Roots.SelectMany(r => r.GetComponentsInChildren<T>()).LastOrDefault();
         static string LastMessage() => Live<MessageBox>()?.labelInfo.text;
 
         [Fact] // F6 + L1

@@ -17,11 +17,7 @@ namespace Program.Tests
         // a returning player (first hero chosen) starts to the main menu
         static V2_UIRoot_MainMenuView_CS Boot()
         {
-            if (Environment.GetEnvironmentVariable("GAME_SERVER_URL") == null) Example.Host.StartServer();
-            PlayerPrefs.SetFloat(Enum_PlayerPrefsKey.KeyVersion.ToString(), ConstValue.version);
-            PlayerPrefs.SetInt(Enum_PlayerPrefsKey.KeySelectRoleFirst.ToString(), 0);
-            Example.Scene.Build();
-            EngineHost.Run(80);
+            StartReturningPlayer();
             return Object.FindObjectOfType<V2_UIRoot_MainMenuView_CS>();
         }
 

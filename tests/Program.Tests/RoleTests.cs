@@ -17,7 +17,6 @@ namespace Program.Tests
     {
         static PublicData Data => GodBLL.publicData;
         static MessageBox Box() => Object.FindObjectOfType<MessageBox>();
-        static T Live<T>() where T : Object => Object.FindObjectOfType<T>();
         static bool Owned(Form f) => GodBLL.IsHaveChongKe(f);
         static Enum_ItemID Item(int id5) => (Enum_ItemID)Data.From_ID5_To_EnumIndex(id5);
 

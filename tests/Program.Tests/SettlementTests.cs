@@ -42,7 +42,6 @@ namespace Program.Tests
             EngineHost.Run(90);
         }
 
-        static T Live<T>() where T : Component { return Object.FindObjectOfType<T>(); }
 
         static void Paid(string click)
         {

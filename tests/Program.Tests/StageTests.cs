@@ -28,7 +28,6 @@ namespace Program.Tests
         }
 
         static void ClickStage(int slot, int id) => Host.Execute(string.Format(NodePath, slot, id));
-        static bool Live<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>() != null;
 
         [Fact]
         public void TheMapOpensFromTheMainMenuAndAStageStartsThroughItsDialog()
@@ -47,10 +46,10 @@ namespace Program.Tests
             Assert.Contains("label_name \"李教练\"", tree);                                             // recommended role
             Assert.Contains("labelName \"道具专家\"", tree);                                            // and its skill
             Host.Execute("click V2_UIRoot_StageStart_View_CS.Click_StartGame");
-            Assert.True(Live<BigLoadingBLL>());
-            Assert.False(Live<NSNSSelectStageRoot_Static>());
+            Assert.NotNull(Live<BigLoadingBLL>());
+            Assert.Null(Live<NSNSSelectStageRoot_Static>());
             EngineHost.Run(1);
-            Assert.False(Live<V2_UIRoot_StageStart_View_CS>());
+            Assert.Null(Live<V2_UIRoot_StageStart_View_CS>());
             Assert.Equal(2, PlayerPrefs.GetInt("keyStage"));
             Assert.Equal(2, ConstValue.iStageIndex);
             Assert.Equal(Enum_StageMode.普通关卡, ConstValue.enumLoadStageMode);
@@ -66,7 +65,7 @@ namespace Program.Tests
             Host.Execute("click MessageBox.ClickButtonOK");
             ClickStage(4, 4);                                                                          // stage 4 needs 6 stars
             Assert.Contains("该关卡需要6个星星开启", Host.Tree());
-            Assert.False(Live<V2_UIRoot_StageStart_View_CS>());
+            Assert.Null(Live<V2_UIRoot_StageStart_View_CS>());
             Assert.False(PlayerPrefs.HasKey("KeyStageUnlock_4"));
         }
 
@@ -77,7 +76,7 @@ namespace Program.Tests
             ClickStage(4, 4);
             Assert.Contains("\"关卡已解锁！\"", Host.Tree());
             Assert.Equal(1, PlayerPrefs.GetInt("KeyStageUnlock_4"));
-            Assert.False(Live<V2_UIRoot_StageStart_View_CS>());
+            Assert.Null(Live<V2_UIRoot_StageStart_View_CS>());
             Host.Execute("click MessageBox.ClickButtonOK");
             Assert.Contains("label_Stage \"4\"", Host.Tree());
         }
@@ -87,9 +86,9 @@ namespace Program.Tests
         {
             GodBLL god = OpenMap("1*3,2*9");
             Host.Execute("click V2_UIRoot_SelectStage_View_CS.Click_ZhuYe");
-            Assert.False(Live<NSNSSelectStageRoot_Static>());
+            Assert.Null(Live<NSNSSelectStageRoot_Static>());
             Assert.NotNull(god.mainmenu);
-            Assert.True(Live<V2_UIRoot_MainMenuView_CS>());
+            Assert.NotNull(Live<V2_UIRoot_MainMenuView_CS>());
         }
 
         [Fact]
@@ -104,9 +103,9 @@ namespace Program.Tests
             Host.Execute("click MessageBox.ClickButtonOK");
             Host.Execute("click V2_UIRoot_SelectStage_View_CS.Click_ShouShi");
             Assert.Contains("\"通过第8关开启手势模式\"", Host.Tree());
-            Assert.False(Live<V2_UIRoot_WuJin_Start_View_CS>());
-            Assert.False(Live<BaoXiangModel_CS>());
-            Assert.False(Live<BigLoadingBLL>());
+            Assert.Null(Live<V2_UIRoot_WuJin_Start_View_CS>());
+            Assert.Null(Live<BaoXiangModel_CS>());
+            Assert.Null(Live<BigLoadingBLL>());
         }
 
         [Fact]
@@ -119,7 +118,7 @@ namespace Program.Tests
             Host.Execute("click MessageBox.ClickButtonOK");
             GodBLL.formType_NSNS = RoleData.NSNS_FormType.Lgn;
             Host.Execute("click V2_UIRoot_SelectStage_View_CS.Click_ShouShi");
-            Assert.True(Live<BigLoadingBLL>());
+            Assert.NotNull(Live<BigLoadingBLL>());
             Assert.Equal(Enum_StageMode.手势模式, ConstValue.enumLoadStageMode);
             Assert.Equal(1, PlayerPrefs.GetInt("KeyTeach_OpenGesture"));
         }
@@ -145,8 +144,8 @@ namespace Program.Tests
             Assert.Equal((int)GodBLL.publicData.enumStartGameEffect, PlayerPrefs.GetInt("KeyRan_GameEndlessStart"));
             Assert.Contains("label_text \"" + GodBLL.publicData.enumStartGameEffect + "\"", Host.Tree());
             Host.Execute("click V2_UIRoot_WuJin_Start_View_CS.Click_Enter");
-            Assert.True(Live<BigLoadingBLL>());
-            Assert.False(Live<NSNSSelectStageRoot_Static>());
+            Assert.NotNull(Live<BigLoadingBLL>());
+            Assert.Null(Live<NSNSSelectStageRoot_Static>());
             Assert.True(ConstValue.isEndless);
             Assert.Equal(Enum_StageMode.无尽模式, ConstValue.enumLoadStageMode);
         }
@@ -163,13 +162,13 @@ namespace Program.Tests
         {
             OpenMap("1*3,2*3,3*3,4*3,5*3,6*9,1001*9", 6);
             OpenChest();
-            Assert.False(Live<BaoXiangModel_CS>());
+            Assert.Null(Live<BaoXiangModel_CS>());
             string tree = Host.Tree();
             Assert.Contains("label_StageName \"寻宝关卡\"", tree);
             Assert.Contains("label_xunbao_time \"00:00\"", tree);
             Assert.Equal(3, UnityEngine.Object.FindObjectOfType<V2_UIRoot_StageStart_View_CS>().obj_Icons_xunbao.transform.childCount);
             Host.Execute("click V2_UIRoot_StageStart_View_CS.Click_StartGame");
-            Assert.True(Live<BigLoadingBLL>());
+            Assert.NotNull(Live<BigLoadingBLL>());
             Assert.Equal(1001, ConstValue.iStageIndex);
             Assert.Equal("1001", ConstValue.strStageID_XunBao);
             Assert.Equal(Enum_StageMode.寻宝模式, ConstValue.enumLoadStageMode);
@@ -246,8 +245,8 @@ namespace Program.Tests
             Host.Execute("click MessageBox.ClickButtonOK");
             Host.Execute("click God/UI/SelectStageRoot/SelectStage_02/StageNode1");
             Host.Execute("click GameStartPauseView.ClickButton2");
-            Assert.True(Live<BigLoadingBLL>());
-            Assert.False(Live<SelectStageRoot>());
+            Assert.NotNull(Live<BigLoadingBLL>());
+            Assert.Null(Live<SelectStageRoot>());
             Assert.Equal(1, PlayerPrefs.GetInt("keyStage"));
         }
     }

@@ -57,6 +57,10 @@ namespace Program.Tests
             return god;
         }
 
+        /// The newest live component of a type, as the player sees it on screen.
+        protected static T Live<T>() where T : UnityEngine.Component =>
+            UnityEngine.EngineHost.Roots.SelectMany(r => r.GetComponentsInChildren<T>()).LastOrDefault();
+
         public virtual void Dispose()
         {
             UnityEngine.EngineHost.Reset();
