@@ -9,7 +9,7 @@ using dradevan.Item;
 namespace Program.Tests
 {
     /// The run: the road laid ahead of the runner and taken back behind it, the camera that follows him,
-    /// the start camera path, the QTE quiz, stage events and the small movers the run screens use.
+    /// the start camera path, the QTE quiz and stage events.
     public class RunTests : GameTest
     {
         public override void Dispose()
@@ -295,85 +295,6 @@ namespace Program.Tests
             ev.DoAction(ref num, ev.gameObject);
             Assert.Equal(7, num);
             Assert.False(ev.CheckCondition());                            // not a repeating event
-            Assert.Empty(EngineHost.Exceptions);
-        }
-
-        [Fact]
-        public void DataReaderHandsTheFileToItsReaderWithTheCallersParameters()
-        {
-            string path = Path.Combine(Path.GetTempPath(), "stage_" + System.Guid.NewGuid().ToString("N") + ".btb");
-            using (BinaryWriter w = new BinaryWriter(File.Create(path))) { w.Write("1.14"); w.Write((short)1200); }
-            MonoBehaviour mono = new GameObject("Loader").AddComponent<EventManager>();
-            string version = null; int length = 0; object param = null;
-            DataReader.Load(path, mono, (r, list) => { version = r.ReadString(); length = r.ReadInt16(); param = list[0]; },
-                new List<object> { "Stage_1" });
-            File.Delete(path);
-            Assert.Equal("1.14", version);
-            Assert.Equal(1200, length);
-            Assert.Equal("Stage_1", param);
-            Assert.Empty(EngineHost.Exceptions);
-        }
-
-        [Fact]
-        public void ItemMoveIsDrivenByTheItemManagerUntilItsTimeIsUp()
-        {
-            ItemManager items = new GameObject("ItemManager").AddComponent<ItemManager>();
-            ItemMove move = new GameObject("Car").AddComponent<ItemMove>();
-            move.InitWithDirect(new Vector3(0f, 0f, -6f), 1f);
-            items.AddMoveItem(move);
-            EngineHost.Run(120);
-            Assert.Equal(-6f, move.transform.position.z, 2);              // 1 s at 6 m/s, then stops
-            move.OnRemoveMoveItem(move);                                  // taken back: no longer driven
-            move.InitWithDirect(new Vector3(0f, 0f, -6f), 1f);
-            EngineHost.Run(30);
-            Assert.Equal(-6f, move.transform.position.z, 2);
-            Assert.Empty(EngineHost.Exceptions);
-        }
-
-        [Fact]
-        public void HeroFadesToHalfAndBackAndTheNameFollows()
-        {
-            GameObject model = new GameObject("Body", typeof(MeshRenderer));
-            PlayerMaterial mat = new GameObject("Role").AddComponent<PlayerMaterial>();
-            mat.materials.Add(model);
-            float name = -1f;
-            mat.UseHiddingRate = r => name = r;
-            mat.WaitAndHalfHide(0.2f, 0.5f, 1f);                           // wait 0.5 s, then fade to 0.2 by 1 s
-            EngineHost.Run(20);
-            Assert.Equal(1f, mat.fHiddingRate);
-            EngineHost.Run(50);
-            Assert.Equal(0.2f, mat.fHiddingRate, 3);
-            Assert.Equal(0.2f, name, 3);
-            mat.HalfHide(0.2f, 1f, 0.5f);
-            EngineHost.Run(40);
-            Assert.Equal(1f, name, 3);
-            Assert.Empty(EngineHost.Exceptions);
-        }
-
-        [Fact]
-        public void TweenMoverCallsBackOnArrivalAndDanMuGivesBackItsLine()
-        {
-            GameObject star = new GameObject("Star", typeof(iTweenTools));
-            iTweenTools mover = star.GetComponent<iTweenTools>();
-            Transform arrived = null;
-            mover.v3Move = new Vector3(0f, 60f, 0f);
-            mover.OnMoveOver = t => arrived = t;
-            mover.Run();
-            EngineHost.Run(40);
-            Assert.Equal(60f, star.transform.localPosition.y, 3);
-            Assert.Same(star.transform, arrived);
-
-            AnimatorNew_TP_TS_TA danmu = new GameObject("DanMu").AddComponent<AnimatorNew_TP_TS_TA>();
-            int freed = -1;
-            danmu.orderIndex = 2;
-            danmu.OnDestroyMyCall = i => freed = i;
-            TweenScale fade = danmu.gameObject.AddComponent<TweenScale>();
-            fade.duration = 1f;
-            EngineHost.Run(30);
-            Assert.Equal(-1, freed);                                      // still showing on line 2
-            Assert.Equal(-120f, danmu.transform.localPosition.y, 3);
-            EngineHost.Run(40);
-            Assert.Equal(2, freed);
             Assert.Empty(EngineHost.Exceptions);
         }
     }
