@@ -251,7 +251,7 @@ namespace Example
             P("ItemGroup", "ItemGroup");                                        // 池 Item, 关卡流里的物件整合
             P("ItemGroupNode", "ItemGroupNode");
             // 物件 (池 Item): 触发器在 Triggers 的第一个子物体上 (ItemNode.SetCollider), 碰到标签 Player 的主角时起作用
-            foreach (var (it, id, v, eff) in new[] { ("Item_Money", "XiaoJinBi", 1, 68), ("Item_Score", "XiaoJinBi", 1, 68), ("Item_Energy", "XiaoNengLiangDou", 10, 20) })
+            foreach (var (it, id, v, eff) in new[] { ("Item_Money", "XiaoJinBi", 1, 68), ("Item_Score", "huanledian", 1, 4), ("Item_Energy", "XiaoNengLiangDou", 10, 20) })
                 P(it, "ItemNode,ItemFly", "fPrimaryMoveSpeed=20", "fAcceleration=40", "type=JinBi", "itemID=" + id, "iItemValue=" + v, "iItemValueZ=5",
                     Item("Eat", eff, "(1,1,1)", "(0,0.5,0)"));                  // 金币 / 能量豆: 磁铁吸引时飞向主角
             P("DaoJu_CiTie", "ItemNode", "type=DaoJu", "itemID=CiTie", Item("Eat", 4, "(1,1,1)", "(0,0.5,0)", "itemSingleEffect=CiTie"));   // 磁铁
@@ -264,6 +264,9 @@ namespace Example
                     C("Init", "BoxCollider,ItemTrigger", "isTrigger=true", "size=(8,4,1)", "center=(0,1,-20)", "itemNode=/", "type=InitGesture")));
             foreach (string g in Names("Enum_GestureType2015")) foreach (string size in new[] { "_Big", "_Small" })
                 P("Gesture_" + g + size, "starChangeColor", C("obj01", "MeshRenderer"));
+            P("DaoJu_Gesture_LiBao1", "ItemNode", "type=DaoJu", "itemID=shoushilibao", "iItemValue=1", Item("Eat", 0, "(1,1,1)", "(0,0.5,0)"));   // 手势礼包 (第 1 个)
+            foreach (string d in new[] { "Up", "Down" })                         // 答题的箭头: 吃到即作答
+                P("Item_Arrow_" + d, "ItemNode", "type=Arrow", "direction=" + d, Item("Eat", 0, "(1,2,1)", "(0,0.5,0)"));
             P("Tool_Trigger", "ItemNode", "type=Collider", "objColliderTirgger=/Triggers/Trigger", Item("Collider", 0, "(1,1,1)", "(0,0,0)"));
             // 路段 (池 Road): 终点柱子 transTarget 的父物体里有 Scene_End_zhuzi, 祖父物体里有 Scene_End; 地面 transGround 上表面 y=0
             foreach (string r in Names("Enum_RoadPrefabName"))
@@ -310,6 +313,7 @@ namespace Example
             P("Prefabs/UI/InputNameRoot", "InputNameBLL", "endless=!");
             P("Prefabs/UI_V2/InputNameRoot", "InputNameBLL", "endless=!");
             P("Prefabs/UI/AccountBackRoot_33", "");
+            P("Prefabs/UI/GameFailUiRoot_HuanLe", "GameFailUiRoot_HuanLe_CS");
             P("Prefabs/UI/GameAccountUiRoot_HuanLe", "GameAccountUiRoot_HuanLe_CS");
             P("Prefabs/UI/PayPause", "");
         }

@@ -232,6 +232,46 @@ namespace Program.Tests
             Assert.Contains("\"已领取\"", Host.Tree());
         }
 
+        static void RunUntil(Func<bool> done)
+        {
+            for (int i = 0; i < 3000 && !done(); i++) EngineHost.Step();
+            Assert.True(done());
+        }
+
+        [Fact]
+        public void QuizStageAsksTwiceAndOnlyARightAnswerShowsItsCoins()
+        {
+            OpenMap("1*3,2*3,3*3,101*9", 3);
+            ClickStage(9, 101);
+            Host.Execute("click V2_UIRoot_StageStart_View_CS.Click_StartGame");
+            RunUntil(() => GodBLL.gameState == Enum_GameState.Game_Running);
+            Assert.Equal(Enum_StageMode.答题模式, ConstValue.attrStageMode);
+            Assert.Equal(new[] { 150, 350 }, GameMainBLL.ins.listQTEDistance);
+            QTEViewBLL quiz = Live<QTEViewBLL>();
+            Func<float> z = () => PlayerManager.ins.transform.position.z;
+            Func<int> money = () => GameMainBLL.ins.iStageMoney.attrValue;
+
+            RunUntil(() => quiz.objRoot.activeSelf);                                              // at 150 m: "Up?"
+            Assert.InRange(z(), 149f, 152f);
+            Host.Execute("swipe left");                                                            // the Up arrow
+            RunUntil(() => !quiz.objRoot.activeSelf);
+            Assert.True(GameMainBLL.ins.uiRootBLL.QTE_GetPrevResult());
+            int before = money();
+            RunUntil(() => z() > 240f);
+            Assert.Equal(before + 3, money());                                                     // the reward coins shown
+            Host.Execute("swipe right");
+
+            RunUntil(() => quiz.objRoot.activeSelf);                                              // at 350 m
+            Host.Execute("swipe right");                                                           // the Down arrow
+            RunUntil(() => !quiz.objRoot.activeSelf);
+            Assert.False(GameMainBLL.ins.uiRootBLL.QTE_GetPrevResult());
+            before = money();
+            RunUntil(() => z() > 440f);
+            Assert.Equal(before, money());
+            Assert.False(PlayerManager.ins.dead);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
         [Fact]
         public void TheLegacyStageSelectFromTheHeroScreenStartsAnOpenStage()
         {
