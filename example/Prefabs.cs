@@ -264,7 +264,8 @@ namespace Example
                     C("Init", "BoxCollider,ItemTrigger", "isTrigger=true", "size=(8,4,1)", "center=(0,1,-20)", "itemNode=/", "type=InitGesture")));
             foreach (string g in Names("Enum_GestureType2015")) foreach (string size in new[] { "_Big", "_Small" })
                 P("Gesture_" + g + size, "starChangeColor", C("obj01", "MeshRenderer"));
-            P("DaoJu_Gesture_LiBao1", "ItemNode", "type=DaoJu", "itemID=shoushilibao", "iItemValue=1", Item("Eat", 0, "(1,1,1)", "(0,0.5,0)"));   // 手势礼包 (第 1 个)
+            for (int i = 1; i <= 3; i++)                                         // 手势模式的每日礼包, 第 i 个
+                P("DaoJu_Gesture_LiBao" + i, "ItemNode", "type=DaoJu", "itemID=shoushilibao", "iItemValue=" + i, Item("Eat", 0, "(1,1,1)", "(0,0.5,0)"));
             foreach (string d in new[] { "Up", "Down" })                         // 答题的箭头: 吃到即作答
                 P("Item_Arrow_" + d, "ItemNode", "type=Arrow", "direction=" + d, Item("Eat", 0, "(1,2,1)", "(0,0.5,0)"));
             P("Tool_Trigger", "ItemNode", "type=Collider", "objColliderTirgger=/Triggers/Trigger", Item("Collider", 0, "(1,1,1)", "(0,0,0)"));

@@ -140,17 +140,21 @@ namespace Program.Tests
             HuanLeWuJin_View_CS menu = EnterHuanLe();
             EngineHost.Step();
             Assert.Equal("今日次数:3/3", menu.labelCurrentMax.text);
-            menu.Click_EnterGame();                                         // 1010 takes an entry, the HuanLe run loads
-            EngineHost.Run(2);
-            Assert.Equal(Enum_StageMode.欢乐无尽, ConstValue.enumLoadStageMode);
-            Assert.NotNull(Live<BigLoadingBLL>());
+            server.Data.Happy.Values.Single().Point = 1000;                 // points from earlier runs
+            menu.Click_EnterGame();                                         // 1010 takes an entry, the HuanLe run (Stage_HuanLe) loads
+            for (int i = 0; i < 600 && GodBLL.gameState != Enum_GameState.Game_Running; i++) EngineHost.Step();
+            Assert.Equal(Enum_StageMode.欢乐无尽, ConstValue.attrStageMode);
 
-            // M2: the run's settlement uploads points x multiplier (1008)
-            GameAccountUiRoot_HuanLe_CS account = ConstTools.NewPrefab("GameAccountUiRoot_HuanLe", Enum_PrefabType.UI, "UI").GetComponent<GameAccountUiRoot_HuanLe_CS>();
-            account.InitData_AccountHuanLe(1500, 2f, 800);
-            EngineHost.Run(2);
-            Assert.Equal("3000", account.label_point.text);
+            // M2: five HuanLe points in the middle lane, then a barrier; giving up there settles and uploads them (1008)
+            for (int i = 0; i < 1200 && Live<GameFailUiRoot_HuanLe_CS>() == null; i++) EngineHost.Step();
+            Assert.True(PlayerManager.ins.dead);
+            Live<GameFailUiRoot_HuanLe_CS>().Click_X();
+            EngineHost.Run(3);
+            GameAccountUiRoot_HuanLe_CS account = Live<GameAccountUiRoot_HuanLe_CS>();
+            Assert.Equal("5", account.label_point_curr.text);
+            Assert.Equal("1005", account.label_point.text);
             Assert.Contains("[toast] 数据上传成功", log.ToString());
+            Assert.Null(GameObject.Find("GameMainRoot"));
 
             // M3: the prize shop (1012); the 钻石礼包 (1000 points) is exchanged (1009): fewer points, the pack granted, sold out for today
             account.Click_ShangDian();
@@ -162,7 +166,7 @@ namespace Program.Tests
             pack.Click_DuiHuan();
             shop.Click_DuiHuan();
             EngineHost.Run(4);
-            Assert.Equal("2000", shop.label_point.text);
+            Assert.Equal("5", shop.label_point.text);
             Assert.StartsWith("兑换成功", LastMessage());
             Assert.Equal(diamonds + 100, GodBLL.publicData.attrGouYu);
             Assert.True(pack.obj_yigoumai.activeSelf);

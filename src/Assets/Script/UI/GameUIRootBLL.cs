@@ -623,7 +623,7 @@ public class GameUIRootBLL : MonoBehaviour {
 	/// </summary>
 	public void Set_GameTime_Curr()
 	{
-		if(ConstValue.isEndless || ConstValue.attrStageMode == Enum_StageMode.无尽模式 || ConstValue.attrStageMode == Enum_StageMode.手势模式)
+		if(ConstValue.isEndless || ConstValue.attrStageMode == Enum_StageMode.无尽模式 || ConstValue.attrStageMode == Enum_StageMode.欢乐无尽 || ConstValue.attrStageMode == Enum_StageMode.手势模式)
 		{
 			if(ConstValue.attrStageMode == Enum_StageMode.手势模式)
 				fTimeGame_endless = PlayerManager.ins.fGestureTotalTime;
