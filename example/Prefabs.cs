@@ -314,7 +314,6 @@ namespace Example
             P("Prefabs/UI/InputNameRoot", "InputNameBLL", "endless=!");
             P("Prefabs/UI_V2/InputNameRoot", "InputNameBLL", "endless=!");
             P("Prefabs/UI/AccountBackRoot_33", "");
-            P("Prefabs/UI/GameFailUiRoot_HuanLe", "GameFailUiRoot_HuanLe_CS");
             P("Prefabs/UI/GameAccountUiRoot_HuanLe", "GameAccountUiRoot_HuanLe_CS");
             P("Prefabs/UI/PayPause", "");
         }

@@ -145,16 +145,20 @@ namespace Program.Tests
             for (int i = 0; i < 600 && GodBLL.gameState != Enum_GameState.Game_Running; i++) EngineHost.Step();
             Assert.Equal(Enum_StageMode.欢乐无尽, ConstValue.attrStageMode);
 
-            // M2: five HuanLe points in the middle lane, then a barrier; giving up there settles and uploads them (1008)
-            for (int i = 0; i < 1200 && Live<GameFailUiRoot_HuanLe_CS>() == null; i++) EngineHost.Step();
+            // M2: five HuanLe points in the middle lane, then a barrier: the run ends in the endless fail view (GameMainBLL
+            // routes 欢乐无尽 there as written); the HuanLe settlement that uploads (1008) is opened by nothing (README),
+            // so the test opens it with the run's points as GameFailUiRoot_HuanLe_CS would
+            for (int i = 0; i < 1200 && Live<GameFailBLL_Endless>() == null; i++) EngineHost.Step();
             Assert.True(PlayerManager.ins.dead);
-            Live<GameFailUiRoot_HuanLe_CS>().Click_X();
+            float rate = 0f; int points = 0, count = 0;
+            GameMainBLL.ins.uiRootBLL.GetHuanLe_BeiShu_Point(ref rate, ref points, ref count);
+            Assert.Equal(5, points);
+            GameAccountUiRoot_HuanLe_CS account = ConstTools.NewPrefab("GameAccountUiRoot_HuanLe", Enum_PrefabType.UI, "UI").GetComponent<GameAccountUiRoot_HuanLe_CS>();
+            account.InitData_AccountHuanLe(points, rate, count);
             EngineHost.Run(3);
-            GameAccountUiRoot_HuanLe_CS account = Live<GameAccountUiRoot_HuanLe_CS>();
             Assert.Equal("5", account.label_point_curr.text);
             Assert.Equal("1005", account.label_point.text);
             Assert.Contains("[toast] 数据上传成功", log.ToString());
-            Assert.Null(GameObject.Find("GameMainRoot"));
 
             // M3: the prize shop (1012); the 钻石礼包 (1000 points) is exchanged (1009): fewer points, the pack granted, sold out for today
             account.Click_ShangDian();

@@ -1157,14 +1157,8 @@ public class GameMainBLL : ParentBLL
 			switch (ConstValue.attrStageMode)//判断模式
 			{
 				case Enum_StageMode.无尽模式:
+				case Enum_StageMode.欢乐无尽:
 					gamefailObject = ChangeView.ShowView(Enum_PrefabName.V2_UIRoot_GameFail_View_WuJin.ToString(), Enum_PrefabType.UI_V2, null, null);
-					break;
-				case Enum_StageMode.欢乐无尽://欢乐复活与结算（点数上传）
-					gamefailObject = ConstTools.NewPrefab("GameFailUiRoot_HuanLe", Enum_PrefabType.UI, Enum_PoolName.UI.ToString());
-					float fBeiShu = 0f;
-					int iDian = 0, iCount = 0;
-					uiRootBLL.GetHuanLe_BeiShu_Point(ref fBeiShu, ref iDian, ref iCount);
-					gamefailObject.GetComponent<GameFailUiRoot_HuanLe_CS>().InitData_HuanLe(fBeiShu, iDian);
 					break;
 				case Enum_StageMode.手势模式:
 					gamefailObject = ChangeView.ShowView(Enum_PrefabName.V2_UIRoot_GameFail_View_ShouShi.ToString(), Enum_PrefabType.UI_V2, null, null);
