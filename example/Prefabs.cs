@@ -85,8 +85,8 @@ namespace Example
             P("Prefabs/UI_V2/V2_HuoDong_View_UiRoot", "HuoDongUiRoot_CS");
             P("Prefabs/UI_V2/V2_HuoDong_View_Node", "HuoDong_Node_CS", "obj_node=/103,/104,/105,/106,/107", "label_qixian=[5]",
                 new[] { "103", "104", "105", "106", "107" }.Select(id => (object)C(id, "BoxCollider")).ToArray());   // 各活动一格, 按名字留下当前的
-            P("Prefabs/UI_V2/V2_UI_Setting", "");                              // 脚本缺失 (jobs B4)
-            P("Prefabs/UI_V2/V2_UI_DuiHuaMa", "");                             // 脚本缺失 (jobs B8)
+            P("Prefabs/UI_V2/V2_UI_Setting", "MenuSettingBLL");
+            P("Prefabs/UI_V2/V2_UI_DuiHuaMa", "UI_DuiHuanMa_View_CS", C("input", "UIInput", "label=/input/label", C("label", "UILabel")));
             P("Prefabs/UI_V2/V2_UI_KeFu", "UI_KeFu_View_CS");
             P("Prefabs/UI/V2_UI_KeFu", "UI_KeFu_View_CS");
             P("Prefabs/UI_V2/V2_UIRoot_Shop_View", "V2_UIRoot_Shop_View_CS");
@@ -118,7 +118,7 @@ namespace Example
             P("Prefabs/UI/PlayerData_UIRoot", "PlayerData_UIRoot_CS", "input=[3]");
             P("Prefabs/UI/LabelNode_HuanLe", "HuanLe_JiangPin_Node_CS");
             P("Prefabs/UI/SelectRoleUiRoot", "SelectRoleUiRoot", "bg=[5:UISprite]", "bgLeft=[2]", "bgRight=[2]", Coins("anchorRT2", "/anchorRT2"));
-            P("Prefabs/UI/SelectHeroRootNew", "");                             // SelectHeroRoot 类缺失
+            P("Prefabs/UI/SelectHeroRootNew", "Role3D", "eType3D=E_FORM");    // 选英雄界面的 3D 英雄 (InitHero3D)
             P("MessageBox", "MessageBox");                                     // 池 God
             P("Prefabs/UI_V2/V2_Message_Label", "Message_Label_CS");
             P("Prefabs/UI_V2/V2_Message_Info_Node", "UILabel");
@@ -142,7 +142,7 @@ namespace Example
             P("Prefabs/UI_V2/V2_UIRoot_ChengJiu_View", "AchieveRoot");
             P("ChengJiuNode", "AchieveLine", "achieveRoot=!");                // 池 Achieve; achieveRoot 由 AchieveRoot 设
             P("Prefabs/UI/ChengJiuUiRoot_33", "AchieveRoot");
-            P("Prefabs/UI/PaiHangUiRoot", "PaiHangRoot", "arrPaiMing=[3]");
+            P("Prefabs/UI/PaiHangUiRoot", "PaiHangRoot", "arrPaiMing=[3]", C("panelClip", "UIPanel,UIGrid"), C("!obj_guize", "PaiHangLine_GuiZe"));   // 排名列表; 奖励规则的一行 (模板)
             P("Prefabs/UI_V2/V2_UIRoot_XingJi_View", "V2_UIRoot_XingJi_View_CS");
             P("Prefabs/UI_V2/V2_UIRoot_XingJi_View_Node", "V2_UIRoot_XingJi_View_Node_CS", "label=[7]", "sprite_icon=[3]", "sprite_icon_bg=[3]", "sprite_icon_bg2=[3]");
             P("Prefabs/UI_V2/V2_UIRoot_JiFen_View", "V2_UIRoot_JiFen_View_CS");
@@ -307,8 +307,8 @@ namespace Example
             P("Prefabs/UI_V2/V2_UIRoot_JieSuan_Failed", "V2_UIRoot_JieSuan_Failed");
             P("Prefabs/UI/Sign_BiaoJi_Node_Account", "V2_UIRoot_JieSuan_ShouShi_Node_CS");
             P("Prefabs/UI/EndlessMessageBox", "EndlessMessageBLL");
-            P("Prefabs/UI/InputNameRoot", "InputNameBLL", "endless=!");
-            P("Prefabs/UI_V2/InputNameRoot", "InputNameBLL", "endless=!");
+            P("Prefabs/UI/InputNameRoot", "InputNameBLL", "endless=!", C("input", "UIInput", "eventReceiver=/", "functionName=SubmitName"));   // 回车提交名字
+            P("Prefabs/UI_V2/InputNameRoot", "InputNameBLL", "endless=!", C("input", "UIInput", "eventReceiver=/", "functionName=SubmitName"));
             P("Prefabs/UI/AccountBackRoot_33", "");
             P("Prefabs/UI/GameAccountUiRoot_HuanLe", "GameAccountUiRoot_HuanLe_CS");
             P("Prefabs/UI/PayPause", "");
@@ -342,6 +342,9 @@ namespace Example
             }
             P("Prefabs/Effect/Effect_StageStarBomb", "");
             P("Prefabs/Effect/Jiesuo", "");
+            // 地图编辑器 (Resources.LoadAll("Prefabs/NSNS_Item")): 池 Item 的物件, 在 Unity 里就在这个文件夹
+            foreach (string it in new[] { "Item_Money", "Item_Score", "Item_Energy", "DaoJu_CiTie", "ZA_LuZhang", "ZA_HengGan", "ZA_Gesture", "Tool_Trigger" })
+                Resources.Register("Prefabs/NSNS_Item/" + it, () => { GameObject g = Object.Instantiate((GameObject)Resources.Load(it)); g.name = it; return g; });
         }
 
         // 美术资源: 背景音乐, 贴图, 材质 (空的占位资源)

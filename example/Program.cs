@@ -1,7 +1,8 @@
 // The host's part of the game: what Unity does before and around the scripts. It builds the first scene,
 // serves the prefabs the code loads (Prefabs.cs), starts the game server stand-in, runs frames and passes the
 // player's input on. Commands on standard input, one a line: run N, click Type.Method, click path/of/object,
-// key NAME, swipe left|right|up|down, tree, quit.
+// click path/of/object Type.Method, input path/of/object text, key NAME, swipe left|right|up|down, tree, quit.
+// `dotnet run --project example -- editor` builds the map editor's scene instead of the first one.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -31,6 +32,7 @@ namespace Example
             {
                 case "run": EngineHost.Run(int.Parse(arg)); return "";
                 case "click": return Click(arg);
+                case "input": return Type(arg);
                 case "key": Input.SetKeyDown((KeyCode)System.Enum.Parse(typeof(KeyCode), arg, true)); EngineHost.Step(); return "";
                 case "swipe": Swipe(arg); return "";
                 case "tree": return Tree();
@@ -39,20 +41,26 @@ namespace Example
         }
 
         // click Type.Method: the public method of the live component, as its button's EventDelegate calls it;
-        // click path/of/object: OnClick to that object, as NGUI sends it.
+        // click path/of/object Type.Method: that of the object's own component (or its parent's), given the object if it
+        // takes a GameObject, as NGUI passes the pressed one; click path/of/object: OnClick to that object, as NGUI sends it.
+        // An exception in the clicked method is logged and counted, and the game goes on, as in Unity.
         static string Click(string what)
         {
-            int dot = what.LastIndexOf('.');
-            if (dot > 0 && what.IndexOf('/') < 0)
+            string[] words = what.Split(' ');
+            int dot = words[words.Length - 1].LastIndexOf('.');
+            if (dot > 0 && words[words.Length - 1].IndexOf('/') < 0)
             {
-                string type = what.Substring(0, dot), method = what.Substring(dot + 1);
-                MonoBehaviour mb = EngineHost.Roots.SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>())
+                string type = words[words.Length - 1].Substring(0, dot), method = words[words.Length - 1].Substring(dot + 1);
+                GameObject pressed = words.Length > 1 ? GameObject.Find(words[0]) : null;
+                if (words.Length > 1 && pressed == null) return "no object " + words[0];
+                MonoBehaviour mb = (pressed != null ? Up(pressed.transform).SelectMany(t => t.GetComponents<MonoBehaviour>()) : EngineHost.Roots.SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>()))
                     .FirstOrDefault(c => c.GetType().Name == type);
                 if (mb == null) return "no live " + type;
                 MethodInfo m = mb.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
-                    .FirstOrDefault(x => x.Name == method && x.GetParameters().All(p => p.HasDefaultValue));
+                    .FirstOrDefault(x => x.Name == method && x.GetParameters().All(p => p.HasDefaultValue || pressed != null && p.ParameterType == typeof(GameObject)));
                 if (m == null) return "no method " + what;
-                m.Invoke(mb, m.GetParameters().Select(p => p.DefaultValue).ToArray());
+                try { m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Select(p => p.HasDefaultValue ? p.DefaultValue : pressed).ToArray(), null); }
+                catch (Exception e) { EngineHost.Exceptions.Add(e); UnityEngine.Debug.LogException(e); }
             }
             else
             {
@@ -60,6 +68,24 @@ namespace Example
                 if (go == null) return "no object " + what;
                 go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             }
+            EngineHost.Step();
+            return "";
+        }
+
+        static System.Collections.Generic.IEnumerable<Transform> Up(Transform t)
+        {
+            for (; t != null; t = t.parent) yield return t;
+        }
+
+        // input path/of/object text: the text typed into that UIInput, then submitted (Enter), as NGUI does.
+        static string Type(string what)
+        {
+            int space = what.IndexOf(' ');
+            GameObject go = space > 0 ? GameObject.Find(what.Substring(0, space)) : null;
+            UIInput input = go != null ? go.GetComponent<UIInput>() : null;
+            if (input == null) return "no input " + what;
+            input.value = what.Substring(space + 1);
+            input.Submit();
             EngineHost.Step();
             return "";
         }
@@ -103,11 +129,12 @@ namespace Example
 
     static class Program
     {
-        static void Main()
+        static void Main(string[] args)
         {
             Console.OutputEncoding = Encoding.UTF8;
             Host.StartServer();
-            Scene.Build();
+            if (args.Contains("editor")) Scene.BuildEditor();
+            else Scene.Build();
             string line;
             while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
             {

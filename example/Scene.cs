@@ -1,6 +1,6 @@
 // The first scene, as Unity would load it: the object `God` (GodBLL, TimeData_Low_CS and the pool "God"), its UI
 // layers and resource holder, the PoolManager pools the code spawns from, and the logo. Tests build the same scene
-// through Scene.Build().
+// through Scene.Build(). BuildEditor() builds the map editor's scene instead.
 using PathologicalGames;
 using UnityEngine;
 
@@ -28,6 +28,18 @@ namespace Example
             new GameObject("Logo").AddComponent<LogoBLL>();
             god.SetActive(true);
             return bll;
+        }
+
+        /// The map editor's scene (NSNS_MapEditor, its own scene in Unity): the item list with its four lists and the item
+        /// template, and the map the pressed items go onto (MapEditorManager).
+        public static ME_ItemListManager BuildEditor()
+        {
+            EngineHost.Reset();
+            Prefabs.Register();
+            GameObject editor = Prefabs.Make(Prefabs.C("MapEditor", "ME_ItemListManager", "mapEditor=/Map", Prefabs.C("Map", "MapEditorManager"),
+                Prefabs.C("objListDiWu", "UIGrid"), Prefabs.C("objListDaoJu", "UIGrid"), Prefabs.C("objListEnemy", "UIGrid"), Prefabs.C("objListCollider", "UIGrid"),
+                Prefabs.C("!objItem", "ME_ItemNode", Prefabs.C("labelName", "UILabel"))));
+            return editor.GetComponent<ME_ItemListManager>();
         }
 
         static GameObject Child(GameObject parent, string name, bool pool)

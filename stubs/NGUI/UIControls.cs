@@ -1,5 +1,6 @@
 // Stand-in for NGUI: the input controls (UIInput, UIToggle), UIPlayTween and UISpriteAnimation.
-// UIInput keeps its value and shows it on its label; a toggle keeps its state, flips when clicked and, in a group,
+// UIInput keeps its value and shows it on its label, and on Submit (Enter) sends it to the method its prefab names
+// (eventReceiver, functionName); a toggle keeps its state, flips when clicked and, in a group,
 // switches off the others of its group; UIPlayTween plays the tweens of its object (and children) forward or back.
 using System.Collections.Generic;
 using UnityEngine;
@@ -7,7 +8,14 @@ using UnityEngine;
 public class UIInput : MonoBehaviour
 {
     public UILabel label;
+    public GameObject eventReceiver;
+    public string functionName = "OnSubmit";
     string mValue = "";
+
+    public void Submit()
+    {
+        if (eventReceiver != null) eventReceiver.SendMessage(functionName, mValue, SendMessageOptions.DontRequireReceiver);
+    }
 
     public string value
     {

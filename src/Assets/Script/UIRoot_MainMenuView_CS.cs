@@ -347,6 +347,7 @@ public class V2_UIRoot_MainMenuView_CS : MonoBehaviour
     {
         Debug.Log("点击进入设置界面----");
         Transform objtmp = ConstTools.NewPrefab("V2_UI_Setting", Enum_PrefabType.UI_V2, Enum_PoolName.UI.ToString());
+        objtmp.GetComponent<MenuSettingBLL>().Init(objRoot_Parent);
     }
 
 

@@ -2004,7 +2004,7 @@ public class GodBLL : MonoBehaviour {
     /// <param name="list"></param>
     public void Push_JiangLiFaFang_View(List<int> list)
     {
-        Transform trans = ChangeView.ShowView("V2_UIRoot_JiangLiFaFang_View", Enum_PrefabType.UI_V2, null, null, null);
+        Transform trans = ChangeView.ShowView("V2_UIRoot_JiangLiFaFang_View", Enum_PrefabType.UI_V2, obiUI_2.transform, null, null);
         trans.localPosition = new Vector3(3456f, 3456f, 0f);
         JiangLiFaFang_View_CS design = trans.GetComponent<JiangLiFaFang_View_CS>();
         design.Init_Data_JiangLiFaFang(list.ToArray());

@@ -88,7 +88,8 @@ public class SelectRoleUiRoot : MonoBehaviour
         }
         //显示箭头-------------------
 
-        InitCamera(MainMenuBLL.ins.heroRoot_3D.objCamera, MainMenuBLL.ins.heroRoot_3D);
+        Role3D root = MainMenuBLL.ins != null ? MainMenuBLL.ins.heroRoot_3D : obj3d.GetComponent<Role3D>();   // V2 主菜单: InitHero3D 传来的英雄
+        InitCamera(root.objCamera, root);
 
         LinkNameWithRoot();
     }

@@ -10,7 +10,8 @@ public class MenuSettingBLL : MonoBehaviour
 
     void Start ()
     {
-
+        obj_music.SetActive(SoundManager.soundOn);
+        obj_effect.SetActive(SoundManager.soundEffect);
     }
 
     public void Init(GameObject obj)
@@ -33,11 +34,14 @@ public class MenuSettingBLL : MonoBehaviour
         bool b = obj_music.activeSelf;
         b = !b;
         obj_music.SetActive(b);
+        SoundManager.soundOn = b;
+        SoundManager.PlaySoundBack(Enum_SoundBack.Back_Menu);
     }
     public void ClickEffect()
     {
         bool b = obj_effect.activeSelf;
         b = !b;
         obj_effect.SetActive(b);
+        SoundManager.soundEffect = b;
     }
 }
