@@ -46,13 +46,13 @@ namespace Example
         // An exception in the clicked method is logged and counted, and the game goes on, as in Unity.
         static string Click(string what)
         {
-            string[] words = what.Split(' ');
-            int dot = words[words.Length - 1].LastIndexOf('.');
-            if (dot > 0 && words[words.Length - 1].IndexOf('/') < 0)
+            string path = what.LastIndexOf(' ') > 0 ? what.Substring(0, what.LastIndexOf(' ')) : null, call = what.Substring(what.LastIndexOf(' ') + 1);
+            int dot = call.LastIndexOf('.');
+            if (dot > 0 && call.IndexOf('/') < 0)
             {
-                string type = words[words.Length - 1].Substring(0, dot), method = words[words.Length - 1].Substring(dot + 1);
-                GameObject pressed = words.Length > 1 ? GameObject.Find(words[0]) : null;
-                if (words.Length > 1 && pressed == null) return "no object " + words[0];
+                string type = call.Substring(0, dot), method = call.Substring(dot + 1);
+                GameObject pressed = path != null ? GameObject.Find(path) : null;
+                if (path != null && pressed == null) return "no object " + path;
                 MonoBehaviour mb = (pressed != null ? Up(pressed.transform).SelectMany(t => t.GetComponents<MonoBehaviour>()) : EngineHost.Roots.SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>()))
                     .FirstOrDefault(c => c.GetType().Name == type);
                 if (mb == null) return "no live " + type;

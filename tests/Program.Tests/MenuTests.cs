@@ -193,26 +193,61 @@ namespace Program.Tests
             Assert.Single(log.ToString().Split('\n'), l => l.Contains("[toast] 渠道"));
         }
 
-        [Fact] // B8 (its screen's script is not in the tree: the offline check and the grant it leads to)
-        public void RedeemCodesAreCheckedOfflineAndGrantTheirPackOrRole()
+        [Fact] // B8: the redeem screen checks a code offline and grants its pack or role
+        public void RedeemScreenGrantsAValidCodesPackOrRoleAndRefusesAWrongOne()
         {
-            Boot();
-            ActivationSequenceData check = new ActivationSequenceData();
-            int index = -1;
-            Assert.Equal(Enum_ActivationSequenceType.ASType_NSNSDuiHuan_XinShou_30000, check.IsOurActivation("AYVYVRF1U", ref index));
-            Assert.Equal(1, index);
-            Assert.Equal(Enum_ActivationSequenceType.ASType_NSNSDuiHuan_AnHuiTai_1, check.IsOurActivation("QUGMBA1K", ref index));
-            Assert.Equal(Enum_ActivationSequenceType.ASType_NSNSDuiHuan_Unlock_Dama, check.IsOurActivation("u51VRJMKX", ref index));
-            foreach (string wrong in new[] { "AYVYVRF1W", "BYVYVRF1U", "AYVYVRF1", "AYVYVRF1UU", "AYVYVRF1!" })
-                Assert.Equal(Enum_ActivationSequenceType.None, check.IsOurActivation(wrong, ref index));
-
+            V2_UIRoot_MainMenuView_CS menu = Boot();
+            TakeLoginReward();
             int gold = GodBLL.publicData.attrJinBi;
-            GodBLL.publicData.DuiHuanMa_LingQu(Enum_ActivationSequenceType.ASType_NSNSDuiHuan_XinShou_30000);   // 金币x3000, 开局冲刺100米x2
+            foreach (string code in new[] { "AYVYVRF1U", "u51VRJMKX" })   // 新手兑换礼包 (金币x3000, 开局冲刺100米x2); 解锁大妈
+            {
+                menu.Click_DuiHuanMa();
+                Example.Host.Execute("input God/UI/V2_UI_DuiHuaMa/input " + code);
+                Live<UI_DuiHuanMa_View_CS>().Click_OK();
+                Assert.Equal("兑换成功", Box().labelInfo.text);
+                Box().ClickButtonOK();
+                EngineHost.Step();
+                Assert.Null(Live<UI_DuiHuanMa_View_CS>());
+            }
             PublicData saved = new PublicData();
             Assert.Equal(gold + 3000, saved.attrJinBi);
             Assert.Equal(2, saved.GetItemNum((Enum_ItemID)saved.From_ID5_To_EnumIndex(20001)));
-            GodBLL.publicData.DuiHuanMa_LingQu(Enum_ActivationSequenceType.ASType_NSNSDuiHuan_Unlock_Dama);
             Assert.True(PlayerPrefs.HasKey("Unlock_" + RoleData.NSNS_FormType.Dama));
+
+            menu.Click_DuiHuanMa();
+            UI_DuiHuanMa_View_CS screen = Live<UI_DuiHuanMa_View_CS>();
+            foreach (string wrong in new[] { "AYVYVRF1W", "BYVYVRF1U", "AYVYVRF1", "AYVYVRF1UU", "AYVYVRF1!" })
+            {
+                screen.input.value = wrong;
+                screen.Click_OK();
+                Assert.Equal("兑换码错误\n请重新输入", Box().labelInfo.text);
+                Box().ClickButtonOK();
+                EngineHost.Step();
+            }
+            Assert.Equal(gold + 3000, new PublicData().attrJinBi);
+            Assert.NotNull(screen);                                                // still open for another try
+        }
+
+        [Fact] // B4 from the V2 menu
+        public void V2SettingsSwitchTheSoundOffAndARestartKeepsItOff()
+        {
+            Boot().Click_Setting();
+            EngineHost.Step();
+            MenuSettingBLL settings = Live<MenuSettingBLL>();
+            Assert.True(settings.obj_music.activeSelf && settings.obj_effect.activeSelf);
+            settings.ClickMusic();
+            settings.ClickEffect();
+            Assert.False(SoundManager.soundOn || SoundManager.soundEffect);
+            settings.ClickBack();
+            Assert.Null(Live<MenuSettingBLL>());
+            Assert.NotNull(Live<V2_UIRoot_MainMenuView_CS>());
+
+            NewProcess();
+            Boot().Click_Setting();
+            EngineHost.Step();
+            Assert.False(SoundManager.soundOn || SoundManager.soundEffect);
+            Assert.False(Live<MenuSettingBLL>().obj_music.activeSelf);
+            Assert.DoesNotContain("Back_Music", Example.Host.Tree());
         }
 
         [Fact] // A4
