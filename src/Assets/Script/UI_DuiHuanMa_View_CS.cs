@@ -14,6 +14,8 @@ public class UI_DuiHuanMa_View_CS : MonoBehaviour
         if (eASType != Enum_ActivationSequenceType.None)
         {
             GodBLL.publicData.DuiHuanMa_LingQu(eASType);
+            GodBLL.ins.anchorRT.DrawGouYu();
+            GodBLL.ins.anchorRT.DrawJinBi();
             Click_X();
 
             Transform tran = MessageBox.ShowMessageBox(MessageBox.Enum_Type.ButtonOK, "兑换成功", null, null);
