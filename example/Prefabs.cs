@@ -235,7 +235,7 @@ namespace Example
                         C("ItemManager", "ItemManager"), C("EventManager", "EventManager")),
                     C("!GameUIRoot", "GameUIRootBLL", "gameRoot=/GameMain", "spriteStar=[3]", "labelStar=[3]",
                         "label_daoju_right=[3]", "objCopyedBuff=null", "stageStar_Node=null",
-                        C("objRight", "", C("Temp", "")), C("objCenter", ""), C("chongCi_CS", "ChongCi_CS"), C("objKuang_BiaoJi", "UISprite")),
+                        C("objRight", "", C("Temp", "")), C("objCenter", ""), C("!objBossBlood", ""), C("chongCi_CS", "ChongCi_CS"), C("objKuang_BiaoJi", "UISprite")),
                     C("!objPauseRoot", ""), C("objSkill_rb1", "UISprite")));
             P("Prefabs/Other/Pool_Game", "SpawnPool");                          // → 池 Game
             foreach (string pool in new[] { "Pool_Road", "Pool_Item", "Pool_Effect", "Pool_CameraPath", "Pool_SoundGesture", "Pool_Teach" })
@@ -265,6 +265,19 @@ namespace Example
             foreach (string g in Names("Enum_GestureType2015")) foreach (string size in new[] { "_Big", "_Small" })
                 P("Gesture_" + g + size, "starChangeColor", C("obj01", "MeshRenderer"));
             P("Tool_Trigger", "ItemNode", "type=Collider", "objColliderTirgger=/Triggers/Trigger", Item("Collider", 0, "(1,1,1)", "(0,0,0)"));
+            foreach (string d in new[] { "WuDi", "JinBiShuangBei", "AddSpeed" })   // 无敌 / 金币双倍 / 加速
+                P("DaoJu_" + d, "ItemNode", "type=DaoJu", "itemID=" + d, Item("Eat", 4, "(1,1,1)", "(0,0.5,0)", "itemSingleEffect=" + d));
+            // 伏兵 (池 Item): 主角到前方 20 米跃出; 身上的 DestroyEnemy 被穿铠甲或无敌的主角撞飞, 否则主角掉血; Attack 区让穿铠甲的主角出刀
+            foreach (string e in new[] { "Human1", "Human2" })
+                P("Enemy_" + e, "ItemNode,EnemyAction", "type=Enemy", "enemyType=" + e, "iHurtNum=1", "listMaterialObj=/model", "scriptEnemyAction=/",
+                    "objEnemyJumpTrigger=/Triggers/Trigger/Jump", C("model", ""), Item("DestroyEnemy", 0, "(1.5,2,1)", "(0,1,0)",
+                        C("Jump", "BoxCollider,ItemTrigger", "isTrigger=true", "size=(8,4,1)", "center=(0,1,-20)", "itemNode=/", "type=JumpOut"),
+                        C("Attack", "BoxCollider,ItemTrigger", "isTrigger=true", "size=(2,2,6)", "center=(0,1,-5)", "itemNode=/", "type=Attack")));
+            // Boss (池 Item): 主角到前方 20 米出场, 之后停在主角前方; 模型 shudun, skill 上是 AI 与近身技能, 近身出招时身上的 DestroyEnemy 碰到主角
+            P("Boss_ZhutianTongzi", "ItemNode,ZhutianTongzi", "type=Enemy", "enemyType=Boss_ZhutianTongzi", "iHurtNum=1", "fBossMaxLife=30",
+                C("shudun", "Animator,BossAnimator"), C("skill", "BossAI,MeleeNormalSkill"), Item("DestroyEnemy", 0, "(2,3,3)", "(0,1.5,0)",
+                    C("Active", "BoxCollider,ItemTrigger", "isTrigger=true", "size=(8,4,1)", "center=(0,1,-20)", "itemNode=/", "type=BossActive")));
+            P("Prefabs/Effect/BOSS_ZTTZ_chuchang", "");                        // Boss 出场特效
             // 路段 (池 Road): 终点柱子 transTarget 的父物体里有 Scene_End_zhuzi, 祖父物体里有 Scene_End; 地面 transGround 上表面 y=0
             foreach (string r in Names("Enum_RoadPrefabName"))
                 P(r, "RoadNode", "transTarget=/End/transTarget",

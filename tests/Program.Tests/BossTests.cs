@@ -1,5 +1,7 @@
 using System;
 using dradevan.Item;
+using dradevan.Tools;
+using Example;
 using PathologicalGames;
 using UnityEngine;
 using Xunit;
@@ -30,6 +32,81 @@ namespace Program.Tests
         }
 
         static int AnimatorState(BasicBoss boss) => boss.bossObject.GetComponent<Animator>().GetInteger("iAnimatorState");
+
+        // a returning player with stages 1..id-1 starred enters stage id from its map node; its stream is loaded and run
+        static PlayerManager StageRun(int id)
+        {
+            PlayerPrefs.SetString(Enum_PlayerPrefsKey.KeyStageStarSave.ToString(), "1*3,2*3,3*3,4*3,5*3,6*3,7*3,8*3".Replace(id + "*3", id + "*9"));
+            for (int i = 1; i <= 8; i++) PlayerPrefs.SetInt("Key_StarOpen_" + i, 1);
+            PlayerPrefs.SetInt(Enum_PlayerPrefsKey.KeyFinishTeach.ToString(), 1);
+            ConstTools.SetPlayerPrefsState(Enum_PlayerPrefsKey.KeyTeach_RENWU.ToString(), 1);
+            StartReturningPlayer(id);
+            Host.Execute("click V2_UIRoot_MainMenuView_CS.Click_EnterGame");
+            EngineHost.Run(70);
+            Host.Execute("click God/UI/NSNS109_SelectStageRoot/Map/SelectStage_02/Node " + id + "/StageNode_" + id);
+            Host.Execute("click V2_UIRoot_StageStart_View_CS.Click_StartGame");
+            for (int i = 0; i < 600 && GodBLL.gameState != Enum_GameState.Game_Running; i++) EngineHost.Step();
+            return PlayerManager.ins;
+        }
+
+        static void RunUntil(Func<bool> done, int max = 3000)
+        {
+            for (int i = 0; i < max && !done(); i++) EngineHost.Step();
+            Assert.True(done(), "not reached in " + max + " frames");
+        }
+
+        [Fact]
+        public void StageTwoEnemyLeapsOutAsTheRunnerNearsAndTheArmouredRunnerKnocksItFlying()
+        {
+            PlayerManager player = StageRun(2);
+            Assert.True(player.armor);                           // the runner starts in his armour
+            EnemyAction enemy = null;
+            RunUntil(() => (enemy = Live<EnemyAction>()) != null);   // Enemy_Human1 at 300 m, loaded with its piece of road
+            ItemNode node = enemy.GetComponent<ItemNode>();
+            Assert.Equal(Enum_EnemyType.Human1, node.enemyType);
+            Assert.False(enemy.bActive);                         // hiding
+            Assert.False(node.listMaterialObj[0].activeSelf);
+            RunUntil(() => enemy.bActive);                       // leaps out 20 m ahead of the runner
+            Assert.InRange(node.transform.position.z - player.transform.position.z, 15f, 21f);
+            Assert.True(node.listMaterialObj[0].activeSelf);
+            RunUntil(() => player.playerCount.GetKillEnemyNum(Enum_EnemyType.Human1) == 1);   // runs into it: knocked flying
+            Assert.False(enemy.bActive);
+            Assert.False(node.objTriggerParent.activeSelf);
+            EngineHost.Run(5);
+            Assert.True(Math.Abs(node.transform.position.x) > 10f);   // flies off the road
+            Assert.False(player.dead);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void StageEightBossShowsFightsNearAndIsStruckDownByTheArmouredRunnerWhichWinsTheStage()
+        {
+            PlayerManager player = StageRun(8);
+            RunUntil(() => BasicBoss.ins != null);               // Boss_ZhutianTongzi at 360 m, waiting hidden
+            BasicBoss boss = BasicBoss.ins;
+            GameUIRootBLL hud = GameMainBLL.ins.uiRootBLL;
+            Assert.False(boss.bossObject.activeSelf);
+            RunUntil(() => boss.bActive);                        // 20 m ahead: it shows, untouchable
+            Assert.True(boss.bIndestructible);
+            Assert.True(boss.bossObject.activeSelf);
+            Assert.False(hud.objBossBlood.activeSelf);
+            RunUntil(() => !boss.bIndestructible);               // the fight: its HP bar
+            Assert.True(hud.objBossBlood.activeSelf);
+            Assert.Equal(1f, hud.spriteBossBlood.fillAmount);
+            Assert.InRange(boss.transform.position.z - player.transform.position.z, 11f, 13f);
+            RunUntil(() => boss.fBossLife < boss.fBossMaxLife);  // it closes in for its melee cut and is struck
+            Assert.Equal(2f / 3f, hud.spriteBossBlood.fillAmount, 3);
+            RunUntil(() => boss.fBossLife == 0f);                // three strikes
+            Assert.False(hud.objBossBlood.activeSelf);
+            Assert.Equal(1, player.playerCount.GetKillEnemyNum(Enum_EnemyType.Boss_ZhutianTongzi));
+            Assert.False(player.dead);
+            RunUntil(() => Live<V2_UIRoot_JieSuan_CS>() != null);   // killing it is the stage's win
+            Assert.True(Live<V2_UIRoot_JieSuan_CS>().obj_Win.activeSelf);
+            EngineHost.Run(300);
+            Assert.Contains("8*", PlayerPrefs.GetString(Enum_PlayerPrefsKey.KeyStageStarSave.ToString()));
+            Assert.DoesNotContain("8*9", PlayerPrefs.GetString(Enum_PlayerPrefsKey.KeyStageStarSave.ToString()));
+            Assert.Empty(EngineHost.Exceptions);
+        }
 
         [Fact]
         public void BossShowsUntouchableThenTakesHitsRecoversAndDies()

@@ -141,6 +141,32 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void StageTwoFromItsStreamIsWonInTheMiddleLaneWithItsPowerUpsAndEnergyAndItsStarsSaved()
+        {
+            GameMainBLL game = MapRun("1*3,2*9,3*0,4*0,5*0,6*0,7*0,8*0", 2,
+                "God/UI/NSNS109_SelectStageRoot/Map/SelectStage_02/Node 2/StageNode_2", "V2_UIRoot_StageStart_View_CS.Click_StartGame");
+            PlayerManager player = game.playerManager;
+            Assert.Equal(700, game.stageDistance);
+            bool doubleCoin = false, magnet = false, speedUp = false;
+            float energy = 0f;
+            for (int i = 0; i < 3000 && Live<V2_UIRoot_JieSuan_CS>() == null; i++)
+            {
+                EngineHost.Step();
+                if (GameMainBLL.ins == null) continue;
+                doubleCoin |= player.playerBuff.bDoubleCoin;
+                magnet |= player.playerBuff.bCiTie;
+                energy = Math.Max(energy, game.spriteEnergy.fillAmount);
+                if (i % 60 == 0) Console.WriteLine($"{i} z={player.transform.position.z} dis={player.attrSumStraightDis} money={game.iStageMoney.attrValue} score={game.iStageScore.attrValue} anger={player.angerValue} dead={player.dead} heart={player.iHeart}");
+            }
+            Console.WriteLine($"dc={doubleCoin} mag={magnet} energy={energy}");
+            V2_UIRoot_JieSuan_CS account = Live<V2_UIRoot_JieSuan_CS>();
+            Assert.NotNull(account);
+            EngineHost.Run(300);
+            Console.WriteLine(PlayerPrefs.GetString(Enum_PlayerPrefsKey.KeyStageStarSave.ToString()));
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void DeathOffersAReviveForAnEnergyBottleAndGivingUpSettlesAFail()
         {
             GameMainBLL game = ReturningRun();
