@@ -275,7 +275,7 @@ namespace Example
                         C("Attack", "BoxCollider,ItemTrigger", "isTrigger=true", "size=(2,2,6)", "center=(0,1,-5)", "itemNode=/", "type=Attack")));
             // Boss (池 Item): 主角到前方 20 米出场, 之后停在主角前方; 模型 shudun, skill 上是 AI 与近身技能, 近身出招时身上的 DestroyEnemy 碰到主角
             P("Boss_ZhutianTongzi", "ItemNode,ZhutianTongzi", "type=Enemy", "enemyType=Boss_ZhutianTongzi", "iHurtNum=1", "fBossMaxLife=30",
-                C("shudun", "Animator,BossAnimator"), C("skill", "BossAI,MeleeNormalSkill"), Item("DestroyEnemy", 0, "(2,3,3)", "(0,1.5,0)",
+                C("shudun", "Animator,BossAnimator", "myAnimator=/shudun"), C("skill", "BossAI,MeleeNormalSkill"), Item("DestroyEnemy", 0, "(2,3,3)", "(0,1.5,0)",
                     C("Active", "BoxCollider,ItemTrigger", "isTrigger=true", "size=(8,4,1)", "center=(0,1,-20)", "itemNode=/", "type=BossActive")));
             P("Prefabs/Effect/BOSS_ZTTZ_chuchang", "");                        // Boss 出场特效
             // 路段 (池 Road): 终点柱子 transTarget 的父物体里有 Scene_End_zhuzi, 祖父物体里有 Scene_End; 地面 transGround 上表面 y=0

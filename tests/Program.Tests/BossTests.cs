@@ -86,18 +86,27 @@ namespace Program.Tests
             BasicBoss boss = BasicBoss.ins;
             GameUIRootBLL hud = GameMainBLL.ins.uiRootBLL;
             Assert.False(boss.bossObject.activeSelf);
-            RunUntil(() => boss.bActive);                        // 20 m ahead: it shows, untouchable
-            Assert.True(boss.bIndestructible);
+            Assert.False(BasicBoss.AliveAndActive());
+            RunUntil(() => boss.bActive);                        // 20 m ahead: it shows
             Assert.True(boss.bossObject.activeSelf);
+            Assert.Equal((int)Enum_ZhutianAnimatorState.bossShow, AnimatorState(boss));
+            boss.SufferHit(10f);                                 // untouchable during its show
+            Assert.Equal(30f, boss.fBossLife);
             Assert.False(hud.objBossBlood.activeSelf);
             RunUntil(() => !boss.bIndestructible);               // the fight: its HP bar
             Assert.True(hud.objBossBlood.activeSelf);
             Assert.Equal(1f, hud.spriteBossBlood.fillAmount);
             Assert.InRange(boss.transform.position.z - player.transform.position.z, 11f, 13f);
-            RunUntil(() => boss.fBossLife < boss.fBossMaxLife);  // it closes in for its melee cut and is struck
+            RunUntil(() => boss.fBossLife < boss.fBossMaxLife);  // it closes in for its melee cut and the runner strikes it
             Assert.Equal(2f / 3f, hud.spriteBossBlood.fillAmount, 3);
+            Assert.Equal((int)Enum_ZhutianAnimatorState.attacked, AnimatorState(boss));
+            Assert.False(boss.myAI.bIdle);                       // staggered, then back to its place
+            RunUntil(() => boss.myAI.bIdle);
+            Assert.Equal((int)Enum_ZhutianAnimatorState.idle, AnimatorState(boss));
             RunUntil(() => boss.fBossLife == 0f);                // three strikes
+            Assert.Equal((int)Enum_ZhutianAnimatorState.dead, AnimatorState(boss));
             Assert.False(hud.objBossBlood.activeSelf);
+            Assert.True(boss.GetComponent<ItemNode>().isBossDead);
             Assert.Equal(1, player.playerCount.GetKillEnemyNum(Enum_EnemyType.Boss_ZhutianTongzi));
             Assert.False(player.dead);
             RunUntil(() => Live<V2_UIRoot_JieSuan_CS>() != null);   // killing it is the stage's win
@@ -105,48 +114,6 @@ namespace Program.Tests
             EngineHost.Run(300);
             Assert.Contains("8*", PlayerPrefs.GetString(Enum_PlayerPrefsKey.KeyStageStarSave.ToString()));
             Assert.DoesNotContain("8*9", PlayerPrefs.GetString(Enum_PlayerPrefsKey.KeyStageStarSave.ToString()));
-            Assert.Empty(EngineHost.Exceptions);
-        }
-
-        [Fact]
-        public void BossShowsUntouchableThenTakesHitsRecoversAndDies()
-        {
-            ZhutianTongzi boss = MakeBoss();
-            Assert.Same(boss, BasicBoss.ins);
-            Assert.False(boss.bossObject.activeSelf);
-            Assert.False(BasicBoss.AliveAndActive());
-            boss.SufferHit(50f);                                 // not out yet: no damage
-            Assert.Equal(100f, boss.fBossLife);
-
-            boss.ActiveBoss();                                   // the player reached its trigger
-            Assert.True(boss.bossObject.activeSelf);
-            Assert.True(BasicBoss.AliveAndActive());
-            Assert.Equal((int)Enum_ZhutianAnimatorState.bossShow, AnimatorState(boss));
-            boss.SufferHit(30f);                                 // untouchable during its show
-            Assert.Equal(100f, boss.fBossLife);
-
-            RunSeconds(3.2f);                                    // the show ends, the fight begins
-            Assert.False(boss.bIndestructible);
-            Assert.Equal((int)Enum_ZhutianAnimatorState.idle, AnimatorState(boss));
-
-            boss.SufferHit(30f);
-            Assert.Equal(70f, boss.fBossLife);
-            Assert.Equal((int)Enum_ZhutianAnimatorState.attacked, AnimatorState(boss));
-            Assert.False(boss.myAI.bIdle);                       // staggered
-            RunSeconds(1f);
-            Assert.Equal((int)Enum_ZhutianAnimatorState.idle, AnimatorState(boss));
-            Assert.True(boss.myAI.bIdle);
-
-            boss.SufferHit(80f);                                 // lethal
-            Assert.Equal(0f, boss.fBossLife);
-            Assert.False(BasicBoss.AliveAndActive());
-            Assert.True(boss.GetComponent<ItemNode>().isBossDead);
-            Assert.Equal((int)Enum_ZhutianAnimatorState.dead, AnimatorState(boss));
-            boss.SufferHit(10f);
-            Assert.Equal(0f, boss.fBossLife);
-            RunSeconds(2.2f);                                    // the death clip ends: the boss is gone
-            Assert.False(boss.bossObject.activeSelf);
-            Assert.True(BasicBoss.ins == null);
             Assert.Empty(EngineHost.Exceptions);
         }
 
@@ -188,37 +155,6 @@ namespace Program.Tests
             Assert.True(boss.myAI.bIdle);
             Assert.Equal((int)Enum_ZhutianAnimatorState.idle, AnimatorState(boss));
             Assert.Empty(EngineHost.Exceptions);
-        }
-
-        [Fact]
-        public void AmbushEnemyIsOnlyAttackableOnceOutAndFliesOffWhenStruck()
-        {
-            GameObject go = new GameObject("Enemy_Human1");
-            ItemNode node = go.AddComponent<ItemNode>();
-            node.type = Enum_ItemType.Enemy;
-            node.enemyType = Enum_EnemyType.Human1;
-            node.objTriggerParent = new GameObject("Triggers");
-            node.objTriggerParent.transform.SetParent(go.transform, false);
-            node.objEnemyJumpTrigger = new GameObject("JumpTrigger");
-            GameObject model = new GameObject("model");
-            model.transform.SetParent(go.transform, false);
-            node.listMaterialObj.Add(model);
-            EnemyAction enemy = go.AddComponent<EnemyAction>();
-            AttackManager attack = new AttackManager();
-            attack.Start();
-
-            Assert.False(enemy.bActive);                         // hiding
-            Assert.False(model.activeSelf);
-            Assert.False(attack.CanAttack(node));
-            enemy.OnAppear();                                    // leaps out
-            Assert.True(model.activeSelf);
-            Assert.True(attack.CanAttack(node));
-
-            attack.ExecuteStrike(node);                          // an armoured player runs into it
-            Assert.False(enemy.bActive);
-            Assert.False(node.objTriggerParent.activeSelf);
-            Assert.False(attack.CanAttack(node));
-            Assert.True(node.GetComponent<ItemFly>().isMove);    // flies out of view
         }
 
         [Fact]

@@ -145,24 +145,29 @@ namespace Program.Tests
         {
             GameMainBLL game = MapRun("1*3,2*9,3*0,4*0,5*0,6*0,7*0,8*0", 2,
                 "God/UI/NSNS109_SelectStageRoot/Map/SelectStage_02/Node 2/StageNode_2", "V2_UIRoot_StageStart_View_CS.Click_StartGame");
-            PlayerManager player = game.playerManager;
             Assert.Equal(700, game.stageDistance);
             bool doubleCoin = false, magnet = false, speedUp = false;
-            float energy = 0f;
-            for (int i = 0; i < 3000 && Live<V2_UIRoot_JieSuan_CS>() == null; i++)
+            float before = 0f, after = 0f;                       // the armour's energy bar, before and along the energy row
+            for (int i = 0; i < 3000 && Live<V2_UIRoot_JieSuan_CS>() == null; i++)   // no swipe: the barriers are in the side lanes
             {
                 EngineHost.Step();
                 if (GameMainBLL.ins == null) continue;
-                doubleCoin |= player.playerBuff.bDoubleCoin;
-                magnet |= player.playerBuff.bCiTie;
-                energy = Math.Max(energy, game.spriteEnergy.fillAmount);
-                if (i % 60 == 0) Console.WriteLine($"{i} z={player.transform.position.z} dis={player.attrSumStraightDis} money={game.iStageMoney.attrValue} score={game.iStageScore.attrValue} anger={player.angerValue} dead={player.dead} heart={player.iHeart}");
+                PlayerBuff buff = game.playerManager.playerBuff;
+                doubleCoin |= buff.bDoubleCoin;
+                magnet |= buff.bCiTie;
+                speedUp |= buff.bSpeedUp;
+                float d = game.playerManager.attrSumStraightDis;
+                if (d < 150) before = game.spriteEnergy.fillAmount;
+                else if (d < 230) after = Math.Max(after, game.spriteEnergy.fillAmount);
             }
-            Console.WriteLine($"dc={doubleCoin} mag={magnet} energy={energy}");
+            Assert.True(doubleCoin && magnet && speedUp);       // the power-ups in the middle lane
+            Assert.True(before < 0.9f && after > 0.99f);         // drained while armoured, filled again by twelve energy items
             V2_UIRoot_JieSuan_CS account = Live<V2_UIRoot_JieSuan_CS>();
-            Assert.NotNull(account);
+            Assert.True(account.obj_Win.activeSelf);
             EngineHost.Run(300);
-            Console.WriteLine(PlayerPrefs.GetString(Enum_PlayerPrefsKey.KeyStageStarSave.ToString()));
+            Assert.All(account.obj_XingXing, s => Assert.True(s.activeSelf));
+            Assert.Contains("2*3,3*9", PlayerPrefs.GetString(Enum_PlayerPrefsKey.KeyStageStarSave.ToString()));
+            Assert.Equal(3, PlayerPrefs.GetInt("keyStageMax"));
             Assert.Empty(EngineHost.Exceptions);
         }
 
