@@ -71,7 +71,8 @@ namespace Example
             foreach (string r in new[] { "Wanglele", "Yusheng", "Nvchongke", "Dama", "Lgn", "Dabai", "Xihanan", "Newgirl" })
                 P("Prefabs/Hero/Role_" + r + "#Player", "Rigidbody,CapsuleCollider,PlayerCamera,PlayerManager,PlayerMaterial",
                     "center=(0,0.96,0)", "height=1.8", "radius=0.3", "playerAnimator=/qingjia", "playerView=/PlayerView", "currentRoadNode=!",
-                    C("qingjia", "Animator,ThePlayerAnimator"), C("zhongjia", "Animator,ThePlayerAnimator"),
+                    C("qingjia", "Animator,ThePlayerAnimator", "playerAnimator=/qingjia", "runtimeAnimatorController=$HeroAnimator"),
+                    C("zhongjia", "Animator,ThePlayerAnimator", "playerAnimator=/zhongjia", "runtimeAnimatorController=$HeroAnimator"),
                     C("PlayerView", "PlayerView,BoxCollider", "isTrigger=true", "size=(8,1,1)"));
         }
 
@@ -243,7 +244,11 @@ namespace Example
             P("GamePopupRoot", "GamePopupBLL", C("!objBaseItem", "GamePopupNode",   // 池 Game
                 C("tweenOpen", "TweenScale", "eventReceiver=/objBaseItem", "callWhenFinished=OnTweenOpenOver"),
                 C("tweenClose", "TweenScale", "enabled=false", "eventReceiver=/objBaseItem", "callWhenFinished=OnTweenCloseOver")));
-            P("HuanJingRoot", "HuanJingBLL");                                   // 池 Game, 幻境
+            // 幻境 (池 Game): 自己的路、物件管理和镜头, 进入时换下关卡的 (GameRootBLL.LoadHuanJing), 流 View_FS_1
+            P("HuanJingRoot", "HuanJingBLL", "roadManager=/objBaseViewParent/RoadManager", "itemManager=/objBaseViewParent/ItemManager",
+                "playerManager=!", "scriptProgressBar=!", C("mainCamera", "Camera"), C("directionLight", "Light"),
+                C("objBaseViewParent", "", C("RoadManager", "RoadManager,StraightManager", "scriptStraightManager=/objBaseViewParent/RoadManager"),
+                    C("ItemManager", "ItemManager")));
             P("BossCamera", "Camera,BossCamera");                               // 池 God
             P("Shadow", "");                                                    // 池 God
             P("Teach_Dialog", "TeachDialog");                                   // 池 Teach
@@ -255,6 +260,9 @@ namespace Example
                 P(it, "ItemNode,ItemFly", "fPrimaryMoveSpeed=20", "fAcceleration=40", "type=JinBi", "itemID=" + id, "iItemValue=" + v, "iItemValueZ=5",
                     Item("Eat", eff, "(1,1,1)", "(0,0.5,0)"));                  // 金币 / 能量豆: 磁铁吸引时飞向主角
             P("DaoJu_CiTie", "ItemNode", "type=DaoJu", "itemID=CiTie", Item("Eat", 4, "(1,1,1)", "(0,0.5,0)", "itemSingleEffect=CiTie"));   // 磁铁
+            foreach (string id in new[] { "WuDi", "JinBiShuangBei", "AddSpeed" })   // 无敌, 双倍金币, 加速
+                P("DaoJu_" + id, "ItemNode", "type=DaoJu", "itemID=" + id, Item("Eat", 4, "(1,1,1)", "(0,0.5,0)", "itemSingleEffect=" + id));
+            P("DaoJu_HuanJing", "ItemNode", "type=DaoJu", Item("Eat", 4, "(1,1,1)", "(0,0.5,0)", "itemSingleEffect=EnterHuanJing"));   // 进入幻境
             P("ZA_LuZhang", "ItemNode", "type=ZhangAi", "iHurtNum=9", Item("Hurt", 33, "(2,1,1)", "(0,0.5,0)"));      // 低路障: 跳过或换道
             P("ZA_HengGan", "ItemNode", "type=ZhangAi", "iHurtNum=9", Item("Hurt", 33, "(2,2,1)", "(0,2,0)"));        // 高横杆: 下滑或换道
             // 手势障碍: 前方 20 米的触发器出题 (各回合的手势面板), 全部画对后伤害触发器关掉; 面板按手势模板名从池 Item 取
@@ -353,7 +361,8 @@ namespace Example
         }
 
         // 数据资源: 手势模板 (FingerGestures 的模板: 圆、三角、方、闪电、V 各一笔), 按 Enum_GestureType2015 的顺序
-        static readonly Dictionary<string, Func<object>> assets = new Dictionary<string, Func<object>> { ["GestureTemplates"] = GestureTemplates };
+        static readonly Dictionary<string, Func<object>> assets = new Dictionary<string, Func<object>> { ["GestureTemplates"] = GestureTemplates,
+            ["HeroAnimator"] = HeroAnimator };
         static object GestureTemplates()
         {
             float[][] shapes = { Enumerable.Range(0, 17).SelectMany(i => new[] { Mathf.Cos(i * Mathf.PI / 8), Mathf.Sin(i * Mathf.PI / 8) }).ToArray(),
@@ -378,6 +387,20 @@ namespace Example
         // 金币钻石条 (AnchorRT2): 安卓版的两个 "+" 键, iOS 部分不显示
         static N Coins(string name, string path) =>
             C(name, "AnchorRT2", "objAnchorRT2=" + path, C("!objIos", ""), C("!objAndroid_add_2_zs", ""), C("!objAndroid_add_2_jb", ""));
+
+        // 主角的动画控制器 (轻甲、重甲同一个): 有事件的动作片段, 按 iAnimatorState (Enum_PlayerAnimatorState) 的值进入;
+        // 事件 "函数@秒": 接力 (两人各自播放, 结束点换人), 穿钢铁时砍敌人的出手点与结束, 收刀
+        static object HeroAnimator() => Controller("iAnimatorState", "Enum_PlayerAnimatorState",
+            "JieLi:LoadJieliEffect@0.3,JieLiEnd@1", "attackBegin:HurtPoint@0.15,AttackEnd@0.4", "attackEnd:SheathEnd@0.3");
+
+        static RuntimeAnimatorController Controller(string parameter, string enumName, params string[] states)
+        {
+            RuntimeAnimatorController c = new RuntimeAnimatorController { name = enumName };
+            foreach (string[] s in states.Select(s => s.Split(':')))
+                c.states[parameter + "=" + (int)Enum.Parse(T(enumName), s[0])] = s[1].Split(',').Select(e => new AnimationEvent { functionName = e.Split('@')[0],
+                    time = float.Parse(e.Split('@')[1], System.Globalization.CultureInfo.InvariantCulture) }).ToArray();
+            return c;
+        }
 
         // ---------------- the table's machinery ----------------
         static Dictionary<string, Type> types;

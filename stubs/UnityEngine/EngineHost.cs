@@ -58,6 +58,8 @@ namespace UnityEngine
                 if (i.owner.destroyed) invokes.Remove(i);
                 else if (!Call(i.owner, i.method)) LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
             }
+            foreach (var a in LiveObjects().Where(g => g.live).SelectMany(g => g.comps.OfType<Animator>()).ToArray())
+                if (a.enabled && !a.destroyed) a.Advance(Time.deltaTime);   // the animators' clip events, before LateUpdate
             Send("LateUpdate");
             Resume(true);
             for (int i = 0; i < pendingDestroy.Count; i++)
