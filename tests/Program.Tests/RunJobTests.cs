@@ -8,9 +8,10 @@ using Object = UnityEngine.Object;
 
 namespace Program.Tests
 {
-    /// The run from the start (jobs E1-E4, E6, E7, E10): the tutorial stage 1 is loaded from its stream, played with
+    /// The run from the start (jobs E1-E4, E6-E10): the tutorial stage 1 is loaded from its stream, played with
     /// swipes (taught one by one, then free), its coins, magnet and barriers met through the engine's triggers; the skill
-    /// and lucky-guard buttons; a gesture barrier; the run is won at its distance or lost on a barrier.
+    /// and lucky-guard buttons; a gesture barrier; the run is won at its distance or lost on a barrier. Stage 3: the skill
+    /// of the hero's 冲客, the relay that full energy brings, and the dream world.
     public class RunJobTests : GameTest
     {
         public override void Dispose()
@@ -122,6 +123,93 @@ namespace Program.Tests
             RunUntil(() => Object.FindObjectOfType<GameFailBLL>() != null, 200);
             Assert.True(GameMainBLL.ins.isGameOver);
             Assert.False(GameMainBLL.ins.isGameWin);
+        }
+
+        // a returning player whose 冲客 is 广场舞大妈 (stage 3's recommended one; her skill 钢王硬甲 brings a magnet), teaching
+        // seen, stages 1-3 open, starts stage 3 from the map; she runs in her armour, energy and anger bar full
+        static PlayerManager Stage3Run()
+        {
+            PlayerPrefs.SetString(Enum_PlayerPrefsKey.KeyStageStarSave.ToString(), "1*3,2*3,3*9,4*0,5*0,6*0,7*0,8*0,101*0,1001*0");
+            for (int i = 1; i <= 8; i++) PlayerPrefs.SetInt("Key_StarOpen_" + i, 1);
+            foreach (Enum_PlayerPrefsKey k in new[] { Enum_PlayerPrefsKey.KeyFinishTeach, Enum_PlayerPrefsKey.KeyFinishSkillTeach, Enum_PlayerPrefsKey.KeyTeach_RENWU })
+                PlayerPrefs.SetInt(k.ToString(), 1);
+            PlayerPrefs.SetString("Unlock_Dama", "Unlock_");
+            PlayerPrefs.SetInt(Enum_PlayerPrefsKey.KeyUseForm.ToString(), (int)RoleData.NSNS_FormType.Dama);
+            StartReturningPlayer(3);
+            Host.Execute("click V2_UIRoot_MainMenuView_CS.Click_EnterGame");
+            EngineHost.Run(70);
+            Host.Execute("click God/UI/NSNS109_SelectStageRoot/Map/SelectStage_02/Node 3/StageNode_3");
+            Host.Execute("click V2_UIRoot_StageStart_View_CS.Click_StartGame");
+            RunUntil(() => GodBLL.gameState == Enum_GameState.Game_Running);
+            EngineHost.Run(30);
+            Assert.Equal(3, ConstValue.iStageIndex);
+            return PlayerManager.ins;
+        }
+
+        static float AngerBar => GameMainBLL.ins.objSkill_rb1.GetComponent<UISprite>().fillAmount;
+
+        [Fact]
+        public void SkillButtonOnAFullAngerBarFiresTheHerosSkillAndTheRunGoesOn()
+        {
+            PlayerManager player = Stage3Run();
+            Assert.True(GameMainBLL.ins.objSkill_rb.activeSelf);
+            Assert.True(player.IsAngerFull());
+            float z = Z;
+            Host.Execute("click GameMainBLL.ClickSkill");
+            Assert.True(player.playerBuff.bSkillBuff);                  // the burst of speed
+            Assert.True(player.playerBuff.bCiTie);                      // and her magnet (the stage's magnet item is at 70 m)
+            Assert.False(player.IsAngerFull());
+            EngineHost.Run(60);
+            Assert.True(Z - z > 25f);                                   // faster than her 16 m/s
+            Assert.True(AngerBar < 0.1f);
+            Assert.False(player.dead);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void FullEnergyBringsARelayRunnerWhoseClipSwapsThemAndTheAngerBarFillsAgain()
+        {
+            PlayerManager player = Stage3Run();
+            Transform armour = player.transform.Find("zhongjia");
+            RunUntil(() => !armour.gameObject.activeSelf, 4000);        // her armour's energy runs out
+            RunUntil(() => GameObject.Find("接力者") != null, 3000);     // the energy items fill the bar: a relay runner ahead
+            PlayerManager relay = GameObject.Find("接力者").GetComponent<PlayerManager>();
+            Assert.True(relay.transform.position.z > Z + 10f);
+            Assert.True(GameMainBLL.ins.spriteEnergy.fillAmount > 0.85f);   // filling up (the bar eases to it)
+            RunUntil(() => armour.gameObject.activeSelf, 300);          // caught up: both play the relay clip, its JieLiEnd swaps them
+            Assert.False(player.bJieliProcessing);
+            Assert.True(relay.transform.position.z < Z);                // the relay runner is left behind
+            EngineHost.Run(40);
+            Assert.Null(GameObject.Find("接力者"));
+            RunUntil(() => player.IsAngerFull(), 1200);                 // in armour again, the anger bar fills
+            Assert.True(GameMainBLL.ins.objSkill_rb.activeSelf);
+            Assert.False(player.dead);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void DreamWorldItemRunsItsOwnStreamAndItsExitLeadsBackToTheStage()
+        {
+            PlayerManager player = Stage3Run();
+            float left = 0f;                                            // the dream-world item is at 425 m
+            RunUntil(() => { if (GameMainBLL.viewModel == Enum_ViewModel.Base) left = Z; return GameMainBLL.viewModel == Enum_ViewModel.HuanJing; });
+            HuanJingBLL dream = Live<HuanJingBLL>();
+            Assert.Same(dream, GameRootBLL.ins.currentBLL);
+            Assert.Same(dream.roadManager, RoadManager.ins);            // its own road and items
+            Assert.Same(dream.itemManager, ItemManager.ins);
+            Assert.False(GameMainBLL.ins.objBaseViewParent.activeSelf);
+            Assert.InRange(Z, 0f, 5f);
+            int money = Money;
+            RunUntil(() => GameMainBLL.viewModel == Enum_ViewModel.Base, 1200);   // its exit trigger at 160 m
+            Assert.True(Money > money);                                 // its coins
+            Assert.Same(GameMainBLL.ins, GameRootBLL.ins.currentBLL);
+            Assert.Same(GameMainBLL.ins.roadManager, RoadManager.ins);
+            Assert.True(GameMainBLL.ins.objBaseViewParent.activeSelf);
+            Assert.InRange(Z, left, left + 2f);                         // back where it left the stage
+            EngineHost.Run(60);
+            Assert.True(Z > left + 10f);
+            Assert.False(player.dead);
+            Assert.Empty(EngineHost.Exceptions);
         }
 
         // a stroke drawn with one finger, one point a frame, in screen pixels
