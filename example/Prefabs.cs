@@ -389,9 +389,10 @@ namespace Example
             C(name, "AnchorRT2", "objAnchorRT2=" + path, C("!objIos", ""), C("!objAndroid_add_2_zs", ""), C("!objAndroid_add_2_jb", ""));
 
         // 主角的动画控制器 (轻甲、重甲同一个): 有事件的动作片段, 按 iAnimatorState (Enum_PlayerAnimatorState) 的值进入;
-        // 事件 "函数@秒": 接力 (两人各自播放, 结束点换人), 穿钢铁时砍敌人的出手点与结束, 收刀
+        // 事件 "函数@秒": 接力 (两人各自播放, 结束点换人), 穿钢铁时砍敌人 (出手点与结束, 连砍时 attack2-4 接着播), 收刀
         static object HeroAnimator() => Controller("iAnimatorState", "Enum_PlayerAnimatorState",
-            "JieLi:LoadJieliEffect@0.3,JieLiEnd@1", "attackBegin:HurtPoint@0.15,AttackEnd@0.4", "attackEnd:SheathEnd@0.3");
+            "JieLi:LoadJieliEffect@0.3,JieLiEnd@1", "attackBegin:HurtPoint@0.15,AttackEnd@0.4,HurtPoint@0.55,AttackEnd@0.8,HurtPoint@0.95,AttackEnd@1.2,HurtPoint@1.35,AttackEnd@1.6",
+            "attackEnd:SheathEnd@0.3");
 
         static RuntimeAnimatorController Controller(string parameter, string enumName, params string[] states)
         {

@@ -154,6 +154,7 @@ namespace Program.Tests
             PlayerManager player = Stage3Run();
             Assert.True(GameMainBLL.ins.objSkill_rb.activeSelf);
             Assert.True(player.IsAngerFull());
+            Assert.Equal(1f, AngerBar);
             float z = Z;
             Host.Execute("click GameMainBLL.ClickSkill");
             Assert.True(player.playerBuff.bSkillBuff);                  // the burst of speed

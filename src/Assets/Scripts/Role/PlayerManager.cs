@@ -853,13 +853,13 @@ public partial class PlayerManager : MonoBehaviour
         {
             OnNengLiangChange(iEnergy, iMaxEnergy, 0);
         }
-        angerValue = PlayerManager.iMaxAnger;
         if (OnHeroEquipArmor != null)
         {
             OnHeroEquipArmor(true);
             StartCountAnger();
             AddAnger(angerValue, false);
         }
+        angerValue = PlayerManager.iMaxAnger;
         ChangePlayerModel(true);
 
         if (iReduceEnergyKey == -1)
