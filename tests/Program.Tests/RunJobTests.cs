@@ -180,8 +180,10 @@ namespace Program.Tests
             RunUntil(() => armour.gameObject.activeSelf, 300);          // caught up: both play the relay clip, its JieLiEnd swaps them
             Assert.False(player.bJieliProcessing);
             Assert.True(relay.transform.position.z < Z);                // the relay runner is left behind
+            float z = Z;
             EngineHost.Run(40);
             Assert.Null(GameObject.Find("接力者"));
+            Assert.True(Z > z + 8f);                                    // she runs on
             RunUntil(() => player.IsAngerFull(), 1200);                 // in armour again, the anger bar fills
             Assert.True(GameMainBLL.ins.objSkill_rb.activeSelf);
             Assert.False(player.dead);
