@@ -277,8 +277,6 @@ namespace Example
             foreach (string d in new[] { "Up", "Down" })                         // 答题的箭头: 吃到即作答
                 P("Item_Arrow_" + d, "ItemNode", "type=Arrow", "direction=" + d, Item("Eat", 0, "(1,2,1)", "(0,0.5,0)"));
             P("Tool_Trigger", "ItemNode", "type=Collider", "objColliderTirgger=/Triggers/Trigger", Item("Collider", 0, "(1,1,1)", "(0,0,0)"));
-            foreach (string d in new[] { "WuDi", "JinBiShuangBei", "AddSpeed" })   // 无敌 / 金币双倍 / 加速
-                P("DaoJu_" + d, "ItemNode", "type=DaoJu", "itemID=" + d, Item("Eat", 4, "(1,1,1)", "(0,0.5,0)", "itemSingleEffect=" + d));
             // 伏兵 (池 Item): 主角到前方 20 米跃出; 身上的 DestroyEnemy 被穿铠甲或无敌的主角撞飞, 否则主角掉血; Attack 区让穿铠甲的主角出刀
             foreach (string e in new[] { "Human1", "Human2" })
                 P("Enemy_" + e, "ItemNode,EnemyAction", "type=Enemy", "enemyType=" + e, "iHurtNum=1", "listMaterialObj=/model", "scriptEnemyAction=/",
