@@ -352,12 +352,8 @@ namespace Program.Tests
             Assert.Contains(day[0][0] + "*" + day[0][1], GodBLL.publicData.list_Sign_DaoJu_Data[0].strStageStarData[1]);
             int id = int.Parse(day[0][0]), num = int.Parse(day[0][1]), had = Have(id);
 
-            ItemNode pack = new GameObject("DaoJu_Gesture_LiBao1").AddComponent<ItemNode>();   // the first gesture pack
-            pack.type = Enum_ItemType.DaoJu;
-            pack.itemID = Enum_ItemID.shoushilibao;
-            pack.iItemValue = 1;
-            game.playerManager.OnItemCollider(pack, pack.gameObject.AddComponent<ItemTrigger>());
-            Assert.True(GodBLL.isPause);                                         // "go on or take it?"
+            for (int i = 0; i < 3000 && !GodBLL.isPause; i++) EngineHost.Step();  // Stage_Gesture's first pack, at 120 m:
+            Assert.InRange(game.playerManager.transform.position.z, 119f, 122f);  // "go on or take it?"
             Host.Execute("click GamePause_Message_UiRoot_Sign_CS.Click_GiveUp");
             EngineHost.Run(5);
             Assert.True(Live<V2_UIRoot_JieSuan_ShouShi_CS>().obj_win.activeSelf);

@@ -273,29 +273,6 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void GestureStageHoldsTheDaysFirstPackAndGivingUpThereGrantsIt()
-        {
-            OpenMap("1*3,2*3,3*3,4*3,5*3,6*3,7*3,8*2", 8);
-            GodBLL.formType_NSNS = RoleData.NSNS_FormType.Lgn;
-            Host.Execute("click V2_UIRoot_SelectStage_View_CS.Click_ShouShi");
-            RunUntil(() => GodBLL.gameState == Enum_GameState.Game_Running);
-            string[] first = PlayerPrefs.GetString("Key_PerDay_Sign_DaoJu_0").Split('*');      // today's first reward: id*num*taken
-            PublicData data = GodBLL.publicData;
-            Func<int> have = () => first[0] == "40005" ? data.attrJinBi : first[0] == "40020" ? data.attrGouYu
-                : data.GetItemNum((Enum_ItemID)data.From_ID5_To_EnumIndex(int.Parse(first[0])));
-            int had = have();
-
-            RunUntil(() => GodBLL.isPause);                                                      // the pack at 120 m: "go on or take it?"
-            Assert.InRange(PlayerManager.ins.transform.position.z, 119f, 122f);
-            Host.Execute("click GamePause_Message_UiRoot_Sign_CS.Click_GiveUp");
-            EngineHost.Run(5);
-            Assert.True(Live<V2_UIRoot_JieSuan_ShouShi_CS>().obj_win.activeSelf);
-            Assert.Equal(had + int.Parse(first[1]), have());
-            Assert.Equal(first[0] + "*" + first[1] + "*1", PlayerPrefs.GetString("Key_PerDay_Sign_DaoJu_0"));
-            Assert.Empty(EngineHost.Exceptions);
-        }
-
-        [Fact]
         public void TheLegacyStageSelectFromTheHeroScreenStartsAnOpenStage()
         {
             PlayerPrefs.SetInt("KeyFinishTeach", 1);
