@@ -46,7 +46,8 @@ namespace Example
         // An exception in the clicked method is logged and counted, and the game goes on, as in Unity.
         static string Click(string what)
         {
-            string path = what.LastIndexOf(' ') > 0 ? what.Substring(0, what.LastIndexOf(' ')) : null, call = what.Substring(what.LastIndexOf(' ') + 1);
+            int space = what.LastIndexOf(' ');
+            string path = space > 0 ? what.Substring(0, space) : null, call = what.Substring(space + 1);
             int dot = call.LastIndexOf('.');
             if (dot > 0 && call.IndexOf('/') < 0)
             {

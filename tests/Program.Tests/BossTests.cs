@@ -34,26 +34,7 @@ namespace Program.Tests
         static int AnimatorState(BasicBoss boss) => boss.bossObject.GetComponent<Animator>().GetInteger("iAnimatorState");
 
         // a returning player with stages 1..id-1 starred enters stage id from its map node; its stream is loaded and run
-        static PlayerManager StageRun(int id)
-        {
-            PlayerPrefs.SetString(Enum_PlayerPrefsKey.KeyStageStarSave.ToString(), "1*3,2*3,3*3,4*3,5*3,6*3,7*3,8*3".Replace(id + "*3", id + "*9"));
-            for (int i = 1; i <= 8; i++) PlayerPrefs.SetInt("Key_StarOpen_" + i, 1);
-            PlayerPrefs.SetInt(Enum_PlayerPrefsKey.KeyFinishTeach.ToString(), 1);
-            ConstTools.SetPlayerPrefsState(Enum_PlayerPrefsKey.KeyTeach_RENWU.ToString(), 1);
-            StartReturningPlayer(id);
-            Host.Execute("click V2_UIRoot_MainMenuView_CS.Click_EnterGame");
-            EngineHost.Run(70);
-            Host.Execute("click God/UI/NSNS109_SelectStageRoot/Map/SelectStage_02/Node " + id + "/StageNode_" + id);
-            Host.Execute("click V2_UIRoot_StageStart_View_CS.Click_StartGame");
-            for (int i = 0; i < 600 && GodBLL.gameState != Enum_GameState.Game_Running; i++) EngineHost.Step();
-            return PlayerManager.ins;
-        }
-
-        static void RunUntil(Func<bool> done, int max = 3000)
-        {
-            for (int i = 0; i < max && !done(); i++) EngineHost.Step();
-            Assert.True(done(), "not reached in " + max + " frames");
-        }
+        static PlayerManager StageRun(int id) => MapRun("1*3,2*3,3*3,4*3,5*3,6*3,7*3,8*3".Replace(id + "*3", id + "*9"), id, StartStage(id)).playerManager;
 
         [Fact]
         public void StageTwoEnemyLeapsOutAsTheRunnerNearsAndTheArmouredRunnerKnocksItFlying()

@@ -33,12 +33,6 @@ namespace Program.Tests
             return PlayerManager.ins;
         }
 
-        static void RunUntil(Func<bool> done, int max = 3000)
-        {
-            for (int i = 0; i < max && !done(); i++) EngineHost.Step();
-            Assert.True(done(), "not reached in " + max + " frames");
-        }
-
         static float X => PlayerManager.ins.transform.position.x;
         static float Z => PlayerManager.ins.transform.position.z;
         static int Money => GameMainBLL.ins.iStageMoney.attrValue;
@@ -129,19 +123,10 @@ namespace Program.Tests
         // seen, stages 1-3 open, starts stage 3 from the map; she runs in her armour, energy and anger bar full
         static PlayerManager Stage3Run()
         {
-            PlayerPrefs.SetString(Enum_PlayerPrefsKey.KeyStageStarSave.ToString(), "1*3,2*3,3*9,4*0,5*0,6*0,7*0,8*0,101*0,1001*0");
-            for (int i = 1; i <= 8; i++) PlayerPrefs.SetInt("Key_StarOpen_" + i, 1);
-            foreach (Enum_PlayerPrefsKey k in new[] { Enum_PlayerPrefsKey.KeyFinishTeach, Enum_PlayerPrefsKey.KeyFinishSkillTeach, Enum_PlayerPrefsKey.KeyTeach_RENWU })
-                PlayerPrefs.SetInt(k.ToString(), 1);
+            PlayerPrefs.SetInt(Enum_PlayerPrefsKey.KeyFinishSkillTeach.ToString(), 1);
             PlayerPrefs.SetString("Unlock_Dama", "Unlock_");
             PlayerPrefs.SetInt(Enum_PlayerPrefsKey.KeyUseForm.ToString(), (int)RoleData.NSNS_FormType.Dama);
-            StartReturningPlayer(3);
-            Host.Execute("click V2_UIRoot_MainMenuView_CS.Click_EnterGame");
-            EngineHost.Run(70);
-            Host.Execute("click God/UI/NSNS109_SelectStageRoot/Map/SelectStage_02/Node 3/StageNode_3");
-            Host.Execute("click V2_UIRoot_StageStart_View_CS.Click_StartGame");
-            RunUntil(() => GodBLL.gameState == Enum_GameState.Game_Running);
-            EngineHost.Run(30);
+            MapRun("1*3,2*3,3*9,4*0,5*0,6*0,7*0,8*0", 3, StartStage(3));
             Assert.Equal(3, ConstValue.iStageIndex);
             return PlayerManager.ins;
         }

@@ -14,24 +14,6 @@ namespace Program.Tests
     /// (an obstacle, the clock, a pickup by the game's own collision call); F4 (HuaDongJinBi) has no caller.
     public class SettlementTests : GameTest
     {
-        // a returning player (teaching done, star features seen) whose stages stand as `stars` ("id*n", 9 = open) enters the
-        // game from the main menu: stage 1 at once while it has no stars, else the map, where `clicks` start a mode
-        static GameMainBLL MapRun(string stars, int stageMax, params string[] clicks)
-        {
-            PlayerPrefs.SetString(Enum_PlayerPrefsKey.KeyStageStarSave.ToString(), stars + ",101*0,1001*" + (stageMax > 5 ? 9 : 0));
-            for (int i = 1; i <= 8; i++) PlayerPrefs.SetInt("Key_StarOpen_" + i, 1);
-            PlayerPrefs.SetInt(Enum_PlayerPrefsKey.KeyFinishTeach.ToString(), 1);
-            ConstTools.SetPlayerPrefsState(Enum_PlayerPrefsKey.KeyTeach_RENWU.ToString(), 1);
-            StartReturningPlayer(stageMax);
-            Host.Execute("click OneDayUiRoot.DestroyMyself");           // closes the 7-day login popup
-            Host.Execute("click V2_UIRoot_MainMenuView_CS.Click_EnterGame");
-            EngineHost.Run(70);
-            foreach (string c in clicks) Host.Execute("click " + c);
-            EngineHost.Run(300);
-            Assert.Equal(Enum_GameState.Game_Running, GodBLL.gameState);
-            return GameMainBLL.ins;
-        }
-
         static GameMainBLL ReturningRun() => MapRun("1*9,2*0,3*0,4*0,5*0,6*0,7*0,8*0", 1);
 
         // no swipe: the runner runs on into the next obstacle (Stage_1: at 174 m, then at 474 m); a second later the next view
@@ -143,8 +125,7 @@ namespace Program.Tests
         [Fact]
         public void StageTwoFromItsStreamIsWonInTheMiddleLaneWithItsPowerUpsAndEnergyAndItsStarsSaved()
         {
-            GameMainBLL game = MapRun("1*3,2*9,3*0,4*0,5*0,6*0,7*0,8*0", 2,
-                "God/UI/NSNS109_SelectStageRoot/Map/SelectStage_02/Node 2/StageNode_2", "V2_UIRoot_StageStart_View_CS.Click_StartGame");
+            GameMainBLL game = MapRun("1*3,2*9,3*0,4*0,5*0,6*0,7*0,8*0", 2, StartStage(2));
             Assert.Equal(700, game.stageDistance);
             bool doubleCoin = false, magnet = false, speedUp = false;
             float before = 0f, after = 0f;                       // the armour's energy bar, before and along the energy row

@@ -232,12 +232,6 @@ namespace Program.Tests
             Assert.Contains("\"已领取\"", Host.Tree());
         }
 
-        static void RunUntil(Func<bool> done)
-        {
-            for (int i = 0; i < 3000 && !done(); i++) EngineHost.Step();
-            Assert.True(done());
-        }
-
         [Fact]
         public void QuizStageAsksTwiceAndOnlyARightAnswerShowsItsCoins()
         {

@@ -57,6 +57,34 @@ namespace Program.Tests
             return god;
         }
 
+        // a returning player (teaching done, star features seen) whose stages stand as `stars` ("id*n", 9 = open) enters the
+        // game from the main menu: stage 1 at once while it has no stars, else the map, where `clicks` start a mode
+        protected static GameMainBLL MapRun(string stars, int stageMax, params string[] clicks)
+        {
+            UnityEngine.PlayerPrefs.SetString(Enum_PlayerPrefsKey.KeyStageStarSave.ToString(), stars + ",101*0,1001*" + (stageMax > 5 ? 9 : 0));
+            for (int i = 1; i <= 8; i++) UnityEngine.PlayerPrefs.SetInt("Key_StarOpen_" + i, 1);
+            UnityEngine.PlayerPrefs.SetInt(Enum_PlayerPrefsKey.KeyFinishTeach.ToString(), 1);
+            dradevan.Tools.ConstTools.SetPlayerPrefsState(Enum_PlayerPrefsKey.KeyTeach_RENWU.ToString(), 1);
+            StartReturningPlayer(stageMax);
+            Example.Host.Execute("click OneDayUiRoot.DestroyMyself");           // closes the 7-day login popup
+            Example.Host.Execute("click V2_UIRoot_MainMenuView_CS.Click_EnterGame");
+            UnityEngine.EngineHost.Run(70);
+            foreach (string c in clicks) Example.Host.Execute("click " + c);
+            UnityEngine.EngineHost.Run(300);
+            Assert.Equal(Enum_GameState.Game_Running, GodBLL.gameState);
+            return GameMainBLL.ins;
+        }
+
+        // the clicks that start stage id (in map slot id) from its node on the map and its start dialog
+        protected static string[] StartStage(int id) =>
+            new[] { "God/UI/NSNS109_SelectStageRoot/Map/SelectStage_02/Node " + id + "/StageNode_" + id, "V2_UIRoot_StageStart_View_CS.Click_StartGame" };
+
+        protected static void RunUntil(Func<bool> done, int max = 3000)
+        {
+            for (int i = 0; i < max && !done(); i++) UnityEngine.EngineHost.Step();
+            Assert.True(done(), "not reached in " + max + " frames");
+        }
+
         /// The newest live component of a type, as the player sees it on screen.
         protected static T Live<T>() where T : UnityEngine.Component =>
             UnityEngine.EngineHost.Roots.SelectMany(r => r.GetComponentsInChildren<T>()).LastOrDefault();
