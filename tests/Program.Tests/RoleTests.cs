@@ -332,6 +332,18 @@ namespace Program.Tests
         // ---------------- C3 旧版斗士界面 (SelectRoleUiRoot, WeaponRoot) ----------------
 
         [Fact]
+        public void BackFromTheHeroScreenOpenedFromTheMainMenuBringsTheMenuBack()
+        {
+            GodBLL god = StartReturningPlayer(3);
+            Host.Execute("click V2_UIRoot_MainMenuView_CS.ClickSelectHero");
+            Assert.True(god.mainmenu == null);                                      // the menu made way for the heroes
+            Host.Execute("click SelectRoleUiRoot.ClickBack");
+            Assert.Null(Live<SelectRoleUiRoot>());
+            Assert.True(god.mainmenu != null && god.mainmenu.gameObject.activeInHierarchy);
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
         public void LegacyHeroScreenLevelsForGoldUnlocksByStageOrMoneyAndOpensTheEquipment()
         {
             PlayerPrefs.SetString("KeyStageStarSave", "1*3");                      // stage 1 cleared, its tutorials seen

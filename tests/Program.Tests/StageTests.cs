@@ -251,7 +251,9 @@ namespace Program.Tests
             RunUntil(() => !quiz.objRoot.activeSelf);
             Assert.True(GameMainBLL.ins.uiRootBLL.QTE_GetPrevResult());
             int before = money();
+            float clock = Times_CS.ins.attrRealTime;
             RunUntil(() => z() > 240f);
+            Assert.True(Times_CS.ins.attrRealTime > clock + 1f, "the clock goes on after the quiz");
             Assert.Equal(before + 3, money());                                                     // the reward coins shown
             Host.Execute("swipe right");
 

@@ -157,6 +157,11 @@ public class QTEViewBLL : MonoBehaviour
         {
             PlayerManager.ins.QTEFinish();
         }
+        // 答题结束，游戏时间继续（出题时 GameUIRootBLL.QTE_SetView 暂停了它）
+        if (GameMainBLL.ins != null)
+        {
+            GameMainBLL.ins.uiRootBLL.Resume_TimeGame_Curr();
+        }
     }
 
     void ClearArrowSprites()

@@ -769,6 +769,10 @@ public class SelectRoleUiRoot : MonoBehaviour
         {
             TeachBLL.ins.NextStep();
         }
+        if (dradevan.Tools.ConstValue.iSelectRoleState == 1)
+        {
+            GodBLL.ins.LoadMainMenu();
+        }
 
         Destroy(this.gameObject);
         Destroy(obj3d);
