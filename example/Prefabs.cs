@@ -143,7 +143,8 @@ namespace Example
             P("Prefabs/UI_V2/V2_UIRoot_ChengJiu_View", "AchieveRoot");
             P("ChengJiuNode", "AchieveLine", "achieveRoot=!");                // 池 Achieve; achieveRoot 由 AchieveRoot 设
             P("Prefabs/UI/ChengJiuUiRoot_33", "AchieveRoot");
-            P("Prefabs/UI/PaiHangUiRoot", "PaiHangRoot", "arrPaiMing=[3]", C("panelClip", "UIPanel,UIGrid"), C("!obj_guize", "PaiHangLine_GuiZe"));   // 排名列表; 奖励规则的一行 (模板)
+            P("Prefabs/UI/PaiHangUiRoot", "PaiHangRoot", "arrPaiMing=[3]", C("panelClip", "UIPanel,UIGrid"), C("!obj_guize", "PaiHangLine_GuiZe"),
+                C("!objPrefLine", "PaiHangLine"), C("!objPrefabJiFenNode", "PaiHangLine"));   // 排名列表; 奖励规则的一行, 本期第 4 名起与总榜的一行 (模板)
             P("Prefabs/UI_V2/V2_UIRoot_XingJi_View", "V2_UIRoot_XingJi_View_CS");
             P("Prefabs/UI_V2/V2_UIRoot_XingJi_View_Node", "V2_UIRoot_XingJi_View_Node_CS", "label=[7]", "sprite_icon=[3]", "sprite_icon_bg=[3]", "sprite_icon_bg2=[3]");
             P("Prefabs/UI_V2/V2_UIRoot_JiFen_View", "V2_UIRoot_JiFen_View_CS");

@@ -85,6 +85,24 @@ namespace Program.Tests
             Assert.Equal("您的游戏速度异常\n无法上传数据！", LastMessage());
         }
 
+        [Fact] // L1 from the map: the season from the 4th on and the all-time board are listed, the rules once
+        public void MapBoardListsEveryPlayerOfBothBoardsAndItsRulesOnce()
+        {
+            string[] names = { "甲", "乙", "丙", "丁", "戊" };
+            for (int i = 0; i < 5; i++) server.Data.Players.Add(new GameServerStandIn.Player { UserID = 10 + i, UserName = names[i], Score = 500 - 100 * i, Best = 900 - 100 * i });
+            PlayerPrefs.SetString("KeyStageStarSave", "1*3,2*9");
+            StartReturningPlayer(2);
+            Example.Host.Execute("click V2_UIRoot_MainMenuView_CS.Click_EnterGame");
+            EngineHost.Run(70);
+            Example.Host.Execute("click V2_UIRoot_SelectStage_View_CS.Click_PaiHangBang");
+            EngineHost.Run(2);
+            PaiHangRoot board = Live<PaiHangRoot>();
+            string[] Rows(GameObject list) => list.GetComponentsInChildren<PaiHangLine>().Select(l => l.labelPaiMing.text + " " + l.labelName.text + " " + l.labelScore.text).ToArray();
+            Assert.Equal(new[] { "4 丁 200", "5 戊 100" }, Rows(board.objParent));
+            Assert.Equal(new[] { "1 甲 900", "2 乙 800", "3 丙 700", "4 丁 600", "5 戊 500" }, Rows(board.objParentTotal));
+            Assert.Equal(GodBLL.publicData.list_PaiHangBang_Data.Count, board.obj_guize_window.transform.childCount);
+        }
+
         [Fact] // L2
         public void RankRewardAtTheStartAddsDiamondsOnce()
         {
