@@ -260,6 +260,8 @@ namespace Example
             foreach (var (it, id, v, eff) in new[] { ("Item_Money", "XiaoJinBi", 1, 68), ("Item_Score", "huanledian", 1, 4), ("Item_Energy", "XiaoNengLiangDou", 10, 20) })
                 P(it, "ItemNode,ItemFly", "fPrimaryMoveSpeed=20", "fAcceleration=40", "type=JinBi", "itemID=" + id, "iItemValue=" + v, "iItemValueZ=5",
                     Item("Eat", eff, "(1,1,1)", "(0,0.5,0)"));                  // 金币 / 能量豆: 磁铁吸引时飞向主角
+            P("Item_Money_EnemyBurst", "ItemNode,Money_EnemyBurst,Rigidbody,CapsuleCollider", "fPrimaryMoveSpeed=20", "fAcceleration=40", "type=JinBi",
+                "itemID=XiaoJinBi", "iItemValue=1", "scriptBurstItem=/", "objTrigger=/Triggers/Trigger", Item("Eat", 68, "(1,1,1)", "(0,0.5,0)"));   // 敌人爆出的金币: 落地后飞向主角
             P("DaoJu_CiTie", "ItemNode", "type=DaoJu", "itemID=CiTie", Item("Eat", 4, "(1,1,1)", "(0,0.5,0)", "itemSingleEffect=CiTie"));   // 磁铁
             foreach (string id in new[] { "WuDi", "JinBiShuangBei", "AddSpeed" })   // 无敌, 双倍金币, 加速
                 P("DaoJu_" + id, "ItemNode", "type=DaoJu", "itemID=" + id, Item("Eat", 4, "(1,1,1)", "(0,0.5,0)", "itemSingleEffect=" + id));

@@ -37,7 +37,7 @@ namespace Program.Tests
         static PlayerManager StageRun(int id) => MapRun("1*3,2*3,3*3,4*3,5*3,6*3,7*3,8*3".Replace(id + "*3", id + "*9"), id, StartStage(id)).playerManager;
 
         [Fact]
-        public void StageTwoEnemyLeapsOutAsTheRunnerNearsAndTheArmouredRunnerKnocksItFlying()
+        public void StageTwoEnemyLeapsOutAsTheRunnerNearsAndTheArmouredRunnerKnocksItFlyingForItsCoins()
         {
             PlayerManager player = StageRun(2);
             Assert.True(player.armor);                           // the runner starts in his armour
@@ -53,8 +53,13 @@ namespace Program.Tests
             RunUntil(() => player.playerCount.GetKillEnemyNum(Enum_EnemyType.Human1) == 1);   // runs into it: knocked flying
             Assert.False(enemy.bActive);
             Assert.False(node.objTriggerParent.activeSelf);
+            Money_EnemyBurst[] coins = UnityEngine.Object.FindObjectsOfType<Money_EnemyBurst>();
+            Assert.InRange(coins.Length, 3, 5);                  // its coins burst out
+            int hud = int.Parse(GodBLL.ins.anchorRT.label_jinbi.text);
             EngineHost.Run(5);
             Assert.True(Math.Abs(node.transform.position.x) > 10f);   // flies off the road
+            RunUntil(() => Array.TrueForAll(coins, c => !c.enabled), 300);   // and reach the runner
+            Assert.True(int.Parse(GodBLL.ins.anchorRT.label_jinbi.text) >= hud + coins.Length);
             Assert.False(player.dead);
             Assert.Empty(EngineHost.Exceptions);
         }
