@@ -198,8 +198,9 @@ namespace Program.Tests
         {
             V2_UIRoot_MainMenuView_CS menu = Boot();
             TakeLoginReward();
-            int gold = GodBLL.publicData.attrJinBi;
-            foreach (string code in new[] { "AYVYVRF1U", "u51VRJMKX" })   // 新手兑换礼包 (金币x3000, 开局冲刺100米x2); 解锁大妈
+            int gold = GodBLL.publicData.attrJinBi, diamonds = GodBLL.publicData.attrGouYu;
+            // 新手兑换礼包 (金币x3000, 开局冲刺100米x2); 解锁大妈; 补偿礼包A (金币x5000); 补偿礼包钻石6元 (钻石x600)
+            foreach (string code in new[] { "AYVYVRF1U", "u51VRJMKX", "CIYWKAVWS", "n12QDBJYQ" })
             {
                 menu.Click_DuiHuanMa();
                 Example.Host.Execute("input God/UI/V2_UI_DuiHuaMa/input " + code);
@@ -210,7 +211,8 @@ namespace Program.Tests
                 Assert.Null(Live<UI_DuiHuanMa_View_CS>());
             }
             PublicData saved = new PublicData();
-            Assert.Equal(gold + 3000, saved.attrJinBi);
+            Assert.Equal(gold + 8000, saved.attrJinBi);
+            Assert.Equal(new[] { (gold + 8000).ToString(), (diamonds + 600).ToString() }, new[] { GodBLL.ins.anchorRT.label_jinbi.text, GodBLL.ins.anchorRT.label_zunashi.text });
             Assert.Equal(2, saved.GetItemNum((Enum_ItemID)saved.From_ID5_To_EnumIndex(20001)));
             Assert.True(PlayerPrefs.HasKey("Unlock_" + RoleData.NSNS_FormType.Dama));
 
@@ -224,7 +226,7 @@ namespace Program.Tests
                 Box().ClickButtonOK();
                 EngineHost.Step();
             }
-            Assert.Equal(gold + 3000, new PublicData().attrJinBi);
+            Assert.Equal(gold + 8000, new PublicData().attrJinBi);
             Assert.NotNull(screen);                                                // still open for another try
         }
 
