@@ -143,7 +143,8 @@ namespace Example
             P("Prefabs/UI_V2/V2_UIRoot_ChengJiu_View", "AchieveRoot");
             P("ChengJiuNode", "AchieveLine", "achieveRoot=!");                // 池 Achieve; achieveRoot 由 AchieveRoot 设
             P("Prefabs/UI/ChengJiuUiRoot_33", "AchieveRoot");
-            P("Prefabs/UI/PaiHangUiRoot", "PaiHangRoot", "arrPaiMing=[3]", C("panelClip", "UIPanel,UIGrid"), C("!obj_guize", "PaiHangLine_GuiZe"));   // 排名列表; 奖励规则的一行 (模板)
+            P("Prefabs/UI/PaiHangUiRoot", "PaiHangRoot", "arrPaiMing=[3]", C("panelClip", "UIPanel,UIGrid"), C("!obj_guize", "PaiHangLine_GuiZe"),
+                C("!objPrefLine", "PaiHangLine"), C("!objPrefabJiFenNode", "PaiHangLine"));   // 排名列表; 奖励规则的一行, 本期第 4 名起与总榜的一行 (模板)
             P("Prefabs/UI_V2/V2_UIRoot_XingJi_View", "V2_UIRoot_XingJi_View_CS");
             P("Prefabs/UI_V2/V2_UIRoot_XingJi_View_Node", "V2_UIRoot_XingJi_View_Node_CS", "label=[7]", "sprite_icon=[3]", "sprite_icon_bg=[3]", "sprite_icon_bg2=[3]");
             P("Prefabs/UI_V2/V2_UIRoot_JiFen_View", "V2_UIRoot_JiFen_View_CS");
@@ -259,6 +260,8 @@ namespace Example
             foreach (var (it, id, v, eff) in new[] { ("Item_Money", "XiaoJinBi", 1, 68), ("Item_Score", "huanledian", 1, 4), ("Item_Energy", "XiaoNengLiangDou", 10, 20) })
                 P(it, "ItemNode,ItemFly", "fPrimaryMoveSpeed=20", "fAcceleration=40", "type=JinBi", "itemID=" + id, "iItemValue=" + v, "iItemValueZ=5",
                     Item("Eat", eff, "(1,1,1)", "(0,0.5,0)"));                  // 金币 / 能量豆: 磁铁吸引时飞向主角
+            P("Item_Money_EnemyBurst", "ItemNode,Money_EnemyBurst,Rigidbody,CapsuleCollider", "fPrimaryMoveSpeed=20", "fAcceleration=40", "type=JinBi",
+                "itemID=XiaoJinBi", "iItemValue=1", "scriptBurstItem=/", "objTrigger=/Triggers/Trigger", Item("Eat", 68, "(1,1,1)", "(0,0.5,0)"));   // 敌人爆出的金币: 落地后飞向主角
             P("DaoJu_CiTie", "ItemNode", "type=DaoJu", "itemID=CiTie", Item("Eat", 4, "(1,1,1)", "(0,0.5,0)", "itemSingleEffect=CiTie"));   // 磁铁
             foreach (string id in new[] { "WuDi", "JinBiShuangBei", "AddSpeed" })   // 无敌, 双倍金币, 加速
                 P("DaoJu_" + id, "ItemNode", "type=DaoJu", "itemID=" + id, Item("Eat", 4, "(1,1,1)", "(0,0.5,0)", "itemSingleEffect=" + id));
