@@ -1,7 +1,7 @@
 // The host's part of the game: what Unity does before and around the scripts. It builds the first scene,
 // serves the prefabs the code loads (Prefabs.cs), starts the game server stand-in, runs frames and passes the
 // player's input on. Commands on standard input, one a line: run N, click Type.Method, click path/of/object,
-// click path/of/object Type.Method, input path/of/object text, key NAME, swipe left|right|up|down, tree, quit.
+// click path/of/object Type.Method, input path/of/object text, key NAME, swipe left|right|up|down, draw x,y x,y ..., tree, quit.
 // `dotnet run --project example -- editor` builds the map editor's scene instead of the first one.
 using System;
 using System.Linq;
@@ -35,6 +35,7 @@ namespace Example
                 case "input": return Type(arg);
                 case "key": Input.SetKeyDown((KeyCode)System.Enum.Parse(typeof(KeyCode), arg, true)); EngineHost.Step(); return "";
                 case "swipe": Swipe(arg); return "";
+                case "draw": Draw(arg); return "";
                 case "tree": return Tree();
                 default: return "unknown command: " + parts[0];
             }
@@ -78,14 +79,14 @@ namespace Example
             for (; t != null; t = t.parent) yield return t;
         }
 
-        // input path/of/object text: the text typed into that UIInput, then submitted (Enter), as NGUI does.
+        // input path/of/object text: the text typed into that UIInput, then submitted (Enter), as NGUI does; no text: the empty box.
         static string Type(string what)
         {
             int space = what.IndexOf(' ');
-            GameObject go = space > 0 ? GameObject.Find(what.Substring(0, space)) : null;
+            GameObject go = GameObject.Find(space > 0 ? what.Substring(0, space) : what);
             UIInput input = go != null ? go.GetComponent<UIInput>() : null;
             if (input == null) return "no input " + what;
-            input.value = what.Substring(space + 1);
+            input.value = space > 0 ? what.Substring(space + 1) : "";
             input.Submit();
             EngineHost.Step();
             return "";
@@ -103,6 +104,23 @@ namespace Example
                 Input.SetTouches(t);
                 Input.mousePosition = t.position;
                 Input.SetMouseButton(0, i < 3);
+                EngineHost.Step();
+            }
+        }
+
+        // One touch stroke through the screen points given ("x,y x,y ..."), one point a frame, then the finger lifts.
+        static void Draw(string points)
+        {
+            Vector2[] p = points.Split(' ', StringSplitOptions.RemoveEmptyEntries)
+                .Select(xy => xy.Split(',')).Select(xy => new Vector2(float.Parse(xy[0]), float.Parse(xy[1]))).ToArray();
+            for (int i = 0; i <= p.Length; i++)
+            {
+                Vector2 at = p[Math.Min(i, p.Length - 1)];
+                Touch t = new Touch { fingerId = 0, position = at, deltaPosition = at - p[Math.Max(i - 1, 0)],
+                    phase = i == 0 ? TouchPhase.Began : i == p.Length ? TouchPhase.Ended : TouchPhase.Moved };
+                Input.SetTouches(t);
+                Input.mousePosition = t.position;
+                Input.SetMouseButton(0, i < p.Length);
                 EngineHost.Step();
             }
         }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using dradevan.Item;
 using dradevan.Tools;
 using Example;
@@ -200,39 +202,35 @@ namespace Program.Tests
             Assert.Empty(EngineHost.Exceptions);
         }
 
-        // a stroke drawn with one finger, one point a frame, in screen pixels
-        static void Draw(params Vector2[] points)
-        {
-            for (int i = 0; i <= points.Length; i++)
-            {
-                Vector2 p = points[Math.Min(i, points.Length - 1)];
-                Input.SetTouches(new Touch { fingerId = 0, position = p, phase = i == 0 ? TouchPhase.Began : i == points.Length ? TouchPhase.Ended : TouchPhase.Moved });
-                EngineHost.Step();
-            }
-        }
+        // the stroke of a shape, 150 px across, drawn with the example's command
+        static void Draw(GestureTemplate2015 shape) =>
+            Host.Execute("draw " + string.Join(" ", shape.Points.Select(p => (int)(400 + 150 * p.Position.x) + "," + (int)(300 + 150 * p.Position.y))));
 
         [Fact]
         public void GestureBarrierOpensOnlyForTheStrokeItShows()
         {
-            FirstRun();
-            ItemNode barrier = ItemManager.CreateSingleItem("ZA_Gesture", true);
-            barrier.transform.position = new Vector3(0f, 0f, Z + 60f);
-            barrier.gestureManager.SetData_Stream(new[] { (byte)Enum_GestureRank.E_GestureRank1 });
-            GesturePanel panel = barrier.transform.Find("P1").GetComponent<GesturePanel>();
-            RunUntil(() => panel.transform.childCount > 0);                // 20 m ahead of it: the gesture to draw
-            GameMainBLL.ins.BeginGesture();
-            GestureTemplate2015 shape = GameMainBLL.ins.theRecognizer.newTemplates[(int)panel.eGestureType];
-            Assert.Equal(panel.eGestureType, shape.eMyType);
+            PlayerPrefs.SetInt("Unlock_Nvchongke", 1);                           // a hero of his own: the gesture mode from the map
+            PlayerPrefs.SetInt(Enum_PlayerPrefsKey.KeyUseForm.ToString(), (int)RoleData.NSNS_FormType.Nvchongke);
+            MapRun("1*3,2*3,3*3,4*3,5*3,6*3,7*3,8*2", 8, "V2_UIRoot_SelectStage_View_CS.Click_ShouShi");
+            PlayerManager player = PlayerManager.ins;
+            RunUntil(() => GodBLL.isPause);                                      // Stage_Gesture's first pack: go on
+            Host.Execute("click GamePause_Message_UiRoot_Sign_CS.Click_OK");
+            GesturePanel panel = null;                                           // its first barrier, at 180 m, shows its gesture 20 m ahead
+            RunUntil(() => (panel = Object.FindObjectsOfType<GesturePanel>().FirstOrDefault(p => p.transform.childCount > 0)) != null);
+            List<GestureTemplate2015> shapes = GameMainBLL.ins.theRecognizer.newTemplates;
+            GestureTemplate2015 shape = shapes[(int)panel.eGestureType];
 
-            Draw(new Vector2(300, 300), new Vector2(340, 420), new Vector2(380, 310), new Vector2(420, 450), new Vector2(330, 380),
-                new Vector2(460, 330), new Vector2(310, 460), new Vector2(450, 420), new Vector2(360, 290));   // a scribble
-            Assert.NotNull(panel.transform.Find(shape.GetGesturePanel(true)));   // still shown
-            Assert.True(barrier.gestureManager.triggerHurt.gameObject.activeSelf);
+            Draw(shapes[((int)panel.eGestureType + 1) % shapes.Count]);          // another shape's stroke
+            Assert.NotNull(panel.transform.Find(shape.GetGesturePanel(true)));  // still shown
+            Assert.True(panel.theParent.triggerHurt.gameObject.activeSelf);
 
-            Draw(shape.Points.ConvertAll(p => new Vector2(400 + 150 * p.Position.x, 300 + 150 * p.Position.y)).ToArray());
+            Draw(shape);
             EngineHost.Step();
             Assert.Null(panel.transform.Find(shape.GetGesturePanel(true)));
-            Assert.False(barrier.gestureManager.triggerHurt.gameObject.activeInHierarchy);   // the way is open
+            Assert.False(panel.theParent.triggerHurt.gameObject.activeInHierarchy);   // the way is open
+            RunUntil(() => player.dead || Z > 185f);                            // and the run goes on past it
+            Assert.False(player.dead);
+            Assert.Empty(EngineHost.Exceptions);
         }
     }
 }

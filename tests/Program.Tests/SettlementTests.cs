@@ -311,6 +311,8 @@ namespace Program.Tests
             Assert.Equal("3", account.label_Fail_Data[4].text);
             Assert.Equal(3, GodBLL.publicData.attrGouYu);                        // not twice
             Assert.NotNull(Live<InputNameBLL>());                                // no name yet: asked for one
+            Host.Execute("input God/UI/InputNameRoot/input");                    // an empty box is refused
+            Assert.Equal("名字不能为空.", Live<MessageBox>().labelInfo.text);
             Assert.Null(GameObject.Find("GameMainRoot"));
             Assert.Empty(EngineHost.Exceptions);
         }
