@@ -30,16 +30,30 @@ namespace Example
             return bll;
         }
 
-        /// The map editor's scene (NSNS_MapEditor, its own scene in Unity): the item list with its four lists and the item
-        /// template, and the map the pressed items go onto (MapEditorManager).
+        /// The map editor's scene (NSNS_MapEditor, its own scene in Unity): the item list with its four lists, their four tabs
+        /// (toggles of one group, each calling its OnShow… with itself) and the item template, and the map the pressed items
+        /// go onto (MapEditorManager).
         public static ME_ItemListManager BuildEditor()
         {
             EngineHost.Reset();
             Prefabs.Register();
             GameObject editor = Prefabs.Make(Prefabs.C("MapEditor", "ME_ItemListManager", "mapEditor=/Map", Prefabs.C("Map", "MapEditorManager"),
                 Prefabs.C("objListDiWu", "UIGrid"), Prefabs.C("objListDaoJu", "UIGrid"), Prefabs.C("objListEnemy", "UIGrid"), Prefabs.C("objListCollider", "UIGrid"),
+                Prefabs.C("tabDiWu", "UIToggle", "group=1"), Prefabs.C("tabDaoJu", "UIToggle", "group=1"), Prefabs.C("tabEnemy", "UIToggle", "group=1"), Prefabs.C("tabCollider", "UIToggle", "group=1"),
                 Prefabs.C("!objItem", "ME_ItemNode", Prefabs.C("labelName", "UILabel"))));
-            return editor.GetComponent<ME_ItemListManager>();
+            ME_ItemListManager list = editor.GetComponent<ME_ItemListManager>();
+            Tab(editor, "tabDiWu", list.OnShowDiWu);
+            Tab(editor, "tabDaoJu", list.OnShowDaoJu);
+            Tab(editor, "tabEnemy", list.OnShowEnemy);
+            Tab(editor, "tabCollider", list.OnShowCollider);
+            return list;
+        }
+
+        // a tab's onChange, as the scene sets it: the list manager's method, given the tab
+        static void Tab(GameObject editor, string name, System.Action<GameObject> show)
+        {
+            GameObject tab = editor.transform.Find(name).gameObject;
+            EventDelegate.Add(tab.GetComponent<UIToggle>().onChange, () => show(tab));
         }
 
         static GameObject Child(GameObject parent, string name, bool pool)
