@@ -268,8 +268,8 @@ namespace Example
             P("DaoJu_HuanJing", "ItemNode", "type=DaoJu", Item("Eat", 4, "(1,1,1)", "(0,0.5,0)", "itemSingleEffect=EnterHuanJing"));   // 进入幻境
             P("ZA_LuZhang", "ItemNode", "type=ZhangAi", "iHurtNum=9", Item("Hurt", 33, "(2,1,1)", "(0,0.5,0)"));      // 低路障: 跳过或换道
             P("ZA_HengGan", "ItemNode", "type=ZhangAi", "iHurtNum=9", Item("Hurt", 33, "(2,2,1)", "(0,2,0)"));        // 高横杆: 下滑或换道
-            // 手势障碍: 前方 20 米的触发器出题 (各回合的手势面板), 全部画对后伤害触发器关掉; 面板按手势模板名从池 Item 取
-            P("ZA_Gesture", "ItemNode,ItemGestureManager", "type=ZhangAi_Gesture", "iHurtNum=9", "gestureManager=/", "triggerHurt=/Triggers/Trigger",
+            // 手势障碍: 前方 20 米的触发器出题 (各回合的手势面板), 画对一回合爆出金币, 全部画对后伤害触发器关掉; 面板按手势模板名从池 Item 取
+            P("ZA_Gesture", "ItemNode,ItemGestureManager", "type=ZhangAi_Gesture", "iHurtNum=9", "gestureManager=/", "triggerHurt=/Triggers/Trigger", "eTOK=E_TOK_DropMoreMoney",
                 "lstGesturePool={Circle,Triangle,Square,Lightning,V}", "lstGestureRank1=/P1", "lstGestureRank2=/P1,/P2", "lstGestureRank3=/P1,/P2,/P3",
                 C("P1", "GesturePanel", "theParent=null"), C("P2", "GesturePanel", "theParent=null"), C("P3", "GesturePanel", "theParent=null"), Item("Hurt", 33, "(6,3,1)", "(0,1.5,0)",
                     C("Init", "BoxCollider,ItemTrigger", "isTrigger=true", "size=(8,4,1)", "center=(0,1,-20)", "itemNode=/", "type=InitGesture")));

@@ -228,6 +228,7 @@ namespace Program.Tests
             EngineHost.Step();
             Assert.Null(panel.transform.Find(shape.GetGesturePanel(true)));
             Assert.False(panel.theParent.triggerHurt.gameObject.activeInHierarchy);   // the way is open
+            Assert.NotEmpty(Object.FindObjectsOfType<Money_EnemyBurst>());       // and its coins burst
             RunUntil(() => player.dead || Z > 185f);                            // and the run goes on past it
             Assert.False(player.dead);
             Assert.Empty(EngineHost.Exceptions);
