@@ -98,14 +98,7 @@ namespace Example
             Vector2 d = dir == "left" ? new Vector2(-1, 0) : dir == "right" ? new Vector2(1, 0) : dir == "up" ? new Vector2(0, 1) : new Vector2(0, -1);
             Vector2 start = new Vector2(Screen.width / 2f, Screen.height / 2f), step = d * (Screen.height / 8f);
             for (int i = 0; i < 4; i++)
-            {
-                Touch t = new Touch { fingerId = 0, position = start + step * i, deltaPosition = i == 0 ? Vector2.zero : step,
-                    phase = i == 0 ? TouchPhase.Began : i == 3 ? TouchPhase.Ended : TouchPhase.Moved };
-                Input.SetTouches(t);
-                Input.mousePosition = t.position;
-                Input.SetMouseButton(0, i < 3);
-                EngineHost.Step();
-            }
+                Finger(start + step * i, i == 0 ? Vector2.zero : step, i == 0 ? TouchPhase.Began : i == 3 ? TouchPhase.Ended : TouchPhase.Moved);
         }
 
         // One touch stroke through the screen points given ("x,y x,y ..."), one point a frame, then the finger lifts.
@@ -116,13 +109,17 @@ namespace Example
             for (int i = 0; i <= p.Length; i++)
             {
                 Vector2 at = p[Math.Min(i, p.Length - 1)];
-                Touch t = new Touch { fingerId = 0, position = at, deltaPosition = at - p[Math.Max(i - 1, 0)],
-                    phase = i == 0 ? TouchPhase.Began : i == p.Length ? TouchPhase.Ended : TouchPhase.Moved };
-                Input.SetTouches(t);
-                Input.mousePosition = t.position;
-                Input.SetMouseButton(0, i < p.Length);
-                EngineHost.Step();
+                Finger(at, at - p[Math.Max(i - 1, 0)], i == 0 ? TouchPhase.Began : i == p.Length ? TouchPhase.Ended : TouchPhase.Moved);
             }
+        }
+
+        // One frame of one finger on the screen (and the mouse, held down until the finger lifts).
+        static void Finger(Vector2 at, Vector2 delta, TouchPhase phase)
+        {
+            Input.SetTouches(new Touch { fingerId = 0, position = at, deltaPosition = delta, phase = phase });
+            Input.mousePosition = at;
+            Input.SetMouseButton(0, phase != TouchPhase.Ended);
+            EngineHost.Step();
         }
 
         // The live hierarchy: active objects, their scripts, and the text of every active UILabel.
