@@ -255,11 +255,11 @@ public class ME_ItemNodeUsed : MonoBehaviour
 		for(int i = 0; i < listEventTarget.Count; i++)
 		{
 			if(listEventTarget[i] == null) continue;
-			sb.Append(listEventTarget[i].id);
-			if((i + 1) < listEventTarget.Count)
+			if(sb.Length > 0)
 			{
 				sb.Append('|');
 			}
+			sb.Append(listEventTarget[i].id);
 		}
 		return sb.ToString();
 	}
