@@ -2230,6 +2230,7 @@ public class GameUIRootBLL : MonoBehaviour {
 	//统计权重区间  索引0 -4   权重  2  2  2 2 2
 	private void TongJiQuanZhong(int[] quanzhong ,ref int[,] qujian)
 	{
+		qujian = new int[quanzhong.Length, 2];
 		for (int nn = 0; nn < qujian.GetLength(0); nn++) {
 			
 			if(nn == 0)
