@@ -36,7 +36,7 @@ public class V2_UIRoot_ShopGame_View_Node_CS : MonoBehaviour
 		this.v2_UIRoot_ShopGame_View_CS = v2_UIRoot_ShopGame_View_CS;
 		daoju_node = node.daoJu_Node_33;
 		//加载物品的图标
-		label_miaoshu.text = node.daoJu_Node_33.text_miaoShu.Replace('n',' ');
+		label_miaoshu.text = node.daoJu_Node_33.text_miaoShu.Replace("\\n"," ");
 
 		Transform icon_Trans =  dradevan.Tools.ConstTools.LoadNewPrefab("V2_Icon_Node",Enum_PrefabType.UI_V2,obj_Icon.transform);
 		icon_Trans.localScale = new Vector3(0.8f,0.8f,1);
