@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 
 /// <summary>
@@ -19,8 +20,8 @@ public static class CommonPropertyManager
 
         //再拿到属性
         Read_Data_Node node = GodBLL.publicData.List_Common_Data[(int)eCommon];
-        float fCommon = float.Parse(node.strStageStarData[5]);
-        float fAdd = float.Parse(node.strStageStarData[6]);
+        float fCommon = float.Parse(node.strStageStarData[5], CultureInfo.InvariantCulture);
+        float fAdd = float.Parse(node.strStageStarData[6], CultureInfo.InvariantCulture);
 
 
         return fCommon + fAdd * level;
@@ -44,7 +45,7 @@ public static class CommonPropertyManager
 
         //再拿到属性
         Read_Data_Node node = GodBLL.publicData.List_Common_Data[(int)eCommon];
-        float fAdd = float.Parse(node.strStageStarData[6]);
+        float fAdd = float.Parse(node.strStageStarData[6], CultureInfo.InvariantCulture);
 
 
         return fAdd * level;
