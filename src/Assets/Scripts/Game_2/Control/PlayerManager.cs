@@ -193,8 +193,8 @@ using Debug = dradevan.Tools.Debug;
                                 }
                                 else//地面上
                                 {
-                                    ShowSkillTeach();
-                                    TimeCounter.PauseSomeCounter();
+                                    if (ShowSkillTeach())
+                                        TimeCounter.PauseSomeCounter();
                                 }
 
                                 break;
