@@ -108,13 +108,13 @@ public class ME_MoneyList : MonoBehaviour
                 }
                 objParent = objMoneyParent;
                 listToAdd = listMoney;
-                GodBLL.iJinBi_InStage += listToAdd.Count;
+                GodBLL.iJinBi_InStage += 1;
                 break;
             case Type.Energy:
                 objItemPrefab = ObjectManager.LoadPrefab("Item", "Item_Energy");
                 objParent = objEnergyParent;
                 listToAdd = listEnery;
-                GodBLL.iNengLiang_InStage += listToAdd.Count;
+                GodBLL.iNengLiang_InStage += 1;
                 break;
             case Type.Score:
                 objItemPrefab = ObjectManager.LoadPrefab("Item", "Item_Score");
