@@ -95,7 +95,7 @@ public class StoryBLL : MonoBehaviour
                 iShowWordNum++;
             }
         }
-        if (arrChars[iShowWordNum] == ' ')
+        if (iShowWordNum < arrChars.Length && arrChars[iShowWordNum] == ' ')
         {
             isWordLock = true;
             while (isWordLock)
