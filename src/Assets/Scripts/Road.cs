@@ -22,7 +22,7 @@ public class RoadTransformer : MonoBehaviour {
         for (int j = 0; j < 40; j++)
         {
             curTime = 2.3f;
-            act.time = DateTime.Now;
+            act.time = DateTime.Now.AddSeconds(i);
             act.doAction = (RoadTransformer ins) =>
             {
                 
