@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using UnityEngine;
@@ -58,34 +59,34 @@ public class SkillCameraData : MonoBehaviour
                 {
                     case Enum_CameraMoveType.NomoveJustWait:
                         strTmp = e.GetAttribute("Time");
-                        theStep.fStepTime = float.Parse(strTmp);
+                        theStep.fStepTime = float.Parse(strTmp, CultureInfo.InvariantCulture);
                         break;
                     case Enum_CameraMoveType.PosCameraMove:
                         strTmp = e.GetAttribute("Time");
-                        theStep.fStepTime = float.Parse(strTmp);
+                        theStep.fStepTime = float.Parse(strTmp, CultureInfo.InvariantCulture);
                         strTmp = e.GetAttribute("PosCamera");
                         string[] posCamera   =    strTmp.Split(',');
-                        Vector3 posC        =   new Vector3(float.Parse(posCamera[0]), float.Parse(posCamera[1]), float.Parse(posCamera[2]));
+                        Vector3 posC        =   new Vector3(float.Parse(posCamera[0], CultureInfo.InvariantCulture), float.Parse(posCamera[1], CultureInfo.InvariantCulture), float.Parse(posCamera[2], CultureInfo.InvariantCulture));
                         theStep.posCamera   =   posC;
                         break;
                     case Enum_CameraMoveType.PosAimMove:
                         strTmp = e.GetAttribute("Time");
-                        theStep.fStepTime = float.Parse(strTmp);
+                        theStep.fStepTime = float.Parse(strTmp, CultureInfo.InvariantCulture);
                         strTmp = e.GetAttribute("PosAim");
                         string[] posAim     =    strTmp.Split(',');
-                        Vector3 posA        =   new Vector3(float.Parse(posAim[0]), float.Parse(posAim[1]), float.Parse(posAim[2]));
+                        Vector3 posA        =   new Vector3(float.Parse(posAim[0], CultureInfo.InvariantCulture), float.Parse(posAim[1], CultureInfo.InvariantCulture), float.Parse(posAim[2], CultureInfo.InvariantCulture));
                         theStep.posAim      =   posA;
                         break;
                     case Enum_CameraMoveType.PosBothMove:
                         strTmp = e.GetAttribute("Time");
-                        theStep.fStepTime = float.Parse(strTmp);
+                        theStep.fStepTime = float.Parse(strTmp, CultureInfo.InvariantCulture);
                         strTmp = e.GetAttribute("PosCamera");
                         string[] posCamera1 =   strTmp.Split(',');
-                        Vector3 posC1       =   new Vector3(float.Parse(posCamera1[0]), float.Parse(posCamera1[1]), float.Parse(posCamera1[2]));
+                        Vector3 posC1       =   new Vector3(float.Parse(posCamera1[0], CultureInfo.InvariantCulture), float.Parse(posCamera1[1], CultureInfo.InvariantCulture), float.Parse(posCamera1[2], CultureInfo.InvariantCulture));
                         theStep.posCamera   =   posC1;
                         strTmp = e.GetAttribute("PosAim");
                         string[] posAim1 = strTmp.Split(',');
-                        Vector3 posA1 = new Vector3(float.Parse(posAim1[0]), float.Parse(posAim1[1]), float.Parse(posAim1[2]));
+                        Vector3 posA1 = new Vector3(float.Parse(posAim1[0], CultureInfo.InvariantCulture), float.Parse(posAim1[1], CultureInfo.InvariantCulture), float.Parse(posAim1[2], CultureInfo.InvariantCulture));
                         theStep.posAim = posA1;
                         break;
                     case Enum_CameraMoveType.AimChange:
@@ -95,7 +96,7 @@ public class SkillCameraData : MonoBehaviour
                         {
                             strTmp = e.GetAttribute("PosAim");
                             string[] posAim2 = strTmp.Split(',');
-                            Vector3 posA2 = new Vector3(float.Parse(posAim2[0]), float.Parse(posAim2[1]), float.Parse(posAim2[2]));
+                            Vector3 posA2 = new Vector3(float.Parse(posAim2[0], CultureInfo.InvariantCulture), float.Parse(posAim2[1], CultureInfo.InvariantCulture), float.Parse(posAim2[2], CultureInfo.InvariantCulture));
                             theStep.posAim = posA2;
                         }
                         else if (theStep.eAimChange == Enum_AimChangeType.GuaDian)
@@ -107,7 +108,7 @@ public class SkillCameraData : MonoBehaviour
                     case Enum_CameraMoveType.CameraChange:
                         strTmp = e.GetAttribute("PosCamera");
                         string[] posCamera2 = strTmp.Split(',');
-                        Vector3 posC2 = new Vector3(float.Parse(posCamera2[0]), float.Parse(posCamera2[1]), float.Parse(posCamera2[2]));
+                        Vector3 posC2 = new Vector3(float.Parse(posCamera2[0], CultureInfo.InvariantCulture), float.Parse(posCamera2[1], CultureInfo.InvariantCulture), float.Parse(posCamera2[2], CultureInfo.InvariantCulture));
                         theStep.posCamera = posC2;
                         break;
                     default:
