@@ -342,7 +342,7 @@ public class GameAccountUiRoot_33 : MonoBehaviour
     public void Click_GouMai_PingJia()
     {
         Debug.Log("冲客的基础评价: " + ((Enum_StageScoreGrade) this.iCurrBaseScore)+ "  玩家实际评价:" + ((Enum_StageScoreGrade) this.iFactScore));
-        if (this.iFactScore > this.iCurrBaseScore)
+        if (Mathf.Min(this.iFactScore, this.enum_ItemID.Length) > this.iCurrBaseScore)
         {
             Debug.Log("钻石是否充裕---" + GodBLL.publicData.attrGouYu);
             Debug.Log("可以购买的道具奖励----去掉遮挡----" + this.iFactScore + "  级别:" + ((Enum_StageScoreGrade) this.iFactScore));
@@ -369,7 +369,7 @@ public class GameAccountUiRoot_33 : MonoBehaviour
             GodBLL.publicData.Change_Num_ZuanShi(Item.Enum_ItemID.xiaozuanshi, -150, false, ref num2);
             GodBLL.ins.anchorRT.DrawGouYu();
             int num3 = this.iFactScore - this.iCurrBaseScore;
-            for (int i = 0; i < num3; i++)
+            for (int i = 0; (i < num3) && ((this.iCurrBaseScore + i) < this.enum_ItemID.Length); i++)
             {
                 index = this.iCurrBaseScore + i;
                 Debug.Log("评价差值: " + num3 + "   道具数组索引:" + index);
@@ -437,7 +437,7 @@ public class GameAccountUiRoot_33 : MonoBehaviour
             }
             if (finalSocre >= num2)
             {
-                this.iFactScore = 4;
+                this.iFactScore = 5;
             }
         }
         this.iCurrBaseScore = (int) this.ssg;
