@@ -16,6 +16,7 @@ public class Encryption_float : Encryption_Parent
     }
     public Encryption_float(float startValue) : base()
     {
+        iCode = 32167;  //随机默认值
         attrValue = startValue;
     }
 

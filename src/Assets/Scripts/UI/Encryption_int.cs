@@ -15,6 +15,7 @@ public class Encryption_int : Encryption_Parent
     }
     public Encryption_int(int startValue) : base()
     {
+        iCode = 32167;  //随机默认值
         attrValue = startValue;
     }
 
