@@ -120,6 +120,9 @@ namespace Program.Tests
             PublicData saved = new PublicData();
             Assert.Equal(gold + 2 * 2000, saved.attrJinBi);
             Assert.Equal(dash + 2 * 2, saved.GetItemNum(Enum_ItemID.KaiJu500));
+            Active_Data_Static.ins.JieSuan_JiangLi_PiaoZi(new GameObject("Panel").transform);   // the rewards shown once
+            Active_Data_Static.ins.Judge_Words();                                              // no new full set
+            Assert.Equal(gold + 2 * 2000, new PublicData().attrJinBi);
         }
 
         [Fact] // K1

@@ -84,7 +84,7 @@ public class Active_Data_Static
     public int GetLoadActivePlayerPrefs(int id)
     {
         int load_num = 0;
-        string key_act = Key_Load_Active;
+        string key_act = Key_Load_Active + id;
 
         bool ishave = PlayerPrefs.HasKey(key_act);
         if (ishave)
@@ -162,7 +162,7 @@ public class Active_Data_Static
                     PopupLabelBLL.ShowEarnItem(Vector3.zero, GodBLL.publicData.Get_JiangLi_DaoJu_Name_CHN(id_jiangli[i, j]), num_jiangli[i, j].ToString(), GodBLL.publicData.Get_JiangLi_DaoJu_IconName(id_jiangli[i, j]));
                 }
             }
-            AutoCompelteTimes--;
+            AutoCompelteTimes = 0;
         }
     }
 
