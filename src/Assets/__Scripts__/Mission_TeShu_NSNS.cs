@@ -66,6 +66,7 @@ public class Mission_TeShu_NSNS
 		{
 			if (GodBLL.publicData.missionOther[i].enumType.Equals(type.ToString()) && GodBLL.publicData.missionOther[i].strIndex.Equals(strB))
 			{
+				GodBLL.publicData.missionOther[i].i_num_curr++;
 				JudgeTheSame(i);
 			}
 		}
