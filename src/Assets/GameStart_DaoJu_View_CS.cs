@@ -126,7 +126,7 @@ public class GameStart_DaoJu_View_CS : MonoBehaviour
 
 				string prefabName = "DaoJuLine new 7 daoju";
 				Transform GoInstantiate = ConstTools.LoadNewPrefab (prefabName, Enum_PrefabType.UI, objParent2.transform);
-				GoInstantiate.localPosition = new Vector3 (0f, off_y_2 - (float)(ii * 180), 0f);	
+				GoInstantiate.localPosition = new Vector3 (0f, off_y_2 - (float)(list_Node.Count * 180), 0f);	
 				GoInstantiate.localScale = Vector3.one;	
 				GoInstantiate.name = "shangcheng_daoju_" + ii;
 

@@ -103,7 +103,7 @@ public class V2_UIRoot_WuJin_Start_View_CS : MonoBehaviour
 
                 string strPrefabName = "V2_UIRoot_WuJin_Start_View_Node";
                 Transform prefabTransform = ConstTools.LoadNewPrefab(strPrefabName, Enum_PrefabType.UI_V2, objParent2.transform);
-                prefabTransform.localPosition = new Vector3(-10, off_y_2 - i * 170, 0);
+                prefabTransform.localPosition = new Vector3(-10, off_y_2 - list_Node.Count * 170, 0);
                 prefabTransform.localScale = Vector3.one;
                 prefabTransform.name = "WuJin_Start_Node_" + i;
                 V2_UIRoot_WuJin_Start_View_Node_CS uiRootStartView = prefabTransform.GetComponent<V2_UIRoot_WuJin_Start_View_Node_CS>();
