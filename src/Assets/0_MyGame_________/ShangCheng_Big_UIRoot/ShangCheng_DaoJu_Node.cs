@@ -56,7 +56,7 @@ public class ShangCheng_DaoJu_Node : MonoBehaviour
         spriteIcon.spriteName = node.iconName;
         spriteIconBg.spriteName = node.iconName_bg;
         label_Name.text = node.textName;
-        string text_temp = node.text_miaoShu.Replace("n", string.Empty);
+        string text_temp = node.text_miaoShu.Replace("\\n", string.Empty);
         label_Text.text = text_temp;
         iZuanShi_XiaoHao = node.iZuanShi_Sell;
         label_JiaGe.text = iZuanShi_XiaoHao.ToString();
@@ -203,7 +203,7 @@ public class ShangCheng_DaoJu_Node : MonoBehaviour
         spriteIcon.spriteName = node.iconName;
         this.spriteIconBg.spriteName = node.iconName_bg;
         this.label_Name.text = node.textName;
-        string text_temp = node.text_miaoShu.Replace("n", string.Empty);
+        string text_temp = node.text_miaoShu.Replace("\\n", string.Empty);
         label_Text.text = text_temp;
         iZuanShi_XiaoHao = node.iZuanShi_Sell;
         label_JiaGe.text = iZuanShi_XiaoHao.ToString();

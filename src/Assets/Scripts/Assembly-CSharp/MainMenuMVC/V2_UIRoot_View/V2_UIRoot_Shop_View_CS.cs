@@ -167,7 +167,7 @@ public class V2_UIRoot_Shop_View_CS : MonoBehaviour
         label_name.text = node.textName;
 
         ID_5 = node.itemId;
-        lable_miaoshu.text = node.text_miaoShu.Replace("n", string.Empty);
+        lable_miaoshu.text = node.text_miaoShu.Replace("\\n", string.Empty);
 
 
 

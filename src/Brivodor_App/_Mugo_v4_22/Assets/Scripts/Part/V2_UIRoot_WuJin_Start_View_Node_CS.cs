@@ -153,7 +153,7 @@ public class V2_UIRoot_WuJin_Start_View_Node_CS : MonoBehaviour
         spriteIcon.spriteName = node.iconName;
         spriteIconBg.spriteName = node.iconName_bg;
         label_Name.text = node.textName;
-        string str = node.text_miaoShu.Replace("n", string.Empty);
+        string str = node.text_miaoShu.Replace("\\n", string.Empty);
         label_Text.text = str;
         iZuanShi_XiaoHao = node.iZuanShi_Sell;
         label_JiaGe.text = (iZuanShi_XiaoHao).ToString();
