@@ -629,6 +629,12 @@ public class NetEvent
                     }
                 }
 
+                if (OnDeleBuChangGem != null)
+                {
+                    OnDeleBuChangGem();
+                    OnDeleBuChangGem = null;
+                }
+
                 break;
             default:
                 break;
