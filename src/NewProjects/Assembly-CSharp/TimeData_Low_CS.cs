@@ -28,7 +28,7 @@ public class TimeData_Low_CS : MonoBehaviour
 	{
 		if(List_TimeData_Low_Node.Count > 0)
 		{
-			for(int i = 0; i < List_TimeData_Low_Node.Count; i++)
+			for(int i = List_TimeData_Low_Node.Count - 1; i >= 0; i--)
 			{
 				List_TimeData_Low_Node[i].ComputeTime();
 			}
