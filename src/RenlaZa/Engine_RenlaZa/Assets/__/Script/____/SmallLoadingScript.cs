@@ -7,7 +7,7 @@ public class SmallLoadingBLL : MonoBehaviour
     private int iCounter;
     private int iNum;
     private int iStep = 10;
-    private int iOvertime;
+    private int iOvertime = 12;
     private int iTimeCounterIndex;
 
     private static SmallLoadingBLL ins = null;
