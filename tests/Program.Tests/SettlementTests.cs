@@ -190,6 +190,8 @@ namespace Program.Tests
         {
             GameMainBLL game = ReturningRun();
             Crash(game);
+            Host.Execute("click GameFailBLL.Click_FuHuo_LiBao");  // the pack declined: not paid
+            EngineHost.Run(5);
             Paid("click GameFailBLL.Click_FuHuo");               // 能量瓶 paid: revived at once
             Assert.Null(Live<GameFailBLL>());
             AssertRunning(game);

@@ -145,6 +145,8 @@ public class PayALL
         }
         else
         {
+            isGived = false;
+            ID5_Pay = 0;
             Tools.Debug.LogError("==========购买失败==========");
         }
     }
@@ -178,6 +180,7 @@ public class PayALL
     {
         if (ID_SomeCode != SomeCode.Enum_PayCodeType.None)
         {
+            isGived = false;
             OnCallBack = callBack;
             Pay(ID_SomeCode);
         }
