@@ -513,11 +513,6 @@ public class WeaponRoot : MonoBehaviour {
                 }
             }
         }
-        if (TeachBLL.ins != null)
-        {
-
-            TeachBLL.ins.NextStep();
-        }
 
     }
     private void Act_Success(bool isFull)
