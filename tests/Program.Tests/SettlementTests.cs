@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using Billing;
 using dradevan.Item;
@@ -183,6 +184,24 @@ namespace Program.Tests
             Assert.Equal(0, ConstValue.prefab_StageStar_fenjie[1] % 9);  // no stars
             Assert.Equal(0, GodBLL.publicData.attrJinBi);
             Assert.Empty(EngineHost.Exceptions);
+        }
+
+        [Fact]
+        public void StageTwoLoadsAndTheBonusesReadAlikeWhereTheDecimalMarkIsAComma()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+                GameMainBLL game = MapRun("1*3,2*9,3*0,4*0,5*0,6*0,7*0,8*0", 2, StartStage(2));
+                Assert.Equal(700, game.stageDistance);
+                CommonPropertyManager.Save_Level_ShuXing((int)Enum_CommonProperty.eCommon_GoldBonus, 1);
+                CommonPropertyManager.Save_Level_ShuXing((int)Enum_CommonProperty.eCommon_SomeBuffTimeAdd, 1);
+                Assert.Equal(0.05f, CommonPropertyManager.GetCommonProperty(Enum_CommonProperty.eCommon_GoldBonus), 3);
+                Assert.Equal(0.5f, CommonPropertyManager.GetAddedCommonProperty(Enum_CommonProperty.eCommon_SomeBuffTimeAdd), 3);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally { CultureInfo.CurrentCulture = culture; }
         }
 
         [Fact]

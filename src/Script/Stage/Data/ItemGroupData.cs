@@ -295,7 +295,7 @@ namespace dradevan.Item
         public void ParseStreamDelegate(BinaryReader reader, List<object> listParam)
         {
             string strVersion = reader.ReadString();
-            float version = float.Parse(strVersion);
+            float version = float.Parse(strVersion, System.Globalization.CultureInfo.InvariantCulture);
             iMapLength = reader.ReadInt16();
             string strText = null;
             if (version >= 1.06f)
