@@ -611,7 +611,7 @@ public class MissionData
             string lastUpdateData = DateTime.Now.Date.ToShortDateString();
             PlayerPrefs.SetString(lastUpdateKey, lastUpdateData);
             PlayerPrefs.Save();
-            index++;
+            index = index_mission_order[0] + 1;
             SaveMissionID_Order(index);
         }
         else
