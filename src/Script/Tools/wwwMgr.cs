@@ -38,6 +38,11 @@ public class wwwMgr : MonoBehaviour {
         string url = createConfigPath() + "config.txt";
         WWW w = new WWW(url);
         yield return w;
+        if (!string.IsNullOrEmpty(w.error))
+        {
+            dradevan.Tools.Debug.Log(w.error);
+            yield break;
+        }
         if (configAct == null)
         {
             defaultconfigAct(w.text);
