@@ -749,7 +749,10 @@ public class BuffManager
 		{
 			ObjectManager.Destroy(EffectManager.strPoolName, transEffectChargeRunning, PlayerManager.ins.transform);
 			transEffectChargeRunning = null;
-			transCiTieEffect = null;
+			if (!PlayerManager.ins.playerBuff.bCiTie)
+			{
+				transCiTieEffect = null;
+			}
 		}
 		if (!PlayerManager.ins.bQTE_Process)
 		{
