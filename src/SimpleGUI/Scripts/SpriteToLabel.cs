@@ -72,6 +72,10 @@ public class SpriteToLabel : MonoBehaviour
         labelType = type;
         this.payCode = payCode;
         this.fontSize = fontSize;
+        if (label != null)
+        {
+            label.fontSize = fontSize;
+        }
         Change();
     }
 
