@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using Billing;
 using dradevan.Item;
@@ -186,10 +187,30 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void StageTwoLoadsAndTheBonusesReadAlikeWhereTheDecimalMarkIsAComma()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+                GameMainBLL game = MapRun("1*3,2*9,3*0,4*0,5*0,6*0,7*0,8*0", 2, StartStage(2));
+                Assert.Equal(700, game.stageDistance);
+                CommonPropertyManager.Save_Level_ShuXing((int)Enum_CommonProperty.eCommon_GoldBonus, 1);
+                CommonPropertyManager.Save_Level_ShuXing((int)Enum_CommonProperty.eCommon_SomeBuffTimeAdd, 1);
+                Assert.Equal(0.05f, CommonPropertyManager.GetCommonProperty(Enum_CommonProperty.eCommon_GoldBonus), 3);
+                Assert.Equal(0.5f, CommonPropertyManager.GetAddedCommonProperty(Enum_CommonProperty.eCommon_SomeBuffTimeAdd), 3);
+                Assert.Empty(EngineHost.Exceptions);
+            }
+            finally { CultureInfo.CurrentCulture = culture; }
+        }
+
+        [Fact]
         public void PaidReviveAndTheRevivePackRevive()
         {
             GameMainBLL game = ReturningRun();
             Crash(game);
+            Host.Execute("click GameFailBLL.Click_FuHuo_LiBao");  // the pack declined: not paid
+            EngineHost.Run(5);
             Paid("click GameFailBLL.Click_FuHuo");               // 能量瓶 paid: revived at once
             Assert.Null(Live<GameFailBLL>());
             AssertRunning(game);
