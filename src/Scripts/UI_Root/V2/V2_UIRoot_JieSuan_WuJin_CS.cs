@@ -197,7 +197,7 @@ public class V2_UIRoot_JieSuan_WuJin_CS : MonoBehaviour
     public  void HaveName()
     {
         //检查是否已经输入名字
-        if (InputNameBLL.IsHaveName())
+        if (InputNameBLL.IsNameMissing())
         {
             string strName = "InputNameRoot";
             Transform ts = ChangeView.ShowView(strName, Enum_PrefabType.UI_V2);

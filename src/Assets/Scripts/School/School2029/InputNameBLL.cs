@@ -96,7 +96,7 @@ public class InputNameBLL : MonoBehaviour
         }
     }
 
-    public static bool IsHaveName()
+    public static bool IsNameMissing()
     {
         return string.IsNullOrEmpty(ConstValue.strPlayerName);
     }

@@ -267,7 +267,7 @@ public class AccountRoot_Endless : MonoBehaviour
     #region 排行发送判断
     public void HaveName()
     {
-        if (InputNameBLL.IsHaveName())
+        if (InputNameBLL.IsNameMissing())
         {
             string prefabName = "InputNameRoot";
 
