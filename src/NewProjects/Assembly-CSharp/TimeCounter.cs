@@ -195,15 +195,15 @@ public class TimeCounter : MonoBehaviour {
 		return temp.iIndex;
 	}
 	
-	static TimeData GetTimeData(float needTime, TimeData.TimeOut delegateEvent, List<object> listParam, bool needPause, bool ignoreTimeScale, string name) {
+	static TimeData GetTimeData(float needTime, TimeData.TimeOut delegateEvent, List<object> listParam, bool needPause, bool useScaledTime, string name) {
 		TimeData temp 	= null;
 		if( listDataBuffer.Count > 0 ) {
 			int len = listDataBuffer.Count - 1;
 			temp 	= listDataBuffer[len];
-			temp.Set( needTime, delegateEvent, listParam, iIndex, needPause, ignoreTimeScale, name );
+			temp.Set( needTime, delegateEvent, listParam, iIndex, needPause, useScaledTime, name );
 			listDataBuffer.RemoveAt( len );
 		} else {
-			temp = new TimeData( needTime, delegateEvent, listParam, iIndex, needPause, ignoreTimeScale, name );
+			temp = new TimeData( needTime, delegateEvent, listParam, iIndex, needPause, useScaledTime, name );
 		}
 		iIndex = GetNextIndex ();
 		listData.Add ( temp );
@@ -211,24 +211,24 @@ public class TimeCounter : MonoBehaviour {
 	}
 	
 	// 增加新的计数器
-	public static int AddTimeData(float needTime, TimeData.TimeOut delegateEvent, List < object > listParam, bool needPause, bool ignoreTimeScale) {
+	public static int AddTimeData(float needTime, TimeData.TimeOut delegateEvent, List < object > listParam, bool needPause, bool useScaledTime) {
 		if( needTime < 0.00001f ) {
 			return -1;
 		}
-		TimeData temp 	= GetTimeData( needTime, delegateEvent, listParam, needPause, ignoreTimeScale );
+		TimeData temp 	= GetTimeData( needTime, delegateEvent, listParam, needPause, useScaledTime );
 		return temp.iIndex;
 	}
 
 	// 获取计数器数据
-	static TimeData GetTimeData(float needTime, TimeData.TimeOutWithKey delegateEvent, List < object > listParam, bool needPause, bool ignoreTimeScale) {
+	static TimeData GetTimeData(float needTime, TimeData.TimeOutWithKey delegateEvent, List < object > listParam, bool needPause, bool useScaledTime) {
 		TimeData temp 	= null;
 		if( listDataBuffer.Count > 0 ) {
 			int len = listDataBuffer.Count - 1;
 			temp 	= listDataBuffer[len];
-			temp.Set( needTime, delegateEvent, listParam, iIndex, needPause, ignoreTimeScale );
+			temp.Set( needTime, delegateEvent, listParam, iIndex, needPause, useScaledTime );
 			listDataBuffer.RemoveAt( len );
 		} else {
-			temp = new TimeData( needTime, delegateEvent, listParam, iIndex, needPause, ignoreTimeScale );
+			temp = new TimeData( needTime, delegateEvent, listParam, iIndex, needPause, useScaledTime );
 		}
 		iIndex = GetNextIndex ();
 		listData.Add ( temp );
@@ -236,15 +236,15 @@ public class TimeCounter : MonoBehaviour {
 	}
 	
 	// 获取计数器数据
-	static TimeData GetTimeData(float needTime, TimeData.TimeOut delegateEvent, List < object > listParam, bool needPause, bool ignoreTimeScale) {
+	static TimeData GetTimeData(float needTime, TimeData.TimeOut delegateEvent, List < object > listParam, bool needPause, bool useScaledTime) {
 		TimeData temp 	= null;
 		if( listDataBuffer.Count > 0 ) {
 			int len = listDataBuffer.Count - 1;
 			temp 	= listDataBuffer[len];
-			temp.Set( needTime, delegateEvent, listParam, iIndex, needPause, ignoreTimeScale );
+			temp.Set( needTime, delegateEvent, listParam, iIndex, needPause, useScaledTime );
 			listDataBuffer.RemoveAt( len );
 		} else {
-			temp = new TimeData( needTime, delegateEvent, listParam, iIndex, needPause, ignoreTimeScale );
+			temp = new TimeData( needTime, delegateEvent, listParam, iIndex, needPause, useScaledTime );
 		}
 		iIndex = GetNextIndex ();
 		listData.Add ( temp );

@@ -10,11 +10,11 @@ public class TimeData {
 	bool isPause;
 	public bool isNeedPause;
 	public string strCounterName			= string.Empty;
-	public bool ignoreTimeScale;
+	public bool useScaledTime;
 	// 计时器 - 有清理对象
-	public TimeData( float needTime, TimeOut delegateEvent, List< object > listParam, int index ,bool needPause, bool ignoreTimeScale) {
+	public TimeData( float needTime, TimeOut delegateEvent, List< object > listParam, int index ,bool needPause, bool useScaledTime) {
 		iIndex = index;
-		this.ignoreTimeScale = ignoreTimeScale;
+		this.useScaledTime = useScaledTime;
 		fStartTime = GetTime ();
 		fNeedTime = needTime;
 		OnTimeOut = delegateEvent;
@@ -24,9 +24,9 @@ public class TimeData {
 	}
 	
 	// 计时器 - 有清理对象
-	public TimeData( float needTime, TimeOutWithKey delegateEvent, List< object > listParam, int index ,bool needPause, bool ignoreTimeScale) {
+	public TimeData( float needTime, TimeOutWithKey delegateEvent, List< object > listParam, int index ,bool needPause, bool useScaledTime) {
 		iIndex = index;
-		this.ignoreTimeScale = ignoreTimeScale;
+		this.useScaledTime = useScaledTime;
 		fStartTime = GetTime ();
 		fNeedTime = needTime;
 		OnTimeOutWithKey = delegateEvent;
@@ -35,9 +35,9 @@ public class TimeData {
 		SetName( index.ToString("000") ); 
 	}
 	
-	public TimeData( float needTime, TimeOut delegateEvent, List< object > listParam, int index ,bool needPause, bool ignoreTimeScale, string name) {
+	public TimeData( float needTime, TimeOut delegateEvent, List< object > listParam, int index ,bool needPause, bool useScaledTime, string name) {
 		iIndex = index;
-		this.ignoreTimeScale = ignoreTimeScale;
+		this.useScaledTime = useScaledTime;
 		fStartTime = GetTime ();
 		fNeedTime = needTime;
 		OnTimeOut = delegateEvent;
@@ -59,9 +59,9 @@ public class TimeData {
 	}
 	
 	// 设置这个计时器
-	public void Set( float needTime, TimeOut delegateEvent, List< object > listParam, int index, bool needPause, bool ignoreTimeScale ) {
+	public void Set( float needTime, TimeOut delegateEvent, List< object > listParam, int index, bool needPause, bool useScaledTime ) {
 		iIndex = index;
-		this.ignoreTimeScale = ignoreTimeScale;
+		this.useScaledTime = useScaledTime;
 		fStartTime = GetTime ();
 		fNeedTime = needTime;
 		OnTimeOut = delegateEvent;
@@ -73,9 +73,9 @@ public class TimeData {
 	}
 	
 	// 设置这个计时器
-	public void Set( float needTime, TimeOut delegateEvent, List< object > listParam, int index, bool needPause, bool ignoreTimeScale, string name) {
+	public void Set( float needTime, TimeOut delegateEvent, List< object > listParam, int index, bool needPause, bool useScaledTime, string name) {
 		iIndex = index;
-		this.ignoreTimeScale = ignoreTimeScale;
+		this.useScaledTime = useScaledTime;
 		fStartTime = GetTime ();
 		fNeedTime = needTime;
 		OnTimeOut = delegateEvent;
@@ -87,9 +87,9 @@ public class TimeData {
 	}
 	
 	// 设置这个计时器
-	public void Set( float needTime, TimeOutWithKey delegateEvent, List< object > listParam, int index, bool needPause, bool ignoreTimeScale) {
+	public void Set( float needTime, TimeOutWithKey delegateEvent, List< object > listParam, int index, bool needPause, bool useScaledTime) {
 		iIndex = index;
-		this.ignoreTimeScale = ignoreTimeScale;
+		this.useScaledTime = useScaledTime;
 		fStartTime = GetTime ();
 		fTakenTime = 0f;
 		fNeedTime = needTime;
@@ -101,9 +101,9 @@ public class TimeData {
 	}
 	
 	// 设置这个计时器
-	public void Set( float needTime, TimeOutWithKey delegateEvent, List< object > listParam, int index, bool needPause, bool ignoreTimeScale, string name) {
+	public void Set( float needTime, TimeOutWithKey delegateEvent, List< object > listParam, int index, bool needPause, bool useScaledTime, string name) {
 		iIndex = index;
-		this.ignoreTimeScale = ignoreTimeScale;
+		this.useScaledTime = useScaledTime;
 		fStartTime = GetTime ();
 		fTakenTime = 0f;
 		fNeedTime = needTime;
@@ -172,7 +172,7 @@ public class TimeData {
 	}
 	
 	float GetTime() {
-		return ignoreTimeScale ? Time.time : Time.realtimeSinceStartup;
+		return useScaledTime ? Time.time : Time.realtimeSinceStartup;
 	}
 
 	// 倒计时到的执行一下相关方法  - 执行时继续使用原计数器
