@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Program.Tests
 {
-    /// GodBLL.ReadData: the 18 tables of StreamingAssets/Table go through Read123 and Read_Data_33 into the lists the jobs read.
+    /// GodBLL.ReadData: the 18 tables of StreamingAssets/Table go through TableReader and Read_Data_33 into the lists the jobs read.
     public class DataTests : GameTest
     {
         [Fact]

@@ -137,7 +137,7 @@ public class Read_Data_33
     {
         try
         {
-            Read123.ReadBTB(fileName, SetDataMethod, type);
+            TableReader.ReadBTB(fileName, SetDataMethod, type);
         }
         catch (Exception error)
         {

@@ -8,7 +8,7 @@ namespace GameRanking.Pack
     /// 读取数据表: StreamingAssets/Table/表名.txt (UTF-8, 制表符分列, 第一行是列名, 空格子写 k)
     /// 读完把 [行,列] 交给回调 (Read_Data_33.SetDataMethod)
     /// </summary>
-    public static class Read123
+    public static class TableReader
     {
         public static void ReadBTB(string fileName, Action<string[,], Read_Data_33.Enum_ReadType> callBack, Read_Data_33.Enum_ReadType type)
         {
