@@ -186,6 +186,22 @@ namespace Program.Tests
             Assert.Empty(EngineHost.Exceptions);
         }
 
+        [Theory] // a stage whose file names another mode, given up at the fail menu
+        [InlineData(Enum_StageMode.教学模式)]
+        [InlineData(Enum_StageMode.手势模式)]
+        public void GivingUpInAnotherModeSettlesToo(Enum_StageMode mode)
+        {
+            GameMainBLL game = ReturningRun();
+            Crash(game);
+            ConstValue.SetStageMode(mode);                      // as ParentBLL sets it from the stage file
+            Host.Execute("click GameFailBLL.ClickGiveUp");
+            EngineHost.Run(5);
+            Assert.Null(Live<GameFailBLL>());
+            Assert.Null(GameObject.Find("GameMainRoot"));
+            Assert.NotNull(mode == Enum_StageMode.手势模式 ? Live<V2_UIRoot_JieSuan_ShouShi_CS>() : Live<V2_UIRoot_JieSuan_CS>());
+            Assert.Empty(EngineHost.Exceptions);
+        }
+
         [Fact]
         public void StageTwoLoadsAndTheBonusesReadAlikeWhereTheDecimalMarkIsAComma()
         {

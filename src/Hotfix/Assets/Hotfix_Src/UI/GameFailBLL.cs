@@ -163,6 +163,8 @@ public class GameFailBLL : MonoBehaviour
         switch (ConstValue.attrStageMode)
         {
             case Enum_StageMode.普通关卡:
+            case Enum_StageMode.教学模式:
+            case Enum_StageMode.倒计时模式:
                 //加载结算UI  普通结算
                 trans_obj = ChangeView.ShowView(Enum_PrefabName.V2_UIRoot_JieSuan_PuTong.ToString(),
                 Enum_PrefabType.UI_V2, null, GameRootBLL.ins.gameObject);
@@ -181,6 +183,7 @@ public class GameFailBLL : MonoBehaviour
                 trans_obj.GetComponent<V2_UIRoot_JieSuan_CS>().InitData_JieSuan_Fail();
                 break;
             case Enum_StageMode.无尽模式:
+            case Enum_StageMode.欢乐无尽:
                 //加载结算UI  无尽
                 trans_obj = ChangeView.ShowView(Enum_PrefabName.V2_UIRoot_JieSuan_WuJin.ToString(),
                 Enum_PrefabType.UI_V2, null, GameRootBLL.ins.gameObject);
@@ -189,13 +192,12 @@ public class GameFailBLL : MonoBehaviour
                 GameMainBLL.ins.iStageMoney.attrValue, GameMainBLL.ins.iStageGem.attrValue);
                 break;
 
-            case Enum_StageMode.教学模式:
-                break;
-            case Enum_StageMode.欢乐无尽:
-                break;
             case Enum_StageMode.手势模式:
-                break;
-            case Enum_StageMode.倒计时模式:
+                //加载结算UI  手势结算
+                trans_obj = ChangeView.ShowView(Enum_PrefabName.V2_UIRoot_JieSuan_ShouShi.ToString(),
+                Enum_PrefabType.UI_V2, null, GameRootBLL.ins.gameObject);
+                trans_obj.GetComponent<V2_UIRoot_JieSuan_ShouShi_CS>().InitData_Sign_Account(GameMainBLL.ins.uiRootBLL.sign_BiaoJi_Node_ToAccount,
+                GameMainBLL.ins.iStageMoney.attrValue, GameMainBLL.ins.iStageGem.attrValue, (float)PlayerManager.ins.attrSumStraightDis / (float)GameMainBLL.ins.stageDistance);
                 break;
             default:
                 break;
